@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class Blocker : MonoBehaviour
+{
+	private GameVars gameVars;
+
+	public virtual void Start()
+	{
+		// Skill 90 gives an x/z scale of 0.85 + 0.4 * 90 / 180 = 1.05. Skill 64 gives a radius of
+		// 0.15 + 0.3 * 64 / 128 = 0.3.
+		float sizeSkillValue = (float)gameVars.skillsBlockers[Equipment.TYPE_SIZE];
+		float scalePercentValX = 0.85f + 0.4f * sizeSkillValue / 180;
+		float scalePercentValY = 0.15f + 0.3f * sizeSkillValue / 128;
+		Vector3 newScale = gameObject.transform.localScale;
+		// Only z and x are scaled. The height stays as set.
+		newScale.z = scalePercentValX;
+		gameObject.transform.localScale = newScale;
+		newScale = gameObject.transform.localScale;
+		newScale.x = scalePercentValX;
+		gameObject.transform.localScale = newScale;
+		SphereCollider capsule = (SphereCollider)(gameObject.GetComponent(typeof(SphereCollider)));
+		capsule.radius = scalePercentValY;
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void Main()
+	{
+		gameVars = (GameVars)(GameObject.Find("GameVars")).GetComponent(typeof(GameVars));
+	}
+
+}
