@@ -97,6 +97,12 @@ public partial class Equipment : MonoBehaviour {
 
 	}
 	
+	public bool OwnsEquipmentAtPos(int pos) {
+		if(bitMask == null)
+			bitMask = MyPrefs.GetString(EQUIPMENT_KEY, false);
+		return pos < bitMask.Length && bitMask[pos] == '1';
+	}
+	
 	/// <summary>
 	/// Returns owned items in catalogue order. Each call rebuilds the whole catalogue, so the items
 	/// returned are new objects every time.

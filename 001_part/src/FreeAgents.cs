@@ -62,6 +62,18 @@ public partial class FreeAgents : MonoBehaviour {
 	public void Update () {
 	}
 	
+	// Returners are the free agents at ids 0 to 3 of the stored mask.
+	public static bool ReternerExists() {
+		string mask = MyPrefs.GetString(FREEAGENTS_KEY);
+		return mask.Length >= 4 && mask.Substring(0, 4).Contains("1");
+	}
+	
+	public bool OwnsFreeAgentAtPos(int pos) {
+		if(bitMask == null)
+			bitMask = MyPrefs.GetString(FREEAGENTS_KEY);
+		return pos < bitMask.Length && bitMask[pos] == '1';
+	}
+	
 	public UnityScript.Lang.Array GetOwnedFreeAgentItems() {
 		UnityScript.Lang.Array items = GetFreeAgentItems();
 		UnityScript.Lang.Array enabledItems = new UnityScript.Lang.Array();

@@ -70,7 +70,7 @@ public class AnalyticsCaller : MonoBehaviour {
 	/// This does not call RecordActionAsFirst, which itself calls NewDesignEvent; calling it here
 	/// would make the two call each other.
 	/// </summary>
-	public static void NewDesignEvent(string eventName, float eventValue){
+	public static void NewDesignEvent(string eventName, float eventValue = 0){
 		GameAnalytics.NewDesignEvent(eventName, eventValue);
 
 		PlayerPrefs.SetString("LAST_ACTION",eventName);

@@ -10,7 +10,7 @@ public class MyPrefs : MonoBehaviour {
 	}
 
 	//INT
-	public static void SetInt(string key, int val, bool backupToCloud){
+	public static void SetInt(string key, int val, bool backupToCloud = false){
 		// The local value is always written, even when it is also backed up to the cloud.
 		PlayerPrefs.SetInt(key,val);
 		
@@ -23,7 +23,7 @@ public class MyPrefs : MonoBehaviour {
 		}
 	}
 	
-	public static int GetInt(string key, bool loadFromCloud){
+	public static int GetInt(string key, bool loadFromCloud = false){
 		if (loadFromCloud) {
 			// Reads only the cloud copy, never falling back to the local value.
 			return JCloudData.GetInt (key + "_cloud");
@@ -42,7 +42,7 @@ public class MyPrefs : MonoBehaviour {
 	}
 	
 	//STRING
-	public static void SetString(string key, string val, bool backupToCloud){
+	public static void SetString(string key, string val, bool backupToCloud = false){
 		PlayerPrefs.SetString(key,val);
 		
 		if (backupToCloud) {
@@ -51,7 +51,7 @@ public class MyPrefs : MonoBehaviour {
 		}
 	}
 	
-	public static string GetString(string key, bool loadFromCloud){
+	public static string GetString(string key, bool loadFromCloud = false){
 		if (loadFromCloud) {
 			return JCloudData.GetString (key + "_cloud");
 		}

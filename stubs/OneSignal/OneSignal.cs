@@ -1,0 +1,26 @@
+// Stand-in for the OneSignal push-notification SDK: records each call as a log line; no notification ever arrives.
+using System.Collections.Generic;
+
+public static class OneSignal {
+	public delegate void NotificationReceived(string message, Dictionary<string, object> additionalData, bool isActive);
+
+	private static NotificationReceived notificationDelegate;
+
+	public static void Init(string appId, string googleProjectNumber, NotificationReceived inNotificationDelegate, bool autoRegister) {
+		notificationDelegate = inNotificationDelegate;
+		UnityEngine.Debug.Log("OneSignal: Init " + appId + " " + googleProjectNumber + (autoRegister ? " autoRegister" : string.Empty));
+	}
+
+	public static void RegisterForPushNotifications() {
+		UnityEngine.Debug.Log("OneSignal: RegisterForPushNotifications");
+	}
+
+	public static void SendTag(string tagName, string tagValue) {
+		UnityEngine.Debug.Log("OneSignal: SendTag " + tagName + "=" + tagValue);
+	}
+
+	/// <summary>True once Init has handed over a notification handler.</summary>
+	public static bool HasNotificationHandler {
+		get { return notificationDelegate != null; }
+	}
+}

@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using Host;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests {
+	// A run of the program from Preload with its own PlayerPrefs file, driven by the host's commands.
+	public sealed class Play : IDisposable {
+		public readonly string folder = Path.Combine(Path.GetTempPath(), "kickoff-tests-" + Guid.NewGuid().ToString("N"));
+		readonly StringWriter output = new StringWriter();
+		Session session;
+		int read;
+
+		public Play(Action<Play> before = null) {
+			Directory.CreateDirectory(folder);
+			Unibiller.ResetForTests();
+			Heyzap.HZIncentivizedAd.ResetForTests();
+			Heyzap.HZInterstitialAd.ResetForTests();
+			GoogleGPGSAndroid.Instance().ResetForTests();
+			PlayerPrefs.FilePath = prefsFile;
+			before?.Invoke(this);
+			PlayerPrefs.Save();
+			session = new Session(output, prefsFile);
+		}
+
+		public string prefsFile { get { return Path.Combine(folder, "prefs.txt"); } }
+
+		// Runs the commands and returns what the program printed meanwhile.
+		public string Do(params string[] commands) {
+			foreach (var c in commands) session.Execute(c);
+			string all = output.ToString();
+			string fresh = all.Substring(read);
+			read = all.Length;
+			return fresh;
+		}
+
+		// Stops this run and starts the program again on the same files.
+		public void Restart() {
+			session.Dispose();
+			session = new Session(output, prefsFile);
+		}
+
+		public void Dispose() {
+			session.Dispose();
+			Engine.errors.Clear();
+			try { Directory.Delete(folder, true); } catch (IOException) { }
+		}
+	}
+}
