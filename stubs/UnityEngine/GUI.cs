@@ -112,6 +112,7 @@ namespace UnityEngine {
 
 		public static bool Click(string text) {
 			int index = last.FindIndex(c => c.kind == "button" && string.Equals(c.text?.Trim(), text.Trim(), StringComparison.OrdinalIgnoreCase));
+			if (index < 0) index = last.FindIndex(c => c.kind == "button" && string.Equals(c.image, text.Trim(), StringComparison.OrdinalIgnoreCase));
 			if (index < 0) index = last.FindIndex(c => c.kind == "button" && c.text != null && c.text.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0);
 			return Click(index);
 		}
