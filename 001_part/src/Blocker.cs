@@ -10,7 +10,7 @@ public class Blocker : MonoBehaviour
 	{
 		// Skill 90 gives an x/z scale of 0.85 + 0.4 * 90 / 180 = 1.05. Skill 64 gives a radius of
 		// 0.15 + 0.3 * 64 / 128 = 0.3.
-		float sizeSkillValue = (float)gameVars.skillsBlockers[Equipment.TYPE_SIZE];
+		float sizeSkillValue = System.Convert.ToSingle(gameVars.skillsBlockers[Equipment.TYPE_SIZE]);
 		float scalePercentValX = 0.85f + 0.4f * sizeSkillValue / 180;
 		float scalePercentValY = 0.15f + 0.3f * sizeSkillValue / 128;
 		Vector3 newScale = gameObject.transform.localScale;

@@ -100,11 +100,11 @@ public class PlayerAvatar : MonoBehaviour{
 					
 		gameController = GameObject.Find("GameController").GetComponent(typeof(GameController)) as GameController;	
 
-		skillsStrength = (float)gameVars.skillsReturner[Equipment.TYPE_STRENGTH];			
-		skillsAgility = (float)gameVars.skillsReturner[Equipment.TYPE_AGILITY];			
-		skillsSpeed = (float)gameVars.skillsReturner[Equipment.TYPE_SPEED];			
-		skillsTechnique = (float)gameVars.skillsReturner[Equipment.TYPE_TECHNIQUE];			
-		skillsSize = (float)gameVars.skillsReturner[Equipment.TYPE_SIZE];			
+		skillsStrength = System.Convert.ToSingle(gameVars.skillsReturner[Equipment.TYPE_STRENGTH]);			
+		skillsAgility = System.Convert.ToSingle(gameVars.skillsReturner[Equipment.TYPE_AGILITY]);			
+		skillsSpeed = System.Convert.ToSingle(gameVars.skillsReturner[Equipment.TYPE_SPEED]);			
+		skillsTechnique = System.Convert.ToSingle(gameVars.skillsReturner[Equipment.TYPE_TECHNIQUE]);			
+		skillsSize = System.Convert.ToSingle(gameVars.skillsReturner[Equipment.TYPE_SIZE]);			
 		
 		// Skills adjust the base speeds, for example agility 45 adds 0.5 to the start speed,
 		// giving 0.75.

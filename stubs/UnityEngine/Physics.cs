@@ -1,5 +1,5 @@
 // Stand-in for Unity's physics, plain: a non-kinematic Rigidbody moves by its velocity (gravity when
-// useGravity) and stops falling at the ground; when the bounds of two enabled colliders start to
+// useGravity) and stops at the ground where it falls onto it; when the bounds of two enabled colliders start to
 // overlap and one has a Rigidbody, both get OnTriggerEnter (either is a trigger) or OnCollisionEnter.
 // The camera's ScreenPointToRay is a plain top-down projection of the screen onto the field.
 using System;
@@ -187,6 +187,8 @@ namespace UnityEngine {
 				float bottom = col != null && col.enabled ? col.Extents.y - (col.Center.y - rb.transform.position.y) : 0;
 				if (p.y < bottom) {
 					p.y = bottom;
+					// A body that falls onto the ground (not one merely resting there) stops on it.
+					if (rb.velocity.y < -1) rb.velocity = Vector3.zero;
 					if (rb.velocity.y < 0) rb.velocity.y = 0;
 				}
 				rb.transform.position = p;
