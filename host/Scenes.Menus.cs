@@ -21,7 +21,8 @@ namespace Host {
 
 		static void BuildTeamConfig() {
 			Add<TeamConfig>(Obj("TeamConfig"));
-			Add<LabelScreenTitle>(Obj("LabelScreenTitle"), t => { t.area = R(0.5f, 0.06f, 1, 0.1f); t.box = Box(); t.txt = GameObject.Find("GameVars").GetComponent<GameVars>().player1Name; });
+			SceneGameVars();
+			Title("YOUR TEAM");
 			Add<TextBoxTeamName>(Obj("TextBoxTeamName"), t => { t.label = "TEAM NAME"; t.area = R(0.5f, 0.16f, 0.9f, 0.08f); t.box = Box(); });
 			Add<ButtonPlay>(Obj("ButtonPlay"), b => { b.scene = "StageSelect"; b.icon = Icon("play"); b.area = R(0.5f, 0.88f, 0.5f, 0.1f); b.box = Box(); b.msgBox = R(0.5f, 0.5f, 0.9f, 0.4f); b.msgTxtBox = R(0.5f, 0.5f, 0.8f, 0.3f); b.arrowHintBox = R(0.5f, 0.3f, 0.1f, 0.1f); });
 			string[,] links = { { "JERSEYS", "Uniforms", "" }, { "FIELDS", "Fields", "" }, { "POWERUPS", "Powerups", " NEW!" }, { "BLOCKERS", "UpgradeBlockers", "" }, { "SETTINGS", "Settings", "" } };
@@ -50,10 +51,11 @@ namespace Host {
 		}
 
 		static void BuildStageSelect() {
+			SceneGameVars();
 			Title("TOURNAMENTS");
 			var stages = Add<DisplayScrollableStages>(Obj("DisplayScrollableStages"), d => {
 				d.rowSize = new Vector2(Screen.width, 28);
-				d.windowMargin = new Vector2(0, 100);
+				d.windowMargin = new Vector2(0, 0.1f);
 				d.listMargin = new Vector2(0, 0);
 				d.box = Box();
 			});

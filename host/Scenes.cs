@@ -71,12 +71,18 @@ namespace Host {
 			Add<LoadingPreload>(Obj("LoadingPreload"));
 		}
 
-		// The kept objects come with this scene, once.
-		static void BuildLoadingApp() {
+		// GameVars with Credit and Stages. A scene's own copy shows the saved cash on its CreditDisplay,
+		// then removes itself, as GameVars keeps only the first.
+		static void SceneGameVars() {
 			var gv = Obj("GameVars", "GameVars");
 			Add<GameVars>(gv);
 			Add<Credit>(gv);
 			Add<Stages>(gv);
+		}
+
+		// The kept objects come with this scene, once.
+		static void BuildLoadingApp() {
+			SceneGameVars();
 			Add<MenuSounds>(Obj("MenuSounds", "MenuSounds"), m => m.gameObject.AddComponent<AudioSource>());
 			var music = Obj("Music", "Music");
 			Add<AudioSource>(music);
