@@ -16,6 +16,7 @@ namespace Tests {
 
 		public Play(Action<Play> before = null) {
 			Directory.CreateDirectory(folder);
+			UnityEngine.Random.source = new System.Random();
 			Unibiller.ResetForTests();
 			Heyzap.HZIncentivizedAd.ResetForTests();
 			Heyzap.HZInterstitialAd.ResetForTests();
