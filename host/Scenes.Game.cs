@@ -219,9 +219,25 @@ namespace Host {
 			Add<WinnerLoser>(go, w => { w.area = R(0.5f, 0.4f, 1, 0.3f); w.message = Box(); w.star = R(0.5f, 1.5f, 0.3f, 0.3f); });
 		}
 
+		// The redo and tweet buttons read the round before GameSummary's Start completes it, and the
+		// claim button sees the winnings not yet calculated, so their scripts come first.
 		static void BuildGameSummary() {
+			var go = Obj("GameSummary");
+			Add<ButtonRedoChamp>(Obj("ButtonRedoChamp"), b => { b.buttonId = "REDO_CHAMP"; b.scene = "Matchup"; b.area = R(0.2f, 0.85f, 0.3f, 0.06f); b.box = Box(); });
+			Add<ButtonTweetResults>(Obj("ButtonTweetResults"), b => { b.txt = "TWEET"; b.buttonId = "TWEET_RESULTS"; b.area = R(0.8f, 0.85f, 0.3f, 0.06f); b.box = Box(); });
+			var claim = Add<ButtonClaim>(Obj("ButtonClaim"), b => {
+				b.txt = "CLAIM";
+				b.scene = "TeamConfig";
+				b.area = R(0.5f, 0.93f, 0.5f, 0.08f);
+				b.box = Box();
+				b.msgBox = R(0.5f, 0.5f, 0.9f, 0.3f);
+				b.msgTxtBox = R(0.5f, 0.5f, 0.8f, 0.2f);
+			});
+			Add<ButtonRateApp>(Obj("ButtonRateApp"), b => { b.isGameSummary = true; b.area = R(0.5f, 0.85f, 0.3f, 0.06f); b.box = Box(); });
+			Add<ButtonVideoAd>(Obj("ButtonVideoAd"), b => b.box = R(0.15f, 0.93f, 0.25f, 0.08f));
+			Add<CreditDisplay>(Obj("CreditDisplay"), c => { c.popupBuyCashBox = GameObject.Find("PopupBuyCashBox"); c.area = R(0.8f, 0.03f, 0.3f, 0.05f); c.creditsBox = Box(); });
 			float row = 0.1f;
-			var summary = Add<GameSummary>(Obj("GameSummary"), s => {
+			claim.gameSummary = Add<GameSummary>(go, s => {
 				s.area = R(0.5f, 0.2f, 1, 0.4f);
 				s.wonOrLostBox = R(0.5f, 0.1f, 1, 0.2f);
 				s.player1NameBox = R(0.25f, 0.35f, 0.5f, 0.15f);
@@ -244,20 +260,6 @@ namespace Host {
 				s.prizeLblBox = R(0.8f, 7 * row, 0.3f, 0.1f); s.prizeBox = R(0.8f, 8 * row, 0.3f, 0.1f);
 				s.totalEarningsBox = R(0.3f, 9.5f * row, 0.4f, 0.1f); s.totalEarningsValueBox = R(0.7f, 9.5f * row, 0.4f, 0.1f);
 			});
-			Add<ButtonClaim>(Obj("ButtonClaim"), b => {
-				b.gameSummary = summary;
-				b.txt = "CLAIM";
-				b.scene = "TeamConfig";
-				b.area = R(0.5f, 0.93f, 0.5f, 0.08f);
-				b.box = Box();
-				b.msgBox = R(0.5f, 0.5f, 0.9f, 0.3f);
-				b.msgTxtBox = R(0.5f, 0.5f, 0.8f, 0.2f);
-			});
-			Add<ButtonRedoChamp>(Obj("ButtonRedoChamp"), b => { b.buttonId = "REDO_CHAMP"; b.scene = "Matchup"; b.area = R(0.2f, 0.85f, 0.3f, 0.06f); b.box = Box(); });
-			Add<ButtonTweetResults>(Obj("ButtonTweetResults"), b => { b.txt = "TWEET"; b.buttonId = "TWEET_RESULTS"; b.area = R(0.8f, 0.85f, 0.3f, 0.06f); b.box = Box(); });
-			Add<ButtonRateApp>(Obj("ButtonRateApp"), b => { b.isGameSummary = true; b.area = R(0.5f, 0.85f, 0.3f, 0.06f); b.box = Box(); });
-			Add<ButtonVideoAd>(Obj("ButtonVideoAd"), b => b.box = R(0.15f, 0.93f, 0.25f, 0.08f));
-			Add<CreditDisplay>(Obj("CreditDisplay"), c => { c.popupBuyCashBox = GameObject.Find("PopupBuyCashBox"); c.area = R(0.8f, 0.03f, 0.3f, 0.05f); c.creditsBox = Box(); });
 		}
 	}
 }
