@@ -173,5 +173,209 @@ namespace Tests {
 				Assert.Empty(Engine.errors);
 			}
 		}
+
+		[Fact]
+		public void PauseStopsTheClockTheAppGoingAwayPausesAndAForfeitCapsTheVideoPrize() {
+			using (var p = new Play(Veteran)) {
+				ToGame(p);
+				PlayerPrefs.SetInt("vunglePrize", 400);
+				p.Do("wait 6", "click PAUSE", "wait 0.1", "screen");
+				Assert.True(Shows("PAUSED"));
+				Assert.Equal(0, Time.timeScale);
+				string clock = Clock();
+				p.Do("wait 3", "screen");
+				Assert.Equal(clock, Clock());
+				p.Do("click RESUME", "wait 2", "screen");
+				Assert.Equal(1, Time.timeScale);
+				Assert.False(Shows("PAUSED"));
+				Assert.NotEqual(clock, Clock());
+				p.Do("background", "foreground", "wait 1", "screen");
+				Assert.True(Shows("PAUSED"));
+				Assert.Equal(0, Time.timeScale);
+				string end = p.Do("click FORFEIT", "wait 3", "screen");
+				Assert.Equal(250, PlayerPrefs.GetInt("vunglePrize"));
+				Assert.Contains("scene: WinnerLoser", end);
+				Assert.Contains("scene: GameSummary", end);
+				Assert.True(Shows("FORFEITED"));
+				Assert.True(Shows("ELIMINATED FROM TOURNAMENT"));
+				Assert.Empty(Engine.errors);
+			}
+		}
+
+		static string Next(Play p) {
+			int next = GUI.controls.ToList().FindIndex(c => c.owner.StartsWith("TutorialButtonNext"));
+			return p.Do("click " + next, "wait 1", "screen");
+		}
+
+		[Fact]
+		public void TheTutorialStepsThroughCatchingRunningAndBlockersToTheScrimmage() {
+			using (var p = new Play()) {
+				Assert.Contains("scene: Game", p.Do("wait 3", "click play", "wait 1", "screen"));
+				Assert.Equal(0, Vars.currentStage.num);
+				Assert.True(Shows("WELCOME TO KICKOFF RETURN!"));
+				Assert.Null(Find("Ball(Clone)"));
+				p.Do("wait 7", "screen");
+				Assert.True(Shows("DRAG FROM YOUR RETURNER TO DRAW HIS ROUTE"));
+				Drag(p, 2, -4, 2, -2);
+				p.Do("wait 12", "screen");
+				Assert.Equal(100, Returner.distance);
+				Assert.False(Shows("YOU FORGOT THE BALL!"));
+				Next(p);
+				Assert.Equal(1, Vars.introStep);
+				Assert.True(Shows("CATCH THE KICK: RUN TO THE BALL"));
+				Assert.Single(GameObject.FindGameObjectsWithTag("Enemy"));
+				p.Do("wait 3", "screen");
+				Assert.True(Shows("NICE CATCH! NOW RUN FOR THE END ZONE"));
+				Drag(p, 2, -4, 2, -2);
+				p.Do("wait 12", "screen");
+				Assert.True(Shows("TOUCHDOWN!"));
+				Next(p);
+				Assert.True(Shows("DODGE THE TACKLERS"));
+				Assert.Equal(3, GameObject.FindGameObjectsWithTag("Enemy").Length);
+				Assert.Empty(GameObject.FindGameObjectsWithTag("Blocker"));
+				p.Do("wait 5");
+				Next(p);
+				Assert.True(Shows("YOUR BLOCKERS CLEAR THE WAY"));
+				Assert.NotEmpty(GameObject.FindGameObjectsWithTag("Blocker"));
+				p.Do("wait 5");
+				Assert.Contains("scene: Matchup", Next(p));
+				Assert.True(Shows("BOBCATS"));
+				int play = GUI.controls.ToList().FindIndex(c => c.kind == "button" && c.owner.StartsWith("DisplayMatchup"));
+				Assert.Contains("scene: Game", p.Do("click " + play, "wait 2", "screen"));
+				Assert.Equal(999, Vars.currentStage.num);
+				Assert.Equal("0:40", Clock());
+				Assert.True(Shows("BOBCATS") && Shows("6"));
+				Assert.Empty(Engine.errors);
+			}
+			using (var p = new Play()) {
+				p.Do("wait 3", "click play", "wait 1", "click PAUSE", "wait 0.1", "screen");
+				Assert.Contains("scene: TeamConfig", p.Do("click QUIT", "wait 1"));
+				Assert.Equal(1, Time.timeScale);
+			}
+		}
+
+		// Resumes a match at 0:01 and ends it with the next play.
+		static string EndMatch(Play p, string tournament = "ROOKIE: RESUME") {
+			ToGame(p, tournament);
+			p.Do("wait 6");
+			Controller.StartCoroutine(Controller.CollisionWithEnemy(25));
+			return p.Do("wait 5.6", "screen");
+		}
+
+		[Fact]
+		public void AWonMatchShowsYouWonAndTheStarAndAddsToTheLifetimeStats() {
+			using (var p = new Play(pp => { Persisted(pp, 14, 7, 1); PlayerPrefs.SetInt("totalPoints", 30); PlayerPrefs.SetInt("highestPoints", 20); })) {
+				ToGame(p, "ROOKIE: RESUME");
+				p.Do("wait 6");
+				Controller.ReturnerHitFieldStar();
+				Controller.StartCoroutine(Controller.CollisionWithEnemy(25));
+				Assert.Contains("scene: WinnerLoser", p.Do("wait 5.6", "screen"));
+				Assert.True(Shows("YOU WON"));
+				Assert.Contains(GUI.controls, c => c.style == "star" && c.image == "starAchievedIcon");
+				Assert.Equal(-1, PlayerPrefs.GetInt("PERSISTED_TOURNAMENT"));
+				Assert.Equal(1, PlayerPrefs.GetInt("totalWins"));
+				Assert.Equal(44, PlayerPrefs.GetInt("totalPoints"));
+				Assert.Equal(20, PlayerPrefs.GetInt("highestPoints"));
+				Assert.Equal(1, PlayerPrefs.GetInt("highest20to49"));
+				Assert.Contains("scene: GameSummary", p.Do("wait 2"));
+				Assert.Equal(1, PlayerPrefs.GetInt("STAGE_ROUND_STAR_1_1"));
+				Assert.Empty(Engine.errors);
+			}
+		}
+
+		[Fact]
+		public void TheFieldStarShowsOnceOnALastChanceKickoffAndCountsWhenRunThroughWithTheBall() {
+			using (var p = new Play(pp => Persisted(pp, 7, 7, 12))) {
+				ToGame(p, "ROOKIE: RESUME");
+				p.Do("wait 0.1");
+				Assert.False(Controller.fieldStar.gameObject.activeInHierarchy);
+				p.Do("wait 2");
+				Controller.StartCoroutine(Controller.CollisionWithEnemy(25));
+				p.Do("wait 4.5");
+				var star = Controller.fieldStar;
+				Assert.True(star.gameObject.activeInHierarchy && star.isVisible);
+				UntilKicked(p);
+				p.Do("wait 1.2");
+				var ball = Find("Ball(Clone)").transform.position;
+				var spot = star.transform.position;
+				Drag(p, ball.x, ball.z, spot.x, spot.z);
+				p.Do("wait 8");
+				Assert.True(Returner.hasBall);
+				Assert.True(Vars.gotStar);
+				Controller.StartCoroutine(Controller.CollisionWithEnemy(25));
+				p.Do("wait 4.5");
+				Assert.False(star.gameObject.activeInHierarchy);
+				Assert.Empty(Engine.errors);
+			}
+		}
+
+		[Fact]
+		public void AWonChampionshipPaysTouchdownsWinBonusAndPrizeTimesTheBoxOfficeOnceClaimed() {
+			using (var p = new Play(pp => { Persisted(pp, 21, 13, 1); PlayerPrefs.SetInt("STAGE_CURRENT_ROUND_1", 3); PlayerPrefs.SetInt("POWERUP_3", 1); })) {
+				ToGame(p, "ROOKIE: RESUME");
+				Assert.Equal(3, Vars.currentStage.currentRound);
+				p.Do("wait 6");
+				Controller.StartCoroutine(Controller.CollisionWithTouchdown());
+				string summary = p.Do("wait 8", "screen");
+				Assert.Contains("scene: GameSummary", summary);
+				Assert.True(Shows("YOU WON THE TOURNAMENT!"));
+				Assert.True(Shows("CHAMPIONSHIP"));
+				Assert.Equal(1, PlayerPrefs.GetInt("STAGE_COMPLETED_1"));
+				Assert.Equal(1, PlayerPrefs.GetInt("STAGE_CURRENT_ROUND_1"));
+				bool sunday = DateTime.Now.DayOfWeek == DayOfWeek.Sunday;
+				// The stage counts as completed before the pay is worked out, so a touchdown pays 25.
+				Assert.True(Shows(sunday ? "$12 X2" : "$25"));
+				Assert.True(Shows(sunday ? "$2,100 X2" : "$2,100"));
+				string total = GUI.controls.First(c => c.style == "TotalEarnings").text;
+				int credits = PlayerPrefs.GetInt("CREDITS");
+				p.Do("click CLAIM");
+				int earned = PlayerPrefs.GetInt("CREDITS") - credits;
+				Assert.Equal(total, "$" + earned.ToString("n0"));
+				Assert.Equal(0, earned % 3);
+				Assert.InRange(earned / 3, 25 + 50 + 2100, 25 + 74 + 4200);
+				Assert.Contains("scene: TeamConfig", p.Do("click CLAIM", "wait 2"));
+				Assert.Equal(credits + earned, PlayerPrefs.GetInt("CREDITS"));
+				Assert.Empty(Engine.errors);
+			}
+		}
+
+		[Fact]
+		public void ALostChampionshipMayBeReplayedOnceFreeThenOnlyByPaying() {
+			using (var p = new Play(pp => { Veteran(pp); PlayerPrefs.SetInt("STAGE_COMPLETED_1", 1); PlayerPrefs.SetInt("STAGE_COMPLETED_2", 1); PlayerPrefs.SetInt("STAGE_CURRENT_ROUND_3", 3); })) {
+				ToGame(p, "CAPTAIN");
+				Assert.Equal(3, Vars.currentStage.num);
+				p.Do("wait 1", "click PAUSE", "wait 0.1");
+				Assert.Contains("scene: GameSummary", p.Do("click FORFEIT", "wait 3", "screen"));
+				Assert.True(Shows("1 FREE"));
+				Assert.Contains("scene: Matchup", p.Do("click 1 FREE", "wait 1"));
+				Assert.Equal(1, PlayerPrefs.GetInt("used_free_redo_5"));
+				Assert.Equal(3, Vars.currentStage.currentRound);
+				UnityEngine.Random.source = new System.Random(1);
+				int play = GUI.controls.ToList().FindIndex(c => c.kind == "button" && c.owner.StartsWith("DisplayMatchup"));
+				p.Do("click " + play, "wait 2", "click PAUSE", "wait 0.1");
+				p.Do("click FORFEIT", "wait 3", "screen");
+				Assert.True(Shows("USD 0.99"));
+				string paid = p.Do("click USD 0.99", "wait 3", "screen");
+				Assert.DoesNotContain("scene:", paid);
+				Assert.Equal(1, PlayerPrefs.GetInt("STAGE_CURRENT_ROUND_3"));
+				Assert.Empty(Engine.errors);
+			}
+		}
+
+		[Fact]
+		public void TheMatchIsRecordedPausedBetweenPlaysStoppedAtTheEndAndReplayedFromTheSummary() {
+			using (var p = new Play(pp => { Persisted(pp, 14, 7, 1); PlayerPrefs.SetInt("REPLAYS_ON", 1); })) {
+				string game = ToGame(p, "ROOKIE: RESUME") + p.Do("wait 3");
+				Assert.Contains("StartRecording", game);
+				p.Do("wait 3");
+				Controller.StartCoroutine(Controller.CollisionWithEnemy(25));
+				string end = p.Do("wait 8", "screen");
+				Assert.Contains("StopRecording", end);
+				Assert.DoesNotContain("PauseRecording", end);
+				int replay = GUI.controls.ToList().FindIndex(c => c.kind == "button" && c.owner.StartsWith("GameSummary"));
+				Assert.Contains("PlayLastRecording", p.Do("click " + replay));
+				Assert.Empty(Engine.errors);
+			}
+		}
 	}
 }
