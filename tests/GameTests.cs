@@ -5,7 +5,10 @@ using Xunit;
 
 namespace Tests {
 	// The Game, WinnerLoser and GameSummary jobs, from Preload through the menus with the host's commands.
-	public class GameTests {
+	public class GameTests : IDisposable {
+		// The seeded dice go with the test.
+		public void Dispose() { UnityEngine.Random.source = new System.Random(); }
+
 		static void Veteran(Play p) {
 			PlayerPrefs.SetInt("FIRST_APP_LAUNCH", 1);
 			PlayerPrefs.SetInt("IS_MIGRATED_TO_GAME_ANALYTICS", 1);
@@ -38,24 +41,38 @@ namespace Tests {
 			for (int i = 0; i < 200 && Find("Ball(Clone)").GetComponent<Rigidbody>().isKinematic; i++) p.Do("wait 0.02");
 		}
 
+		// Waits for the kick to come down, then drags from where the ball is (or was caught) up to z.
+		static string RunFromTheBall(Play p, float z) {
+			UntilKicked(p);
+			p.Do("wait 1.2");
+			var ball = Find("Ball(Clone)").transform.position;
+			return Drag(p, ball.x, ball.z, ball.x, z);
+		}
+
+		// Runs until the play's result message shows (at most 30 s) and returns what was printed.
+		static string UntilResult(Play p) {
+			string printed = "";
+			for (int i = 0; i < 300 && !GUI.controls.Any(c => c.owner.StartsWith("ResultMessage")); i++) printed += p.Do("wait 0.1");
+			return printed;
+		}
+
 		static bool Shows(string text) { return GUI.controls.Any(c => c.text == text); }
 
 		[Fact]
 		public void AKickIsCaughtRunBackAndScored() {
 			using (var p = new Play(Veteran)) {
-				Assert.Contains("scene: Game", ToGame(p));
+				Assert.Contains("scene: Game", ToGame(p, seed: 2));
 				Assert.NotNull(Find("Ball(Clone)"));
 				Assert.NotNull(Find("BallTee(Clone)"));
 				Assert.Equal(7, GameObject.FindGameObjectsWithTag("Enemy").Length);
 				Assert.Equal(11, GameObject.FindGameObjectsWithTag("Blocker").Length);
-				p.Do("wait 2");
+				RunFromTheBall(p, -1);
 				Assert.True(Returner.hasBall);
-				Drag(p, 2, -4, 1.5f, -1);
 				Assert.True(Find("LineObject(Clone)").GetComponent<LineObject>().wayPoints.length > 10);
-				string play = p.Do("wait 14", "screen");
+				UntilResult(p);
 				Assert.Equal(80, Returner.distance);
 				Assert.True(Returner.isInEndzone);
-				Assert.Contains("\"TOUCHDOWN!\"", play);
+				Assert.True(Shows("TOUCHDOWN!"));
 				Assert.Empty(Engine.errors);
 			}
 		}
@@ -209,6 +226,7 @@ namespace Tests {
 
 		[Fact]
 		public void TheTutorialStepsThroughCatchingRunningAndBlockersToTheScrimmage() {
+			UnityEngine.Random.source = new System.Random(1);
 			using (var p = new Play()) {
 				Assert.Contains("scene: Game", p.Do("wait 3", "click play", "wait 1", "screen"));
 				Assert.Equal(0, Vars.currentStage.num);
@@ -224,9 +242,10 @@ namespace Tests {
 				Assert.Equal(1, Vars.introStep);
 				Assert.True(Shows("CATCH THE KICK: RUN TO THE BALL"));
 				Assert.Single(GameObject.FindGameObjectsWithTag("Enemy"));
-				p.Do("wait 3", "screen");
+				RunFromTheBall(p, -2);
+				for (int i = 0; i < 100 && !Returner.hasBall; i++) p.Do("wait 0.1");
+				p.Do("wait 0.6");
 				Assert.True(Shows("NICE CATCH! NOW RUN FOR THE END ZONE"));
-				Drag(p, 2, -4, 2, -2);
 				p.Do("wait 12", "screen");
 				Assert.True(Shows("TOUCHDOWN!"));
 				Next(p);
