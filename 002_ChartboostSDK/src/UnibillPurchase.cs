@@ -286,6 +286,7 @@ public class UnibillPurchase : MonoBehaviour {
 		}
 		int purchaseCount = Unibiller.GetPurchaseCount(items[powNum]);
 		if(purchaseCount > 0){
+			powerupNum++;
 			if(powerupNum == 1){
 				updatePersistedPurchaseTotal(1);
 				gameVarsObject.SendMessage("ActivatePowerup", 1);
