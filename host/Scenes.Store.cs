@@ -62,8 +62,10 @@ namespace Host {
 				t.msgTxtBox = R(0.5f, 0.5f, 0.8f, 0.5f);
 				t.helpButtonBox = R(0.88f, 0.95f, 0.2f, 0.06f);
 			});
-			Add<BoxBackground>(Obj("BoxBackground"), b => { b.text = returner ? "CURRENT RETURNER" : "CURRENT BLOCKING CREW"; b.area = R(0.5f, 0.25f, 1, 0.3f); b.box = R(0.5f, 0.5f, 1, 1); });
-			if (returner) Add<BoxBackgroundUpgradeReturner>(Obj("BoxBackgroundUpgradeReturner"), b => { b.text = "SIGN A RETURNER"; b.area = R(0.5f, 0.38f, 1, 0.05f); b.box = R(0.5f, 0.5f, 1, 1); });
+			// The current player's frame: on the returner screen it pulses until a returner is signed.
+			if (returner) Add<BoxBackgroundUpgradeReturner>(Obj("BoxBackgroundUpgradeReturner"), b => { b.text = "CURRENT RETURNER"; b.area = R(0.5f, 0.25f, 1, 0.3f); b.box = R(0.5f, 0.5f, 1, 1); });
+			else Add<BoxBackground>(Obj("BoxBackground"), b => { b.text = "CURRENT BLOCKING CREW"; b.area = R(0.5f, 0.25f, 1, 0.3f); b.box = R(0.5f, 0.5f, 1, 1); });
+			Add<BoxBackground>(Obj("BoxBackground"), b => { b.text = "EQUIPPED"; b.area = R(0.85f, 0.25f, 0.3f, 0.3f); b.box = R(0.5f, 0.5f, 1, 1); });
 			Add<LabelPlayer>(Obj("LabelPlayer"), l => { l.txt = returner ? "FREE AGENT RETURNERS" : "FREE AGENT BLOCKING CREWS"; l.area = R(0.5f, 0.4f, 1, 0.04f); l.box = R(0.5f, 0.5f, 1, 1); });
 			Add<LabelEquipmentStoreItem>(Obj("LabelEquipmentStoreItem"), l => { l.txt = returner ? "RETURNER EQUIPMENT" : "BLOCKER EQUIPMENT"; l.area = R(0.5f, 0.67f, 1, 0.04f); l.box = R(0.5f, 0.5f, 1, 1); });
 			Cash();
@@ -78,6 +80,9 @@ namespace Host {
 				c.creditsBox = R(0.5f, 0.5f, 1, 1);
 				c.popupBuyCashBox = GameObject.Find("PopupBuyCashBox");
 			});
+			// Shows the balance from the start, as the scene's own copy of GameVars did with its Credit.Start
+			// (GameVars: "Each scene may bring its own GameVars"); here the kept one does it.
+			GameObject.Find("GameVars").GetComponent<Credit>().UpdateGameWithNewCreditAmount(false, false);
 		}
 
 		static void BuildPowerups() {
