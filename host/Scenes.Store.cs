@@ -73,16 +73,14 @@ namespace Host {
 			Back("TeamConfig");
 		}
 
-		// The cash balance, a button that opens the kept cash popup.
+		// The cash balance, a button that opens the kept cash popup; the scene's GameVars copy shows it.
 		static void Cash() {
 			Add<CreditDisplay>(Obj("CreditDisplay"), c => {
 				c.area = R(0.8f, 0.05f, 0.4f, 0.08f);
 				c.creditsBox = R(0.5f, 0.5f, 1, 1);
 				c.popupBuyCashBox = GameObject.Find("PopupBuyCashBox");
 			});
-			// Shows the balance from the start, as the scene's own copy of GameVars did with its Credit.Start
-			// (GameVars: "Each scene may bring its own GameVars"); here the kept one does it.
-			GameObject.Find("GameVars").GetComponent<Credit>().UpdateGameWithNewCreditAmount(false, false);
+			SceneGameVars();
 		}
 
 		static void BuildPowerups() {
