@@ -184,7 +184,7 @@ namespace Tests {
 
 		[Fact]
 		public void Powerups() {
-			using (var p = Player()) {
+			using (var p = Player(() => { PlayerPrefs.SetInt("FIRST_APP_LAUNCH", 1); PlayerPrefs.SetString("FREEAGENTS", "1000100000"); PlayerPrefs.SetInt("totalWins", 20); })) {
 				ToTeam(p);
 				string s = p.Do("click POWERUPS", "wait 2", "screen");
 				foreach (var row in new[] { "CHAMPION'S RING", "LEGEND'S RING", "BOX OFFICE", "2 PT CONVERSION" }) Assert.Contains("box \"" + row + "\"", s);
@@ -193,12 +193,26 @@ namespace Tests {
 				Assert.Contains("button \"BUYING...\"", s);
 				Assert.False(global::Powerups.isOwned(2));
 				Unibiller.paysForTest = true;
-				s = p.Do("wait 1", "click USD 1.99", "wait 2", "screen");
-				Assert.True(global::Powerups.isOwned(4));
+				s = p.Do("wait 1", "click USD 0.99", "wait 2", "screen");
+				Assert.True(global::Powerups.isOwned(1));
 				Assert.Contains("button \"ACTIVATED\" style=OwnedPlayer", s);
-				Assert.Equal(2, PlayerPrefs.GetInt("TOTAL_SPENT"));
+				Assert.Equal(1, PlayerPrefs.GetInt("TOTAL_SPENT"));
+				// The matchup's nag offers an unowned one (here the highest roll: row 3).
+				UnityEngine.Random.source = new Highest();
+				s = p.Do("click BACK", "wait 1", "click play", "wait 1", "click ROOKIE", "wait 2", "screen");
+				Assert.Contains("box \"2 PT CONVERSION\" style=powerupName (NagPopup", s);
+				s = p.Do("click USD 1.99", "wait 2");
+				Assert.True(global::Powerups.isOwned(4));
+				Assert.Equal(1, PlayerPrefs.GetInt("JUST_PURCHASED_NAG"));
+				Assert.Contains("scene: Matchup", s);
 				Assert.Empty(Engine.errors);
 			}
+		}
+
+		// Random.Range answers its highest value.
+		sealed class Highest : System.Random {
+			public override int Next(int minValue, int maxValue) { return maxValue - 1; }
+			public override double NextDouble() { return 1; }
 		}
 
 		// Bought before (the store counts it) but no longer marked owned here, e.g. after a reset: row 0
