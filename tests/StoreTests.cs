@@ -178,6 +178,9 @@ namespace Tests {
 				Assert.Equal(27500, PlayerPrefs.GetInt("CREDITS"));
 				Assert.Equal(5, PlayerPrefs.GetInt("TOTAL_SPENT"));
 				Assert.Contains("button \"$27,500\" style=button (CreditDisplay", s);
+				s = p.Do("key escape", "wait 1", "screen");
+				Assert.DoesNotContain("GET MORE CASH", s);
+				Assert.Contains("label \"GET MORE CASH\"", p.Do("click $27,500", "wait 1", "screen"));
 				Assert.Empty(Engine.errors);
 			}
 		}
