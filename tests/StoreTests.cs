@@ -74,7 +74,10 @@ namespace Tests {
 			using (var p = Player()) {
 				ToTeam(p);
 				p.Do("click FREE AGENCY", "wait 2", "screen");
-				string s = Click(p, "DisplayEquipment@EquipmentStore");
+				string s = p.Do("click " + At("DisplayEquipment@EquipmentStore"), "wait 0.1", "screen");
+				Assert.DoesNotContain("BuyReturnerHint", s);
+				s = p.Do("wait 1", "screen");
+				Assert.Contains("\"  BUY\"", s);
 				Assert.DoesNotContain("EQUIPPED!", s);
 				Assert.DoesNotContain("MORE CASH REQUIRED", s);
 				p.Do("click $1,700", "wait 2", "click BACK", "wait 1");
