@@ -17,7 +17,7 @@ namespace Tests {
 			});
 		}
 
-		// Opens the cash popup's package of that price with the stand-in paying, then closes the popup.
+		// Buys the package of that price in the open cash popup, the stand-in paying, and closes the popup.
 		static void BuyCashPackage(Play p, string price) {
 			Unibiller.paysForTest = true;
 			p.Do("click " + price, "wait 1", "key escape", "wait 1");
@@ -26,10 +26,10 @@ namespace Tests {
 
 		static string ToTeam(Play p) { return p.Do("wait 3", "click play", "wait 2"); }
 
-		// The number of the nth control of that kind drawn by that script on that object.
-		static int At(string owner, int nth = 0, string kind = "button") {
+		// The number of the nth button drawn by that script on that object.
+		static int At(string owner, int nth = 0) {
 			var list = GUI.controls.ToList();
-			return list.IndexOf(list.Where(c => c.owner == owner && c.kind == kind).ElementAt(nth));
+			return list.IndexOf(list.Where(c => c.owner == owner && c.kind == "button").ElementAt(nth));
 		}
 
 		static string Click(Play p, string owner, int nth = 0) { return p.Do("click " + At(owner, nth), "wait 1", "screen"); }
