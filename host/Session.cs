@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Net;
 using UnityEngine;
 
 namespace Host {
@@ -8,6 +9,8 @@ namespace Host {
 	public sealed class Session : IDisposable {
 		readonly TextWriter output;
 		public bool quit;
+		// The redeem-code server stand-in of this run; the Settings scene points TextBoxRedeem at its Url.
+		public static RedeemServer redeemServer;
 
 		// The settings: PLAYERPREFS_FILE names the PlayerPrefs file (JCloudData keeps its own beside it).
 		public static string DefaultPrefsFile() {
@@ -16,8 +19,25 @@ namespace Host {
 			return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".kickoff-return", "playerprefs.txt");
 		}
 
+		// REDEEM_CODES_FILE names the redeem server's codes file; by default host/redeem-codes.txt, found up from here.
+		public static string DefaultCodesFile() {
+			string setting = Environment.GetEnvironmentVariable("REDEEM_CODES_FILE");
+			if (!string.IsNullOrEmpty(setting)) return setting;
+			foreach (var start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+				for (var d = new DirectoryInfo(start); d != null; d = d.Parent) {
+					string file = Path.Combine(d.FullName, "host", "redeem-codes.txt");
+					if (File.Exists(file)) return file;
+				}
+			return "redeem-codes.txt";
+		}
+
 		public Session(TextWriter output, string prefsFile = null) {
 			this.output = output;
+			try {
+				redeemServer = RedeemServer.Start(DefaultCodesFile());
+			} catch (HttpListenerException e) {
+				output.WriteLine("redeem server not started: " + e.Message);
+			}
 			Engine.Reset();
 			PlayerPrefs.FilePath = prefsFile ?? DefaultPrefsFile();
 			Engine.onLog += Print;
@@ -36,6 +56,8 @@ namespace Host {
 			Engine.onSceneLoaded -= SceneLoaded;
 			Engine.onOpenURL -= OpenURL;
 			PlayerPrefs.Save();
+			redeemServer?.Dispose();
+			redeemServer = null;
 		}
 
 		static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
