@@ -38,14 +38,14 @@ namespace Host {
 			Back("TeamConfig");
 		}
 
-		// Three hidden buttons (no text) in the corners: the ad test suite, an interstitial (request, then
-		// show), and the ten-point opponent switch.
+		// Three hidden buttons (no text; their blank icons are named) in the corners: the ad test suite, an
+		// interstitial (request, then show), and the ten-point opponent switch.
 		static void BuildCredits() {
 			Title("CREDITS");
 			Add<BoxCredits>(Obj("BoxCredits"), b => { b.area = settingsScreen; b.box = R(0.05f, 0.12f, 0.9f, 0.75f); });
-			Add<ButtonTestAds>(Obj("ButtonTestAds"), b => { b.txt = ""; b.testSuite = true; b.area = settingsScreen; b.box = R(0, 0, 0.1f, 0.05f); });
-			Add<ButtonTestAds>(Obj("ButtonTestAds"), b => { b.txt = ""; b.testInt = true; b.area = settingsScreen; b.box = R(0.9f, 0, 0.1f, 0.05f); });
-			Add<ButtonTestAds>(Obj("ButtonTestAds"), b => { b.txt = ""; b.tenPt = true; b.area = settingsScreen; b.box = R(0.9f, 0.88f, 0.1f, 0.05f); });
+			Add<ButtonTestAds>(Obj("ButtonTestAds"), b => { b.txt = ""; b.icon = Icon("hidden_test_suite"); b.testSuite = true; b.area = settingsScreen; b.box = R(0, 0, 0.1f, 0.05f); });
+			Add<ButtonTestAds>(Obj("ButtonTestAds"), b => { b.txt = ""; b.icon = Icon("hidden_test_interstitial"); b.testInt = true; b.area = settingsScreen; b.box = R(0.9f, 0, 0.1f, 0.05f); });
+			Add<ButtonTestAds>(Obj("ButtonTestAds"), b => { b.txt = ""; b.icon = Icon("hidden_ten_point"); b.tenPt = true; b.area = settingsScreen; b.box = R(0.9f, 0.88f, 0.1f, 0.05f); });
 			Back("Settings");
 		}
 	}
