@@ -262,6 +262,9 @@ namespace Tests {
 				string screen = p.Do("wait 0.1", "screen");
 				Assert.Contains("REWARD RECIEVED!", screen);
 				Assert.Contains("NICE JOB!", screen);
+				p.Restart();
+				p.Do("wait 3");
+				Assert.InRange(PlayerPrefs.GetInt("vunglePrize"), 350, 549);
 				NoErrors();
 			}
 		}
@@ -274,6 +277,19 @@ namespace Tests {
 				Press(p, "ButtonVideoAd@ButtonVideoAd");
 				Assert.Equal(1000, PlayerPrefs.GetInt("CREDITS"));
 				Assert.Contains("VIDEO NOT COMPLETED", p.Do("wait 0.1", "screen"));
+				NoErrors();
+			}
+		}
+
+		[Theory]
+		[InlineData(0, true)]
+		[InlineData(1, false)]
+		public void TheMatchupRequestsAnInterstitialFromNonPayersAfterThreeGames(int spent, bool requested) {
+			using (var p = Returning(q => { PlayerPrefs.SetInt("totalLosses", 3); PlayerPrefs.SetInt("TOTAL_SPENT", spent); })) {
+				string printed = p.Do(toTeam[0], toTeam[1], toTeam[2], "click play", "wait 2", "click ROOKIE", "wait 2");
+				Assert.Contains("scene: Matchup", printed);
+				Assert.Equal(requested, printed.Contains("Heyzap: interstitial fetched"));
+				Assert.Equal(requested, Heyzap.HZInterstitialAd.IsAvailable());
 				NoErrors();
 			}
 		}
