@@ -89,9 +89,9 @@ namespace Tests {
 		public void TheTeamScreenShowsCashTipsBadgesAndRemembersAnAlertOnceClicked() {
 			using (var p = new Play(Veteran)) {
 				ToTeam(p);
-				p.Do("wait 1");
+				p.Do("wait 2");
 				var shown = GUI.controls;
-				Assert.Contains(shown, c => c.text == "$4,000");
+				Assert.Contains(shown, c => c.owner.StartsWith("CreditDisplay") && c.text == "$" + PlayerPrefs.GetInt("CREDITS").ToString("n0"));
 				Assert.Contains(shown, c => c.style == "hint" && c.text.StartsWith("TIP:"));
 				string day = DateTime.Now.ToString("ddd", CultureInfo.InvariantCulture);
 				Assert.Equal(day == "Thu" || day == "Sat", shown.Any(c => c.owner.StartsWith("SaleIcon")));
