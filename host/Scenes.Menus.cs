@@ -9,7 +9,6 @@ namespace Host {
 
 		static void BuildHome() {
 			Add<Home>(Obj("Home"));
-			Title("KICKOFF RETURN");
 			Add<ButtonPlay>(Obj("ButtonPlay"), b => { b.scene = "TeamConfig"; b.icon = Icon("play"); b.area = R(0.5f, 0.5f, 0.6f, 0.15f); b.box = Box(); });
 			Add<ButtonGPSignon>(Obj("ButtonGPSignon"), b => { b.onHomeScreen = true; b.icon = Icon("google_play"); b.area = R(0.2f, 0.75f, 0.3f, 0.08f); b.box = Box(); });
 			Add<ButtonGPLeaderboards>(Obj("ButtonGPLeaderboards"), b => { b.txt = "LEADERBOARDS"; b.area = R(0.5f, 0.75f, 0.3f, 0.08f); b.box = Box(); });
