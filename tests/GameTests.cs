@@ -58,10 +58,12 @@ namespace Tests {
 
 		static bool Shows(string text) { return GUI.controls.Any(c => c.text == text); }
 
-		[Fact]
-		public void AKickIsCaughtRunBackAndScored() {
+		[Theory]
+		[InlineData(2, "TOUCHDOWN!", 80)]
+		[InlineData(1, "FIELD GOAL RANGE!", 50)]
+		public void AKickIsCaughtAndRunBackUntilATouchdownOrATackle(int seed, string result, int distance) {
 			using (var p = new Play(Veteran)) {
-				Assert.Contains("scene: Game", ToGame(p, seed: 2));
+				Assert.Contains("scene: Game", ToGame(p, seed: seed));
 				Assert.NotNull(Find("Ball(Clone)"));
 				Assert.NotNull(Find("BallTee(Clone)"));
 				Assert.Equal(7, GameObject.FindGameObjectsWithTag("Enemy").Length);
@@ -70,9 +72,10 @@ namespace Tests {
 				Assert.True(Returner.hasBall);
 				Assert.True(Find("LineObject(Clone)").GetComponent<LineObject>().wayPoints.length > 10);
 				UntilResult(p);
-				Assert.Equal(80, Returner.distance);
-				Assert.True(Returner.isInEndzone);
-				Assert.True(Shows("TOUCHDOWN!"));
+				Assert.True(Shows(result));
+				Assert.Equal(distance, Returner.distance);
+				Assert.Equal(distance == 80, Returner.isInEndzone);
+				Assert.Equal(distance == 50, Returner.isDead);
 				Assert.Empty(Engine.errors);
 			}
 		}
@@ -383,14 +386,18 @@ namespace Tests {
 
 		[Fact]
 		public void TheMatchIsRecordedPausedBetweenPlaysStoppedAtTheEndAndReplayedFromTheSummary() {
-			using (var p = new Play(pp => { Persisted(pp, 14, 7, 1); PlayerPrefs.SetInt("REPLAYS_ON", 1); })) {
-				string game = ToGame(p, "ROOKIE: RESUME") + p.Do("wait 3");
-				Assert.Contains("StartRecording", game);
-				p.Do("wait 3");
+			using (var p = new Play(pp => { Persisted(pp, 14, 7, 3); PlayerPrefs.SetInt("REPLAYS_ON", 1); })) {
+				string first = ToGame(p, "ROOKIE: RESUME") + p.Do("wait 4");
+				Assert.Contains("StartRecording", first);
+				Controller.StartCoroutine(Controller.CollisionWithEnemy(25));
+				string between = p.Do("wait 10");
+				Assert.Contains("PauseRecording", between);
+				Assert.Contains("ResumeRecording", between);
 				Controller.StartCoroutine(Controller.CollisionWithEnemy(25));
 				string end = p.Do("wait 8", "screen");
 				Assert.Contains("StopRecording", end);
 				Assert.DoesNotContain("PauseRecording", end);
+				Assert.Contains("scene: GameSummary", end);
 				int replay = GUI.controls.ToList().FindIndex(c => c.kind == "button" && c.owner.StartsWith("GameSummary"));
 				Assert.Contains("PlayLastRecording", p.Do("click " + replay));
 				Assert.Empty(Engine.errors);
