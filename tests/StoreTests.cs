@@ -240,15 +240,27 @@ namespace Tests {
 			}
 		}
 
+		// A lost championship (forfeited) after the free redo was used: the summary's paid redo.
 		[Fact]
 		public void ChampionshipRedoPaid() {
-			using (var p = Player(() => PlayerPrefs.SetInt("CURRENT_STAGE_NUM", 2))) {
+			using (var p = Player(() => {
+				PlayerPrefs.SetInt("FIRST_APP_LAUNCH", 1);
+				PlayerPrefs.SetString("FREEAGENTS", "1000100000");
+				PlayerPrefs.SetInt("STAGE_COMPLETED_1", 1);
+				PlayerPrefs.SetInt("STAGE_COMPLETED_2", 1);
+				PlayerPrefs.SetInt("STAGE_CURRENT_ROUND_3", 3);
+				PlayerPrefs.SetInt("used_free_redo_5", 1);
+			})) {
 				ToTeam(p);
+				p.Do("click play", "wait 1", "click CAPTAIN", "wait 2");
+				p.Do("click " + At("DisplayMatchup@DisplayMatchup"), "wait 2", "click PAUSE", "wait 0.1");
+				Assert.Contains("scene: GameSummary", p.Do("click FORFEIT", "wait 3", "screen"));
+				Assert.Equal(1, PlayerPrefs.GetInt("STAGE_CURRENT_ROUND_3"));
 				Unibiller.paysForTest = true;
-				GameObject.Find("PopupBuyCashBox").SendMessage("PurchaseChampRedo", true);
-				string s = p.Do("wait 1");
+				string s = p.Do("click USD 0.99", "wait 1");
+				Assert.Contains("Unibill: purchase of com.calvefen.pellanokickreturn.redochamp paid", s);
 				Assert.Contains("scene: Matchup", s);
-				Assert.Equal(3, PlayerPrefs.GetInt(Stage.STAGE_CURRENT_ROUND_KEY + 2));
+				Assert.Equal(3, PlayerPrefs.GetInt("STAGE_CURRENT_ROUND_3"));
 				Assert.Equal(3, Vars.currentStage.currentRound);
 				Assert.Equal(2, PlayerPrefs.GetInt("TOTAL_SPENT"));
 				Assert.Empty(Engine.errors);
@@ -266,8 +278,8 @@ namespace Tests {
 				PlayerPrefs.SetInt("totalTds", 7);
 			})) {
 				ToTeam(p);
-				Engine.LoadScene("Stats");
-				string s = p.Do("wait 1", "screen");
+				string s = p.Do("click SETTINGS", "wait 1", "click CAREER STATS", "wait 1", "screen");
+				Assert.Contains("scene: Stats", s);
 				Assert.Contains("box \"4 GAMES\"", s);
 				Assert.Contains("WINS: 3                       WIN PCT: .750\\nLOSSES: 1", s);
 				Assert.Contains("box \"50\" style=stat", s);
