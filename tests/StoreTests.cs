@@ -211,6 +211,11 @@ namespace Tests {
 				Assert.True(global::Powerups.isOwned(4));
 				Assert.Equal(1, PlayerPrefs.GetInt("JUST_PURCHASED_NAG"));
 				Assert.Contains("scene: Matchup", s);
+				// The champion's ring starts the team with 10 points.
+				UnityEngine.Random.source = new System.Random(1);
+				Assert.Contains("scene: Game", p.Do("click " + At("DisplayMatchup@DisplayMatchup"), "wait 2"));
+				Assert.Equal("Game", Engine.loadedLevelName);
+				Assert.Equal(10, GameObject.Find("ScoreBoard").GetComponent<ScoreBoard>().player1Points);
 				Assert.Empty(Engine.errors);
 			}
 		}

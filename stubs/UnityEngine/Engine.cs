@@ -279,7 +279,7 @@ namespace UnityEngine {
 		static void StepCoroutines() {
 			foreach (var co in coroutines.ToList()) {
 				var owner = co.owner;
-				if (owner != null && (owner.destroyed || (owner.gameObject != null && !owner.gameObject.activeInHierarchy))) co.done = true;
+				if (!ReferenceEquals(owner, null) && (owner.destroyed || (owner.gameObject != null && !owner.gameObject.activeInHierarchy))) co.done = true;
 				else if (!co.done && co.steppedAt < frameCount && Ready(co)) Step(co);
 			}
 			coroutines.RemoveAll(c => c.done);
