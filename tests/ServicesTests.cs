@@ -293,5 +293,94 @@ namespace Tests {
 				NoErrors();
 			}
 		}
+
+		// The VETERAN championship resumed at 0:01 with a 21-13 lead, by a player who rated the app.
+		static Play Finalist(Action<Play> more = null) {
+			return Returning(p => {
+				PlayerPrefs.SetInt("IS_MIGRATED_TO_GAME_ANALYTICS", 1);
+				PlayerPrefs.SetString("FREEAGENTS", "1000100000");
+				PlayerPrefs.SetInt("STAGE_COMPLETED_1", 1);
+				PlayerPrefs.SetInt("STAGE_CURRENT_ROUND_2", 3);
+				PlayerPrefs.SetInt("PERSISTED_TOURNAMENT", 2);
+				PlayerPrefs.SetInt("PERSISTED_PLAYER_POINTS", 21);
+				PlayerPrefs.SetInt("PERSISTED_ENEMY_POINTS", 13);
+				PlayerPrefs.SetInt("PERSISTED_CLOCK", 1);
+				PlayerPrefs.SetString("RATED_V_233", "1");
+				more?.Invoke(p);
+			});
+		}
+
+		// From Preload through the menus into the match; the returner is tackled and the clock runs out.
+		static string ToSummary(Play p) {
+			string printed = p.Do(toTeam[0], toTeam[1], toTeam[2], "click play", "wait 2", "click VETERAN: RESUME", "wait 2");
+			UnityEngine.Random.source = new System.Random(1);
+			printed += Press(p, "DisplayMatchup@DisplayMatchup");
+			for (int i = 0; i < 60 && Engine.loadedLevelName != "GameSummary"; i++) printed += p.Do("wait 1");
+			return printed + p.Do("wait 1", "screen");
+		}
+
+		[Fact]
+		public void AWonChampionshipCanBeTweeted() {
+			using (var p = Finalist()) {
+				Assert.Contains("YOU WON THE TOURNAMENT!", ToSummary(p));
+				string tweet = "YOUR TEAM: 21 JACKALS: 13 [VETERAN - CHAMPIONSHIP] #kickreturn";
+				Assert.Contains("url: https://twitter.com/intent/tweet?source=webclient&text=" + Uri.EscapeDataString(tweet), p.Do("click TWEET"));
+				NoErrors();
+			}
+		}
+
+		[Fact]
+		public void NoTweetBeforeTheAppWasRated() {
+			using (var p = Finalist(q => PlayerPrefs.SetString("RATED_V_233", ""))) {
+				string summary = ToSummary(p);
+				Assert.Contains("YOU WON THE TOURNAMENT!", summary);
+				Assert.DoesNotContain("TWEET", summary);
+				Assert.Contains("\"RATE APP\"", summary);
+				NoErrors();
+			}
+		}
+
+		[Fact]
+		public void TheSummarysScoresAndAchievementsReachGooglePlay() {
+			using (var p = Finalist()) {
+				Assert.Contains("Google Play Games: SubmitScore GOOGLE_LEADERBOARD_ID_VETERAN 21", ToSummary(p));
+				var play = GoogleGPGSAndroid.Instance();
+				Assert.Equal(21, play.Scores["GOOGLE_LEADERBOARD_ID_VETERAN"]);
+				Assert.Contains("GOOGLE_ACHIEVEMENT_ID_VETERAN", play.UnlockedAchievements);
+				Assert.Equal(21, play.AchievementSteps["YOUR_ACHIEVEMENT_ID_INCREMENTAL_3"]);
+				p.Restart();
+				p.Do("wait 3");
+				Assert.Contains("leaderboards: GOOGLE_LEADERBOARD_ID_VETERAN=21", p.Do("click LEADERBOARDS"));
+				Assert.Contains("GOOGLE_ACHIEVEMENT_ID_VETERAN unlocked", p.Do("click ACHIEVEMENTS"));
+				NoErrors();
+			}
+		}
+
+		[Fact]
+		public void AVideoWatchedOnTheSummaryPaysItsPrize() {
+			using (var p = Finalist(q => PlayerPrefs.SetInt("totalWins", 10))) {
+				ToSummary(p);
+				int prize = PlayerPrefs.GetInt("vunglePrize"), credits = PlayerPrefs.GetInt("CREDITS");
+				Assert.True(prize >= 50);
+				Press(p, "ButtonVideoAd@ButtonVideoAd");
+				Assert.Equal(credits + prize, PlayerPrefs.GetInt("CREDITS"));
+				Assert.Contains("REWARD RECIEVED!", p.Do("wait 0.1", "screen"));
+				NoErrors();
+			}
+		}
+
+		[Theory]
+		[InlineData(9, true)]
+		[InlineData(10, false)]
+		public void AnInterstitialShowsOnTheTeamScreenAfterTheSummaryOnScheduledCounts(int wonBefore, bool shown) {
+			using (var p = Finalist(q => PlayerPrefs.SetInt("totalWins", wonBefore))) {
+				Assert.Contains("Heyzap: interstitial fetched", ToSummary(p));
+				string team = p.Do("click CLAIM", "wait 1", "click CLAIM", "wait 2");
+				Assert.Contains("scene: TeamConfig", team);
+				Assert.Equal(shown, team.Contains("Heyzap: interstitial shown"));
+				Assert.Equal(0, PlayerPrefs.GetInt("COMING_FROM_GAME_SUMMARY"));
+				NoErrors();
+			}
+		}
 }
 }
