@@ -76,7 +76,7 @@ namespace Tests {
 				NoErrors();
 			}
 		}
-	
+
 		[Fact]
 		public void GooglePlaySignsInFromHomeAndOutInSettings() {
 			using (var p = Returning()) {
