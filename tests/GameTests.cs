@@ -9,15 +9,6 @@ namespace Tests {
 		// The seeded dice go with the test.
 		public void Dispose() { UnityEngine.Random.source = new System.Random(); }
 
-		static void Veteran(Play p) {
-			PlayerPrefs.SetInt("FIRST_APP_LAUNCH", 1);
-			PlayerPrefs.SetInt("IS_MIGRATED_TO_GAME_ANALYTICS", 1);
-			PlayerPrefs.SetInt("STAGE_COMPLETED_0", 1);
-			PlayerPrefs.SetInt("SIGNON_STATUS", -1);
-			PlayerPrefs.SetString("FREEAGENTS", "1000100000");
-			PlayerPrefs.SetInt("CREDITS", 4000);
-		}
-
 		// From Preload to the kickoff of the tournament's next round; the kickoffs' dice are seeded.
 		static string ToGame(Play p, string tournament = "ROOKIE", int seed = 1) {
 			p.Do("wait 3", "click play", "wait 1", "click play", "wait 1", "click " + tournament, "wait 2");
@@ -62,7 +53,7 @@ namespace Tests {
 		[InlineData(2, "TOUCHDOWN!", 80)]
 		[InlineData(1, "FIELD GOAL RANGE!", 50)]
 		public void AKickIsCaughtAndRunBackUntilATouchdownOrATackle(int seed, string result, int distance) {
-			using (var p = new Play(Veteran)) {
+			using (var p = new Play(Play.Veteran)) {
 				Assert.Contains("scene: Game", ToGame(p, seed: seed));
 				Assert.NotNull(Find("Ball(Clone)"));
 				Assert.NotNull(Find("BallTee(Clone)"));
@@ -82,7 +73,7 @@ namespace Tests {
 
 		[Fact]
 		public void ARunnerWhoLeavesTheKickIsToldAndTheKickersRecoverIt() {
-			using (var p = new Play(Veteran)) {
+			using (var p = new Play(Play.Veteran)) {
 				ToGame(p, seed: 3);
 				UntilKicked(p);
 				p.Do("wait 0.35");
@@ -110,7 +101,7 @@ namespace Tests {
 		[InlineData(-1, "SAFETY", 0, 12)]
 		[InlineData(95, "TOUCHDOWN!", 7, 7)]
 		public void ATackleScoresByTheLastLineCrossed(int distance, string message, int points, int opponent) {
-			using (var p = new Play(Veteran)) {
+			using (var p = new Play(Play.Veteran)) {
 				ToGame(p);
 				p.Do("wait 4");
 				Controller.StartCoroutine(Controller.CollisionWithEnemy(distance));
@@ -127,7 +118,7 @@ namespace Tests {
 		}
 
 		static void Persisted(Play p, int points, int opponent, int clock) {
-			Veteran(p);
+			Play.Veteran(p);
 			PlayerPrefs.SetInt("PERSISTED_TOURNAMENT", 1);
 			PlayerPrefs.SetInt("PERSISTED_PLAYER_POINTS", points);
 			PlayerPrefs.SetInt("PERSISTED_ENEMY_POINTS", opponent);
@@ -154,7 +145,7 @@ namespace Tests {
 
 		[Fact]
 		public void TheClockRunsFromEachKickoffAndATouchdownWhileBehindBuysTime() {
-			using (var p = new Play(Veteran)) {
+			using (var p = new Play(Play.Veteran)) {
 				ToGame(p);
 				p.Do("screen");
 				Assert.Equal("0:20", Clock());
@@ -177,7 +168,7 @@ namespace Tests {
 
 		[Fact]
 		public void AnInterruptedGameResumesWithItsScoreAndClock() {
-			using (var p = new Play(Veteran)) {
+			using (var p = new Play(Play.Veteran)) {
 				ToGame(p);
 				p.Do("wait 2");
 				Drag(p, 2, -4, 1.5f, -1);
@@ -196,7 +187,7 @@ namespace Tests {
 
 		[Fact]
 		public void PauseStopsTheClockTheAppGoingAwayPausesAndAForfeitCapsTheVideoPrize() {
-			using (var p = new Play(Veteran)) {
+			using (var p = new Play(Play.Veteran)) {
 				ToGame(p);
 				PlayerPrefs.SetInt("vunglePrize", 400);
 				p.Do("wait 6", "click PAUSE", "wait 0.1", "screen");
@@ -363,7 +354,7 @@ namespace Tests {
 
 		[Fact]
 		public void ALostChampionshipMayBeReplayedOnceFreeThenOnlyByPaying() {
-			using (var p = new Play(pp => { Veteran(pp); PlayerPrefs.SetInt("STAGE_COMPLETED_1", 1); PlayerPrefs.SetInt("STAGE_COMPLETED_2", 1); PlayerPrefs.SetInt("STAGE_CURRENT_ROUND_3", 3); })) {
+			using (var p = new Play(pp => { Play.Veteran(pp); PlayerPrefs.SetInt("STAGE_COMPLETED_1", 1); PlayerPrefs.SetInt("STAGE_COMPLETED_2", 1); PlayerPrefs.SetInt("STAGE_CURRENT_ROUND_3", 3); })) {
 				ToGame(p, "CAPTAIN");
 				Assert.Equal(3, Vars.currentStage.num);
 				p.Do("wait 1", "click PAUSE", "wait 0.1");

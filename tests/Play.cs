@@ -27,6 +27,16 @@ namespace Tests {
 			session = new Session(output, prefsFile);
 		}
 
+		// A returning player: past the tutorial, signed out of Google Play, with a returner and $4,000.
+		public static void Veteran(Play p) {
+			PlayerPrefs.SetInt("FIRST_APP_LAUNCH", 1);
+			PlayerPrefs.SetInt("IS_MIGRATED_TO_GAME_ANALYTICS", 1);
+			PlayerPrefs.SetInt("STAGE_COMPLETED_0", 1);
+			PlayerPrefs.SetInt("SIGNON_STATUS", -1);
+			PlayerPrefs.SetString("FREEAGENTS", "1000100000");
+			PlayerPrefs.SetInt("CREDITS", 4000);
+		}
+
 		public string prefsFile { get { return Path.Combine(folder, "prefs.txt"); } }
 
 		// Runs the commands and returns what the program printed meanwhile.

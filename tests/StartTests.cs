@@ -7,15 +7,6 @@ using Xunit;
 namespace Tests {
 	// The start issue's jobs, from Preload through the menus with the host's commands.
 	public class StartTests {
-		static void Veteran(Play p) {
-			PlayerPrefs.SetInt("FIRST_APP_LAUNCH", 1);
-			PlayerPrefs.SetInt("IS_MIGRATED_TO_GAME_ANALYTICS", 1);
-			PlayerPrefs.SetInt("STAGE_COMPLETED_0", 1);
-			PlayerPrefs.SetInt("SIGNON_STATUS", -1);
-			PlayerPrefs.SetString("FREEAGENTS", "1000100000");
-			PlayerPrefs.SetInt("CREDITS", 4000);
-		}
-
 		static string ToTeam(Play p) { return p.Do("wait 3", "click play", "wait 1"); }
 
 		[Fact]
@@ -58,7 +49,7 @@ namespace Tests {
 				Assert.Equal(-1, PlayerPrefs.GetInt("SIGNON_STATUS"));
 				Assert.Contains("scene: Game", p.Do("click play", "wait 1"));
 			}
-			using (var p = new Play(Veteran)) {
+			using (var p = new Play(Play.Veteran)) {
 				Assert.DoesNotContain("signed in", p.Do("wait 3"));
 				Assert.Contains("scene: TeamConfig", ToTeam(p));
 			}
@@ -66,7 +57,7 @@ namespace Tests {
 
 		[Fact]
 		public void TheHiddenQuitButtonShowsOnTheBackKeyAndQuits() {
-			using (var p = new Play(Veteran)) {
+			using (var p = new Play(Play.Veteran)) {
 				p.Do("wait 3");
 				Assert.Contains("no such button", p.Do("click QUIT"));
 				Assert.Contains("quit:", p.Do("key escape", "click QUIT"));
@@ -75,7 +66,7 @@ namespace Tests {
 
 		[Fact]
 		public void TheTeamNameIsUpperCasedCutAndKept() {
-			using (var p = new Play(Veteran)) {
+			using (var p = new Play(Play.Veteran)) {
 				ToTeam(p);
 				p.Do("type Mighty ducklings", "wait 0.1");
 				Assert.Equal("MIGHTY DUC", PlayerPrefs.GetString("TEAM_NAME"));
@@ -87,7 +78,7 @@ namespace Tests {
 
 		[Fact]
 		public void TheTeamScreenShowsCashTipsBadgesAndRemembersAnAlertOnceClicked() {
-			using (var p = new Play(Veteran)) {
+			using (var p = new Play(Play.Veteran)) {
 				ToTeam(p);
 				p.Do("wait 2");
 				var shown = GUI.controls;
@@ -105,7 +96,7 @@ namespace Tests {
 
 		[Fact]
 		public void StageSelectRefusesLockedAndUnfinishedTournamentsAndOpensARookieMatchup() {
-			using (var p = new Play(Veteran)) {
+			using (var p = new Play(Play.Veteran)) {
 				ToTeam(p);
 				Assert.Contains("scene: StageSelect", p.Do("click play", "wait 1"));
 				Assert.DoesNotContain("scene:", p.Do("click VETERAN", "wait 1"));
@@ -115,7 +106,7 @@ namespace Tests {
 				Assert.Contains("scene: StageSelect", p.Do("click BACK", "wait 1"));
 				Assert.Empty(Engine.errors);
 			}
-			using (var p = new Play(pp => { Veteran(pp); PlayerPrefs.SetInt("STAGE_COMPLETED_1", 1); PlayerPrefs.SetInt("PERSISTED_TOURNAMENT", 2); })) {
+			using (var p = new Play(pp => { Play.Veteran(pp); PlayerPrefs.SetInt("STAGE_COMPLETED_1", 1); PlayerPrefs.SetInt("PERSISTED_TOURNAMENT", 2); })) {
 				ToTeam(p);
 				p.Do("click play", "wait 1");
 				Assert.DoesNotContain("scene:", p.Do("click ROOKIE", "wait 1"));
@@ -139,7 +130,7 @@ namespace Tests {
 		[InlineData(19, 0, false)]
 		[InlineData(20, 1, false)]
 		public void TheMatchupNagsAfterTwentyGamesUnlessJustPurchased(int wins, int justPurchased, bool nag) {
-			using (var p = new Play(pp => { Veteran(pp); PlayerPrefs.SetInt("totalWins", wins); PlayerPrefs.SetInt("JUST_PURCHASED_NAG", justPurchased); })) {
+			using (var p = new Play(pp => { Play.Veteran(pp); PlayerPrefs.SetInt("totalWins", wins); PlayerPrefs.SetInt("JUST_PURCHASED_NAG", justPurchased); })) {
 				UnityEngine.Random.source = new Highest();
 				ToMatchup(p);
 				Assert.Equal(nag, Engine.liveObjects.Any(o => o.name == "NagPopup(Clone)"));
@@ -148,7 +139,7 @@ namespace Tests {
 
 		[Fact]
 		public void TheMatchupPlayButtonLoadsTheGame() {
-			using (var p = new Play(Veteran)) {
+			using (var p = new Play(Play.Veteran)) {
 				ToMatchup(p);
 				int play = GUI.controls.ToList().FindIndex(c => c.kind == "button" && c.owner.StartsWith("DisplayMatchup"));
 				Assert.Contains("scene: Game", p.Do("click " + play, "wait 2"));
@@ -157,7 +148,7 @@ namespace Tests {
 
 		[Fact]
 		public void BackAndTheAndroidBackKeyLeaveEachMenu() {
-			using (var p = new Play(Veteran)) {
+			using (var p = new Play(Play.Veteran)) {
 				ToMatchup(p);
 				Assert.Contains("scene: StageSelect", p.Do("key escape", "wait 1"));
 				Assert.Contains("scene: TeamConfig", p.Do("key escape", "wait 1"));
@@ -169,7 +160,7 @@ namespace Tests {
 
 		[Fact]
 		public void KeptObjectsAreNotDoubledAcrossScenes() {
-			using (var p = new Play(Veteran)) {
+			using (var p = new Play(Play.Veteran)) {
 				ToTeam(p);
 				p.Do("click play", "wait 1", "key escape", "wait 1", "click play", "wait 1");
 				foreach (var tag in new[] { "GameVars", "MenuSounds", "SceneFader", "AdMediation", "PopupAd", "Replay" })
