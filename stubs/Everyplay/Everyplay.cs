@@ -3,7 +3,6 @@ using System;
 
 public static class Everyplay {
 	private static bool recording;
-	private static bool paused;
 
 	public static bool IsSupported() {
 		return true;
@@ -16,11 +15,6 @@ public static class Everyplay {
 	/// <summary>True between StartRecording and StopRecording.</summary>
 	public static bool IsRecording() {
 		return recording;
-	}
-
-	/// <summary>True after PauseRecording until ResumeRecording or StopRecording.</summary>
-	public static bool IsPaused() {
-		return paused;
 	}
 
 	public static void SetMaxRecordingMinutesLength(int minutes) {
@@ -37,25 +31,19 @@ public static class Everyplay {
 
 	public static void StartRecording() {
 		recording = true;
-		paused = false;
 		Log("StartRecording");
 	}
 
 	public static void StopRecording() {
 		recording = false;
-		paused = false;
 		Log("StopRecording");
 	}
 
 	public static void PauseRecording() {
-		if (recording) {
-			paused = true;
-		}
 		Log("PauseRecording");
 	}
 
 	public static void ResumeRecording() {
-		paused = false;
 		Log("ResumeRecording");
 	}
 

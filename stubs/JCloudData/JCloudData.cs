@@ -11,7 +11,7 @@ public static class JCloudData {
 	private static bool loaded;
 
 	/// <summary>PlayerPrefs' file path plus ".cloud"; null when PlayerPrefs has no file (kept in memory only).</summary>
-	public static string FilePath {
+	static string FilePath {
 		get {
 			string prefs = UnityEngine.PlayerPrefs.FilePath;
 			return string.IsNullOrEmpty(prefs) ? null : prefs + ".cloud";

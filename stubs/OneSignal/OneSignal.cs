@@ -4,10 +4,7 @@ using System.Collections.Generic;
 public static class OneSignal {
 	public delegate void NotificationReceived(string message, Dictionary<string, object> additionalData, bool isActive);
 
-	private static NotificationReceived notificationDelegate;
-
 	public static void Init(string appId, string googleProjectNumber, NotificationReceived inNotificationDelegate, bool autoRegister) {
-		notificationDelegate = inNotificationDelegate;
 		UnityEngine.Debug.Log("OneSignal: Init " + appId + " " + googleProjectNumber + (autoRegister ? " autoRegister" : string.Empty));
 	}
 
@@ -17,10 +14,5 @@ public static class OneSignal {
 
 	public static void SendTag(string tagName, string tagValue) {
 		UnityEngine.Debug.Log("OneSignal: SendTag " + tagName + "=" + tagValue);
-	}
-
-	/// <summary>True once Init has handed over a notification handler.</summary>
-	public static bool HasNotificationHandler {
-		get { return notificationDelegate != null; }
 	}
 }

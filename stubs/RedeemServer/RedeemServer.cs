@@ -21,15 +21,12 @@ public sealed class RedeemServer : IDisposable {
 	private RedeemServer(HttpListener listener, string codesFile, int port) {
 		this.listener = listener;
 		this.codesFile = codesFile;
-		Port = port;
 		Url = "http://127.0.0.1:" + port + "/redeem?";
 		loop = Task.Run(Serve);
 	}
 
 	/// <summary>Where the game asks: append "code=X".</summary>
 	public string Url { get; private set; }
-
-	public int Port { get; private set; }
 
 	/// <summary>Starts serving codesFile (read again on every request) on the given port, or a free one when 0.</summary>
 	public static RedeemServer Start(string codesFile, int port = 0) {
@@ -50,7 +47,7 @@ public sealed class RedeemServer : IDisposable {
 	}
 
 	/// <summary>The value for code (letters compared without case), 0 when the file lacks it or cannot be read.</summary>
-	public long Lookup(string code) {
+	long Lookup(string code) {
 		if (string.IsNullOrEmpty(code)) {
 			return 0;
 		}

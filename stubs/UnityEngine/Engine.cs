@@ -37,7 +37,6 @@ namespace UnityEngine {
 		}
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
-		public static IEnumerable<string> sceneNames { get { return scenes.Keys; } }
 
 		// A template (prefab) object: outside the scene, never run, only copied by Instantiate.
 		public static GameObject NewTemplate(string name) {

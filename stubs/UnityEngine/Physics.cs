@@ -149,7 +149,7 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
-		public static float gravity = -9.81f;
+		const float gravity = -9.81f;
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 		internal static void Reset() { touching = new HashSet<(Collider, Collider)>(); }

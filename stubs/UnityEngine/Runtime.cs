@@ -113,7 +113,7 @@ namespace UnityEngine {
 
 	// Reads the project's Resources folder: the host's setting, else the nearest one up from here.
 	public class Resources {
-		public static string folder;
+		static string folder;
 
 		static string Folder() {
 			if (folder != null) return folder;
