@@ -83,7 +83,9 @@ namespace Host {
 		// The kept objects come with this scene, once.
 		static void BuildLoadingApp() {
 			SceneGameVars();
-			Add<MenuSounds>(Obj("MenuSounds", "MenuSounds"), m => m.gameObject.AddComponent<AudioSource>());
+			var sounds = Obj("MenuSounds", "MenuSounds");
+			Add<AudioSource>(sounds);
+			Add<MenuSounds>(sounds);
 			var music = Obj("Music", "Music");
 			Add<AudioSource>(music);
 			Add<Music>(music);

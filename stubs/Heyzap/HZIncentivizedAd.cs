@@ -10,51 +10,30 @@ namespace Heyzap {
 		/// </summary>
 		public static bool completeNextShow = true;
 
-		private static bool available;
-		private static AdDisplayListener listener;
+		static readonly AdUnit unit = new AdUnit("rewarded video");
 
-		public static void Fetch() {
-			available = true;
-			UnityEngine.Debug.Log("Heyzap: rewarded video fetched");
-			Report("available");
-		}
+		public static void Fetch() { unit.Fetch(); }
 
-		public static bool IsAvailable() {
-			return available;
-		}
+		public static bool IsAvailable() { return unit.available; }
 
 		public static void SetDisplayListener(AdDisplayListener listener) {
-			HZIncentivizedAd.listener = listener;
+			unit.listener = listener == null ? null : state => listener(state, string.Empty);
 		}
 
-		/// <summary>Without an available ad the listener hears "failed"; the ad is used up by showing it.</summary>
 		public static void Show() {
-			if (!available) {
-				UnityEngine.Debug.Log("Heyzap: rewarded video not available");
-				Report("failed");
-				return;
-			}
-			available = false;
+			if (!unit.Take()) return;
 			bool complete = completeNextShow;
 			completeNextShow = true;
 			UnityEngine.Debug.Log("Heyzap: rewarded video shown, " + (complete ? "completed" : "not completed"));
-			Report("show");
-			Report(complete ? "incentivized_result_complete" : "incentivized_result_incomplete");
-			Report("hide");
+			unit.Report("show");
+			unit.Report(complete ? "incentivized_result_complete" : "incentivized_result_incomplete");
+			unit.Report("hide");
 		}
 
 		/// <summary>For tests: no ad available, no listener, next show completes.</summary>
 		public static void ResetForTests() {
-			available = false;
-			listener = null;
+			unit.Reset();
 			completeNextShow = true;
-		}
-
-		private static void Report(string adState) {
-			AdDisplayListener current = listener;
-			if (current != null) {
-				current(adState, string.Empty);
-			}
 		}
 	}
 }

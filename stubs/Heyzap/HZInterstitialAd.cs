@@ -4,47 +4,24 @@ namespace Heyzap {
 	public static class HZInterstitialAd {
 		public delegate void AdDisplayListener(string adState, string adTag);
 
-		private static bool available;
-		private static AdDisplayListener listener;
+		static readonly AdUnit unit = new AdUnit("interstitial");
 
-		public static void Fetch() {
-			available = true;
-			UnityEngine.Debug.Log("Heyzap: interstitial fetched");
-			Report("available");
-		}
+		public static void Fetch() { unit.Fetch(); }
 
-		public static bool IsAvailable() {
-			return available;
-		}
+		public static bool IsAvailable() { return unit.available; }
 
 		public static void SetDisplayListener(AdDisplayListener listener) {
-			HZInterstitialAd.listener = listener;
+			unit.listener = listener == null ? null : state => listener(state, string.Empty);
 		}
 
-		/// <summary>Without an available ad the listener hears "failed"; the ad is used up by showing it.</summary>
 		public static void Show() {
-			if (!available) {
-				UnityEngine.Debug.Log("Heyzap: interstitial not available");
-				Report("failed");
-				return;
-			}
-			available = false;
+			if (!unit.Take()) return;
 			UnityEngine.Debug.Log("Heyzap: interstitial shown");
-			Report("show");
-			Report("hide");
+			unit.Report("show");
+			unit.Report("hide");
 		}
 
 		/// <summary>For tests: no ad available, no listener.</summary>
-		public static void ResetForTests() {
-			available = false;
-			listener = null;
-		}
-
-		private static void Report(string adState) {
-			AdDisplayListener current = listener;
-			if (current != null) {
-				current(adState, string.Empty);
-			}
-		}
+		public static void ResetForTests() { unit.Reset(); }
 	}
 }
