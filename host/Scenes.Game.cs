@@ -223,6 +223,7 @@ namespace Host {
 		// claim button sees the winnings not yet calculated, so their scripts come first.
 		static void BuildGameSummary() {
 			SceneGameVars();
+			Title("GAME SUMMARY");
 			var go = Obj("GameSummary");
 			Add<ButtonRedoChamp>(Obj("ButtonRedoChamp"), b => { b.buttonId = "REDO_CHAMP"; b.scene = "Matchup"; b.area = R(0.2f, 0.85f, 0.3f, 0.06f); b.box = Box(); });
 			Add<ButtonTweetResults>(Obj("ButtonTweetResults"), b => { b.txt = "TWEET"; b.buttonId = "TWEET_RESULTS"; b.area = R(0.8f, 0.85f, 0.3f, 0.06f); b.box = Box(); });

@@ -42,6 +42,10 @@ namespace Host {
 			Add<CreditDisplay>(Obj("CreditDisplay"), c => { c.popupBuyCashBox = cashBox; c.area = R(0.8f, 0.06f, 0.3f, 0.06f); c.creditsBox = Box(); });
 			Add<ButtonGetCash>(Obj("ButtonGetCash"), b => { b.txt = "GET CASH"; b.popupBuyCashBox = cashBox; b.area = R(0.2f, 0.06f, 0.3f, 0.06f); b.box = Box(); });
 			Add<BoxBackgroundUpgradeReturner>(Obj("BoxBackgroundUpgradeReturner"), b => { b.text = "RETURNER"; b.area = R(0.5f, 0.62f, 0.6f, 0.06f); b.box = Box(); });
+			// Inside it the current returner, and below it the current blocking crew, as on the upgrade screens.
+			var bar = SkillBar();
+			FreeAgentsPanel("CurrentReturner", false, true, R(0.5f, 0.62f, 0.6f, 0.06f), bar);
+			FreeAgentsPanel("CurrentBlockers", false, false, R(0.5f, 0.76f, 0.6f, 0.06f), bar);
 			Add<ButtonVideoAd>(Obj("ButtonVideoAd"), b => b.box = R(0.15f, 0.8f, 0.25f, 0.08f));
 			Add<SaleIcon>(Obj("SaleIcon"), s => { s.area = R(0.85f, 0.7f, 0.1f, 0.05f); s.box = Box(); });
 			Add<BoxDoubledPrizeMsg>(Obj("BoxDoubledPrizeMsg"), b => { b.area = R(0.5f, 0.8f, 0.6f, 0.06f); b.box = Box(); });

@@ -14,32 +14,9 @@ namespace Host {
 		// DisplayEquipment), the hints, the help popup, the labels and the cash.
 		static void Upgrade(bool returner) {
 			Title(returner ? "RETURNER" : "BLOCKERS");
-			var bar = Template("BarGraphSkill");
-			Add<BarGraphSkill>(bar, b => {
-				b.area = R(0.62f, 0.42f, 0.1f, 0.3f);
-				b.areaNonRotated = R(0.62f, 0.1f, 0.1f, 0.3f);
-				b.box = R(0.5f, 0.5f, 0.8f, 0.9f);
-			});
-			DisplayFreeAgents list = null;
-			foreach (bool inStore in new[] { true, false }) {
-				var agents = Obj(inStore ? "FreeAgentsStore" : "CurrentPlayer");
-				Add<Equipment>(agents);
-				Add<FreeAgents>(agents);
-				var d = Add<DisplayFreeAgents>(agents, f => {
-					f.isInStore = inStore;
-					f.isReturner = returner;
-					f.area = inStore ? R(0.5f, 0.5f, 1, 1) : R(0.5f, 0.25f, 1, 0.3f);
-					f.box = R(0.5f, 0.5f, 1, 1);
-					f.freeAgentBox = R(0.02f, 0.42f, 0, 0.07f);
-					f.rowMargin = 4;
-					f.playerNameBox = R(0.2f, 0.3f, 0.4f, 0.4f);
-					f.playerAttrBox = R(0.2f, 0.75f, 0.4f, 0.3f);
-					f.playerSkillsBox = R(0.7f, 0.5f, 0.5f, 0.9f);
-					f.noReturnerBox = R(0.3f, 0.5f, 0.6f, 0.9f);
-					f.skillBarPrefab = bar;
-				});
-				if (inStore) list = d;
-			}
+			var bar = SkillBar();
+			var list = FreeAgentsPanel("FreeAgentsStore", true, returner, R(0.5f, 0.5f, 1, 1), bar);
+			FreeAgentsPanel("CurrentPlayer", false, returner, R(0.5f, 0.25f, 1, 0.3f), bar);
 			foreach (bool inStore in new[] { true, false }) {
 				var equipment = Obj(inStore ? "EquipmentStore" : "OwnedEquipment");
 				Add<Equipment>(equipment);
@@ -71,6 +48,38 @@ namespace Host {
 			Cash();
 			Add<SaleIcon>(Obj("SaleIcon"), s => { s.area = R(0.1f, 0.7f, 0.1f, 0.05f); s.box = R(0.5f, 0.5f, 1, 1); });
 			Back("TeamConfig");
+		}
+
+		// The template of the skill bars that a current player's panel instantiates.
+		static GameObject SkillBar() {
+			var bar = Template("BarGraphSkill");
+			Add<BarGraphSkill>(bar, b => {
+				b.area = R(0.62f, 0.42f, 0.1f, 0.3f);
+				b.areaNonRotated = R(0.62f, 0.1f, 0.1f, 0.3f);
+				b.box = R(0.5f, 0.5f, 0.8f, 0.9f);
+			});
+			return bar;
+		}
+
+		// FreeAgents + DisplayFreeAgents + Equipment: the free agents for sale, or (not in the store) the
+		// current player's panel, which also sets GameVars' skills and current returner.
+		static DisplayFreeAgents FreeAgentsPanel(string name, bool inStore, bool returner, Rect area, GameObject bar) {
+			var agents = Obj(name);
+			Add<Equipment>(agents);
+			Add<FreeAgents>(agents);
+			return Add<DisplayFreeAgents>(agents, f => {
+				f.isInStore = inStore;
+				f.isReturner = returner;
+				f.area = area;
+				f.box = R(0.5f, 0.5f, 1, 1);
+				f.freeAgentBox = R(0.02f, 0.42f, 0, 0.07f);
+				f.rowMargin = 4;
+				f.playerNameBox = R(0.2f, 0.3f, 0.4f, 0.4f);
+				f.playerAttrBox = R(0.2f, 0.75f, 0.4f, 0.3f);
+				f.playerSkillsBox = R(0.7f, 0.5f, 0.5f, 0.9f);
+				f.noReturnerBox = R(0.3f, 0.5f, 0.6f, 0.9f);
+				f.skillBarPrefab = bar;
+			});
 		}
 
 		// The cash balance, a button that opens the kept cash popup; the scene's GameVars copy shows it.
@@ -145,6 +154,7 @@ namespace Host {
 		}
 
 		static void BuildStats() {
+			Title("CAREER STATS");
 			Add<LifeTimeStats>(Obj("LifeTimeStats"), s => {
 				s.area = R(0.5f, 0.2f, 1, 0.3f);
 				s.areaMid = R(0.5f, 0.65f, 1, 0.6f);

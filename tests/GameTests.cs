@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -49,12 +50,20 @@ namespace Tests {
 
 		static bool Shows(string text) { return GUI.controls.Any(c => c.text == text); }
 
+		static float Skill(string name) { return (float)typeof(PlayerAvatar).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Returner); }
+
+		// The returning player owns BILL TYMONS (strength 3, agility 1, speed 1), the starter RIB VEST
+		// (strength 3), HYPER VISOR (speed 1) and SIZE BARS (blockers' size 4), a bought HARDWARE KIT
+		// (strength 1) and jersey 3; BEASTY BLOCKERS have size 2. The team screen hands them to the Game.
 		[Theory]
-		[InlineData(2, "TOUCHDOWN!", 80)]
-		[InlineData(1, "FIELD GOAL RANGE!", 50)]
+		[InlineData(1, "TOUCHDOWN!", 80)]
+		[InlineData(2, "FIELD GOAL RANGE!", 50)]
 		public void AKickIsCaughtAndRunBackUntilATouchdownOrATackle(int seed, string result, int distance) {
-			using (var p = new Play(Play.Veteran)) {
+			using (var p = new Play(pp => { Play.Veteran(pp); PlayerPrefs.SetString("EQUIPMENT", "1111"); PlayerPrefs.SetInt("UNI_AVAIL_3", 1); PlayerPrefs.SetInt("CURRENT_UNI", 3); })) {
 				Assert.Contains("scene: Game", ToGame(p, seed: seed));
+				Assert.Equal(new[] { 7f, 1f, 2f }, new[] { Skill("skillsStrength"), Skill("skillsAgility"), Skill("skillsSpeed") });
+				Assert.Equal("uniform3", Returner.transform.Find("PlayerModel").Find("Cube").GetComponent<SkinnedMeshRenderer>().material.name);
+				Assert.Equal(0.85f + 0.4f * 6 / 180, Find("Blocker(Clone)").transform.localScale.x, 4);
 				Assert.NotNull(Find("Ball(Clone)"));
 				Assert.NotNull(Find("BallTee(Clone)"));
 				Assert.Equal(7, GameObject.FindGameObjectsWithTag("Enemy").Length);
@@ -331,6 +340,7 @@ namespace Tests {
 				Controller.StartCoroutine(Controller.CollisionWithTouchdown());
 				string summary = p.Do("wait 8", "screen");
 				Assert.Contains("scene: GameSummary", summary);
+				Assert.DoesNotContain("(SceneFader@", summary);
 				Assert.True(Shows("YOU WON THE TOURNAMENT!"));
 				Assert.True(Shows("CHAMPIONSHIP"));
 				Assert.Equal(1, PlayerPrefs.GetInt("STAGE_COMPLETED_1"));

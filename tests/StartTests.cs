@@ -82,6 +82,8 @@ namespace Tests {
 				ToTeam(p);
 				p.Do("wait 2");
 				var shown = GUI.controls;
+				Assert.Contains(shown, c => c.owner == "DisplayFreeAgents@CurrentReturner" && c.text == "BILL\nTYMONS");
+				Assert.Contains(shown, c => c.owner == "DisplayFreeAgents@CurrentBlockers" && c.text == "BEASTY\nBLOCKERS");
 				Assert.Contains(shown, c => c.owner.StartsWith("CreditDisplay") && c.text == "$" + PlayerPrefs.GetInt("CREDITS").ToString("n0"));
 				Assert.Contains(shown, c => c.style == "hint" && c.text.StartsWith("TIP:"));
 				string day = DateTime.Now.ToString("ddd", CultureInfo.InvariantCulture);

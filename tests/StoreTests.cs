@@ -285,6 +285,7 @@ namespace Tests {
 				ToTeam(p);
 				string s = p.Do("click SETTINGS", "wait 1", "click CAREER STATS", "wait 1", "screen");
 				Assert.Contains("scene: Stats", s);
+				Assert.DoesNotContain("(SceneFader@", s);
 				Assert.Contains("box \"4 GAMES\"", s);
 				Assert.Contains("WINS: 3                       WIN PCT: .750\\nLOSSES: 1", s);
 				Assert.Contains("box \"50\" style=stat", s);
