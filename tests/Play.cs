@@ -21,6 +21,7 @@ namespace Tests {
 			Heyzap.HZIncentivizedAd.ResetForTests();
 			Heyzap.HZInterstitialAd.ResetForTests();
 			GoogleGPGSAndroid.Instance().ResetForTests();
+			Resources.folder = null;
 			PlayerPrefs.FilePath = prefsFile;
 			before?.Invoke(this);
 			PlayerPrefs.Save();
@@ -48,9 +49,10 @@ namespace Tests {
 			return fresh;
 		}
 
-		// Stops this run and starts the program again on the same files.
+		// Stops this run and starts the program again on the same files; Google Play's records come again from its file.
 		public void Restart() {
 			session.Dispose();
+			GoogleGPGSAndroid.Instance().ResetForTests();
 			session = new Session(output, prefsFile);
 		}
 

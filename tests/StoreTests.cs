@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -166,11 +167,16 @@ namespace Tests {
 
 		[Fact]
 		public void BuyCash() {
-			using (var p = Player()) {
+			// The test's own inventory sells the last package at 39.99.
+			using (var p = Player(() => {
+				string inventory = ((TextAsset)Resources.Load(Unibiller.InventoryResource)).text;
+				Resources.folder = Path.GetDirectoryName(PlayerPrefs.FilePath);
+				File.WriteAllText(Path.Combine(Resources.folder, Unibiller.InventoryResource), inventory.Replace("\"49.99\"", "\"39.99\""));
+			})) {
 				ToTeam(p);
 				string s = p.Do("click GET CASH", "wait 1", "screen");
 				Assert.Contains("label \"GET MORE CASH\"", s);
-				foreach (var price in new[] { "49.99", "19.99", "9.99", "4.99", "0.99" }) Assert.Contains("button \"USD " + price + "\" style=button (UnibillPurchase", s);
+				foreach (var price in new[] { "39.99", "19.99", "9.99", "4.99", "0.99" }) Assert.Contains("button \"USD " + price + "\" style=button (UnibillPurchase", s);
 				foreach (var cash in new[] { "$4,000", "$25,000", "$52,000", "$108,000", "$300,000" }) Assert.Contains("label \"" + cash + "\"", s);
 				s = p.Do("click USD 0.99", "wait 1", "screen");
 				Assert.Contains("button \"PURCHASE\\nFAILED\"", s);

@@ -1,7 +1,11 @@
-// Stand-in for the Google Play Games Android plugin (GoogleGPGSAndroid): sign-in, best scores per leaderboard and
-// achievements are kept in memory; the show calls print what is kept; multiplayer and cloud saves only log.
+// Stand-in for the Google Play Games Android plugin (GoogleGPGSAndroid): sign-in is kept in memory; best scores per
+// leaderboard, unlocked achievements and achievement steps are kept for the player between starts, in a JSON file
+// beside PlayerPrefs' file; the show calls print what is kept; multiplayer and cloud saves only log.
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 
 public class GoogleGPGSAndroid {
 	private static GoogleGPGSAndroid instance;
@@ -12,6 +16,15 @@ public class GoogleGPGSAndroid {
 	private readonly Dictionary<string, int> achievementSteps = new Dictionary<string, int>();
 	private IGoogleGPGSNativeHelper nativeHelper;
 	private bool signedIn;
+	private string loadedPath;
+	private bool loaded;
+
+	// The records as the file keeps them.
+	private class Records {
+		public Dictionary<string, long> Scores { get; set; }
+		public List<string> Achievements { get; set; }
+		public Dictionary<string, int> Steps { get; set; }
+	}
 
 	private GoogleGPGSAndroid() {
 	}
@@ -27,17 +40,17 @@ public class GoogleGPGSAndroid {
 
 	/// <summary>Best score submitted per leaderboard id.</summary>
 	public IReadOnlyDictionary<string, long> Scores {
-		get { return bestScores; }
+		get { EnsureLoaded(); return bestScores; }
 	}
 
 	/// <summary>Ids of the achievements unlocked.</summary>
 	public IReadOnlyCollection<string> UnlockedAchievements {
-		get { return unlockedAchievements; }
+		get { EnsureLoaded(); return unlockedAchievements; }
 	}
 
 	/// <summary>Steps added per incremental achievement id (summed over IncrementAchievement calls).</summary>
 	public IReadOnlyDictionary<string, int> AchievementSteps {
-		get { return achievementSteps; }
+		get { EnsureLoaded(); return achievementSteps; }
 	}
 
 	/// <summary>The helper handed over by the game; kept, never called (it needs Android).</summary>
@@ -45,12 +58,10 @@ public class GoogleGPGSAndroid {
 		get { return nativeHelper; }
 	}
 
-	/// <summary>For tests: signed out, nothing kept.</summary>
+	/// <summary>For tests, as at a new start: signed out, the records read again from the file when next needed.</summary>
 	public void ResetForTests() {
 		signedIn = false;
-		bestScores.Clear();
-		unlockedAchievements.Clear();
-		achievementSteps.Clear();
+		loaded = false;
 	}
 
 	public void SetNativeHelper(IGoogleGPGSNativeHelper nativeHelper) {
@@ -95,6 +106,7 @@ public class GoogleGPGSAndroid {
 		if (!CheckSignedIn("leaderboards")) {
 			return;
 		}
+		EnsureLoaded();
 		string list = bestScores.Count == 0 ? "none" : string.Join(", ", bestScores.OrderBy(pair => pair.Key).Select(pair => pair.Key + "=" + pair.Value));
 		Log("leaderboards: " + list);
 	}
@@ -103,6 +115,7 @@ public class GoogleGPGSAndroid {
 		if (!CheckSignedIn("leaderboard")) {
 			return;
 		}
+		EnsureLoaded();
 		string score = leaderboardId != null && bestScores.TryGetValue(leaderboardId, out long best) ? best.ToString() : "no score";
 		Log("leaderboard " + leaderboardId + ": " + score);
 	}
@@ -111,6 +124,7 @@ public class GoogleGPGSAndroid {
 		if (!CheckSignedIn("achievements")) {
 			return;
 		}
+		EnsureLoaded();
 		List<string> parts = new List<string>();
 		foreach (string id in unlockedAchievements.Union(achievementSteps.Keys).OrderBy(id => id)) {
 			string part = id;
@@ -130,8 +144,10 @@ public class GoogleGPGSAndroid {
 		if (!CheckSignedIn("score " + score + " for " + leaderboardId) || leaderboardId == null) {
 			return;
 		}
+		EnsureLoaded();
 		if (!bestScores.TryGetValue(leaderboardId, out long best) || score > best) {
 			bestScores[leaderboardId] = score;
+			Save();
 		}
 		Log("SubmitScore " + leaderboardId + " " + score);
 	}
@@ -140,7 +156,10 @@ public class GoogleGPGSAndroid {
 		if (!CheckSignedIn("achievement " + achievementId) || achievementId == null) {
 			return;
 		}
-		unlockedAchievements.Add(achievementId);
+		EnsureLoaded();
+		if (unlockedAchievements.Add(achievementId)) {
+			Save();
+		}
 		Log("UnlockAchievement " + achievementId);
 	}
 
@@ -148,8 +167,10 @@ public class GoogleGPGSAndroid {
 		if (!CheckSignedIn("achievement " + achievementId) || achievementId == null) {
 			return;
 		}
+		EnsureLoaded();
 		achievementSteps.TryGetValue(achievementId, out int steps);
 		achievementSteps[achievementId] = steps + numSteps;
+		Save();
 		Log("IncrementAchievement " + achievementId + " " + numSteps);
 	}
 
@@ -232,6 +253,55 @@ public class GoogleGPGSAndroid {
 		}
 		Log("not signed in, " + what + " ignored");
 		return false;
+	}
+
+	/// <summary>PlayerPrefs' file path plus ".googleplay"; null when PlayerPrefs has no file (kept in memory only).</summary>
+	private static string FilePath {
+		get {
+			string prefs = UnityEngine.PlayerPrefs.FilePath;
+			return string.IsNullOrEmpty(prefs) ? null : prefs + ".googleplay";
+		}
+	}
+
+	// Reads the records on first use, and again whenever PlayerPrefs points at another file.
+	private void EnsureLoaded() {
+		string path = FilePath;
+		if (loaded && path == loadedPath) {
+			return;
+		}
+		bestScores.Clear();
+		unlockedAchievements.Clear();
+		achievementSteps.Clear();
+		loadedPath = path;
+		loaded = true;
+		if (path == null || !File.Exists(path)) {
+			return;
+		}
+		try {
+			Records records = JsonSerializer.Deserialize<Records>(File.ReadAllText(path));
+			foreach (KeyValuePair<string, long> pair in records?.Scores ?? new Dictionary<string, long>()) {
+				bestScores[pair.Key] = pair.Value;
+			}
+			unlockedAchievements.UnionWith(records?.Achievements ?? new List<string>());
+			foreach (KeyValuePair<string, int> pair in records?.Steps ?? new Dictionary<string, int>()) {
+				achievementSteps[pair.Key] = pair.Value;
+			}
+		} catch (Exception e) when (e is JsonException || e is IOException || e is UnauthorizedAccessException) {
+			Log("ignoring unreadable file " + path + ": " + e.Message);
+		}
+	}
+
+	private void Save() {
+		if (loadedPath == null) {
+			return;
+		}
+		try {
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(loadedPath)));
+			Records records = new Records { Scores = bestScores, Achievements = unlockedAchievements.ToList(), Steps = achievementSteps };
+			File.WriteAllText(loadedPath, JsonSerializer.Serialize(records, new JsonSerializerOptions { WriteIndented = true }));
+		} catch (Exception e) when (e is IOException || e is UnauthorizedAccessException) {
+			Log("save failed: " + e.Message);
+		}
 	}
 
 	private static int Length(byte[] data) {

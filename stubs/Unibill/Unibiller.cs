@@ -36,12 +36,27 @@ public static class Unibiller {
 		get { return items; }
 	}
 
-	/// <summary>Reads the inventory and raises onBillerReady: SUCCESS, or CRITICAL_ERROR when it cannot be read.</summary>
+	/// <summary>
+	/// Reads the inventory; as the SDK reports ready once it has loaded, onBillerReady follows on the next frame,
+	/// after the caller's Start: SUCCESS, or CRITICAL_ERROR when the inventory cannot be read.
+	/// </summary>
 	public static void Initialise() {
 		inventoryRead = false;
 		bool ok = ReadInventory();
 		Log("initialised, " + items.Length + " items");
-		Raise(onBillerReady, ok ? UnibillState.SUCCESS : UnibillState.CRITICAL_ERROR);
+		UnityEngine.GameObject ready = new UnityEngine.GameObject("Unibiller");
+		UnityEngine.Object.DontDestroyOnLoad(ready);
+		ready.AddComponent<BillerReady>().state = ok ? UnibillState.SUCCESS : UnibillState.CRITICAL_ERROR;
+	}
+
+	// Raises onBillerReady when it starts, then goes.
+	private class BillerReady : UnityEngine.MonoBehaviour {
+		public UnibillState state;
+
+		private void Start() {
+			Raise(onBillerReady, state);
+			Destroy(gameObject);
+		}
 	}
 
 	public static void initiatePurchase(PurchasableItem purchasable, string developerPayload) {

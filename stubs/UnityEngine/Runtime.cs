@@ -111,9 +111,9 @@ namespace UnityEngine {
 		public string text;
 	}
 
-	// Reads the project's Resources folder: the host's setting, else the nearest one up from here.
+	// Reads the project's Resources folder: the one a test points it at, else the nearest one up from here.
 	public class Resources {
-		static string folder;
+		public static string folder;
 
 		static string Folder() {
 			if (folder != null) return folder;
