@@ -308,6 +308,11 @@ namespace Tests {
 				Assert.Equal(3500, PlayerPrefs.GetInt("CREDITS"));
 				Assert.Empty(Engine.errors);
 			}
+			// Every game won: the rate reads 1.000.
+			using (var p = Player(() => PlayerPrefs.SetInt("totalWins", 2))) {
+				ToTeam(p);
+				Assert.Contains("WIN PCT: 1.000\\n", p.Do("click SETTINGS", "wait 1", "click CAREER STATS", "wait 1", "screen"));
+			}
 		}
 	}
 }

@@ -92,12 +92,12 @@ public class BlockerMotor : MonoBehaviour {
 		{
 			lookatTimer -= Time.deltaTime;
 			
-			// Both branches zero the rotation, so the enemy timer and location do not change how
+			// Both branches reset the rotation, so the enemy timer and location do not change how
 			// the blocker faces.
-			rigB.transform.rotation = new Quaternion(0,0,0,0);
+			rigB.transform.rotation = Quaternion.identity;
 		} else 
 		{
-			rigB.transform.rotation = new Quaternion(0,0,0,0);
+			rigB.transform.rotation = Quaternion.identity;
 		}
 	}
 	

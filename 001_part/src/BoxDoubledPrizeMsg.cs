@@ -22,9 +22,9 @@ public class BoxDoubledPrizeMsg : MonoBehaviour {
 		
 		guiSkin.GetStyle("box").fontSize = (int)(0.038f * Screen.width);
 		
-		// The three-letter day name depends on the current culture, so the "Sun" test matches only
-		// where the abbreviation is English.
-		if(DateTime.Now.ToString("ddd") != "Sun")
+		// The three-letter day name is read in the invariant culture, so the "Sun" test holds on
+		// every device.
+		if(DateTime.Now.ToString("ddd", System.Globalization.CultureInfo.InvariantCulture) != "Sun")
 			Destroy(gameObject);
 	}
 	

@@ -42,10 +42,11 @@ public class ButtonFreeAgency : MonoBehaviour {
 		
 		GUI.BeginGroup (areaNormalized);
 		
+		// The shared button style gets its colour back once this button is drawn, so other
+		// buttons on this skin don't pulse.
+		Color textColor = guiSkin.button.normal.textColor;
 		if(glow)
 		{
-			// Alpha is written into the shared button style and never reset, so other buttons on
-			// this skin show it too.
 			float a = Mathf.Abs(Mathf.Sin(Time.time * 8));
 			Color color = guiSkin.button.normal.textColor;
 			color.a = a;
@@ -59,6 +60,7 @@ public class ButtonFreeAgency : MonoBehaviour {
 			else
 				StartCoroutine(GoToScene());
 		}
+		guiSkin.button.normal.textColor = textColor;
 		
 
 		GUI.EndGroup ();

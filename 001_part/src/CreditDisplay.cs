@@ -78,7 +78,7 @@ public class CreditDisplay : MonoBehaviour {
             countTimeTotal = 10;
             // The quick animation plays the sound once. The slow one plays it every 6th step,
             // about 11 times across 70 steps.
-            menuSounds.Play_triangle_hit_twice();
+            if (menuSounds != null) menuSounds.Play_triangle_hit_twice();
           }
 
           float addedCredits = newCreditNum - previousNumCredits;
@@ -90,7 +90,7 @@ public class CreditDisplay : MonoBehaviour {
             numCredits = (int) (previousNumCredits + (addedCredits * percentComplete));
 
             var soundFreq = 6;
-            if (!quickAnim && i % soundFreq == 0) {
+            if (!quickAnim && i % soundFreq == 0 && menuSounds != null) {
               menuSounds.Play_triangle_hit_twice();
             }
         }

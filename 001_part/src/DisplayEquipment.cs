@@ -204,10 +204,10 @@ public class DisplayEquipment : MonoBehaviour
 							if(isReturner) FlurryAnalytics.Instance().LogEvent("PURCHASED_RETURNER_EQUIP", new string[]{"num:" + i + "", "key2:val"}, false);
 							else FlurryAnalytics.Instance().LogEvent("PURCHASED_BLOCKER_EQUIP", new string[]{"num:" + i + "", "key2:val"}, false);
 
-							// The sale ends after one purchase at sale price.
+							// The sale ends after one purchase at sale price, here and in GameVars.
 							if(isOnSale) {
-								if(isReturner) gameVars.enableReturnerEquipmentSale = false;
-								else gameVars.enableBlockerEquipmentSale = false;
+								if(isReturner) gameVars.enableReturnerEquipmentSale = returnerSaleEnabled = false;
+								else gameVars.enableBlockerEquipmentSale = blockerSaleEnabled = false;
 							}
 						}
 						else
@@ -253,9 +253,9 @@ public class DisplayEquipment : MonoBehaviour
 			{
 				float newFontSize = boxNormalized.height / (ownedItems.length + 4);
 				
-				// Above 1500 px width this size is scaled by 1.5 again, and the shrunk size is
-				// kept for every later frame.
-				SetOwnedItemsFontSize(newFontSize);
+				// SetOwnedItemsFontSize scales by 1.5 above 1500 px width, so the size that fits is
+				// passed without that scale.
+				SetOwnedItemsFontSize(Screen.width > 1500 ? newFontSize / 1.5f : newFontSize);
 			}
 			
 			for(int i = 0; i < ownedItems.length; i++)
@@ -292,15 +292,15 @@ public class DisplayEquipment : MonoBehaviour
 	public IEnumerator PlayPurchasedSounds ()
 	{
 		// menuSounds stays null when no MenuSounds object was found in Start.
-		menuSounds.Play_curplunk();
+		if(menuSounds != null) menuSounds.Play_curplunk();
 
 		yield return new WaitForSeconds(.2f);
 
-		menuSounds.Play_positive_sinth();
+		if(menuSounds != null) menuSounds.Play_positive_sinth();
 
 		yield return new WaitForSeconds(.75f);
 
-		menuSounds.Play_pops_going_up();
+		if(menuSounds != null) menuSounds.Play_pops_going_up();
 	}
 
 	

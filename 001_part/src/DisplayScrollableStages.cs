@@ -59,9 +59,9 @@ public class DisplayScrollableStages : MonoBehaviour
 		// Seeds the key with -1 so a fresh install starts with no resumable tournament.
 		if(!PlayerPrefs.HasKey(ScoreBoard.PERSISTED_TOURNAMENT_KEY)) PlayerPrefs.SetInt(ScoreBoard.PERSISTED_TOURNAMENT_KEY, -1);
 		
-		// Compares the short day name, which depends on the current culture; Sunday enables the
-		// doubled-prize display.
-		if(System.DateTime.Now.ToString("ddd") == "Sun") prizesDoubled = true;
+		// Compares the short day name in the invariant culture; Sunday enables the doubled-prize
+		// display.
+		if(System.DateTime.Now.ToString("ddd", System.Globalization.CultureInfo.InvariantCulture) == "Sun") prizesDoubled = true;
 		
 		persistedTournament = PlayerPrefs.GetInt(ScoreBoard.PERSISTED_TOURNAMENT_KEY);
 		firstLoad = true;

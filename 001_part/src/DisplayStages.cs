@@ -112,7 +112,7 @@ public class DisplayStages : MonoBehaviour
 		}
 		
 		//end scrollable list
-		GUI.EndGroup ();
+		GUI.EndScrollView ();
 	}
 
 	public virtual IEnumerator  GoToGame (Stage stage) 

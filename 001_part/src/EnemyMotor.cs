@@ -296,7 +296,7 @@ public class EnemyMotor : MonoBehaviour {
 		
 		else if(horizontalDistance < 3.5f) {
 			
-			diff = new Vector3(targetPosition.x-targetLeadX, currentPosition.y, targetPosition.z+leadSpotDistanceZ) -  currentPosition;
+			diff = new Vector3(targetPosition.x+targetLeadX, currentPosition.y, targetPosition.z+leadSpotDistanceZ) -  currentPosition;
 			tempTargetPosition = diff.normalized;
 			
 			moveSpeed = currentSpeed;

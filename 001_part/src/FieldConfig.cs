@@ -254,7 +254,8 @@ public class FieldConfig : MonoBehaviour {
 			if(GUI.Button(new Rect(closeBoxNormalized), "")){
 				itemBeingPurchased = -1;
 				GameObject.Find("MenuSounds").SendMessage("Play_select");
-			}else	GUI.EndGroup();
+			}
+			GUI.EndGroup();
 		}
 	}
 	

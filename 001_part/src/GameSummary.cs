@@ -239,9 +239,8 @@ public class GameSummary : MonoBehaviour
         if (menuSoundsObj != null)
             menuSounds = (MenuSounds)menuSoundsObj.GetComponent("MenuSounds");
       
-        // The "ddd" format depends on the current culture, so this match is made only when the
-        // abbreviated day name is "Sun".
-        if (System.DateTime.Now.ToString("ddd") == "Sun")
+        // The day name is read in the invariant culture, so Sunday matches "Sun" on every device.
+        if (System.DateTime.Now.ToString("ddd", System.Globalization.CultureInfo.InvariantCulture) == "Sun")
         {
             prizesDoubled = true;
         }
@@ -526,8 +525,8 @@ public class GameSummary : MonoBehaviour
      
        
         
-        // menuSounds is checked for null when found but used here without a check.
-        menuSounds.Play_high_pitched_light_sabor();
+        // menuSounds stays null when no MenuSounds object was found.
+        if (menuSounds != null) menuSounds.Play_high_pitched_light_sabor();
 
 
 
@@ -648,7 +647,7 @@ public class GameSummary : MonoBehaviour
 		{
 		    if (GUI.Button(new Rect(replayButtonBoxNorm), "")) 
 		    {
-        		menuSounds.Play_select();
+        		if (menuSounds != null) menuSounds.Play_select();
 
 		        FlurryAnalytics.Instance().LogEvent("WATCHED_REPLAY");
 		        
@@ -707,7 +706,7 @@ public class GameSummary : MonoBehaviour
     		if(!playedCashEarningOneSound)
     		{
     		    playedCashEarningOneSound = true;
-    		    menuSounds.Play_lazer_gun();
+    		    if (menuSounds != null) menuSounds.Play_lazer_gun();
     		}
 		}
 		
@@ -720,7 +719,7 @@ public class GameSummary : MonoBehaviour
                 if(!playedCashEarningTwoSound)
                 {
                     playedCashEarningTwoSound = true;
-                    menuSounds.Play_lazer_gun();
+                    if (menuSounds != null) menuSounds.Play_lazer_gun();
                 }
 		    }
 		    
@@ -737,8 +736,8 @@ public class GameSummary : MonoBehaviour
     		        if(!playedCashEarningThreeSound)
     		        {
     		            playedCashEarningThreeSound = true;
-    		            menuSounds.Play_lazer_gun();
-    		            menuSounds.Play_positive_sinth();
+    		            if (menuSounds != null) menuSounds.Play_lazer_gun();
+    		            if (menuSounds != null) menuSounds.Play_positive_sinth();
     		        }
                 }
 		    }
@@ -755,8 +754,8 @@ public class GameSummary : MonoBehaviour
     		if(!playedCashEarningFourSound && totalEarnings > 0)
     		{
     		    playedCashEarningFourSound = true;
-    		    menuSounds.Play_lazer_gun();
-    		    menuSounds.Play_futuristic_cricket_sound();
+    		    if (menuSounds != null) menuSounds.Play_lazer_gun();
+    		    if (menuSounds != null) menuSounds.Play_futuristic_cricket_sound();
     		}
 		} 
 		

@@ -325,11 +325,10 @@ public class LifeTimeStats : MonoBehaviour
 			float winRatio = (float)lifeTimeStatData.totalWins * 1f / ((float)(lifeTimeStatData.totalWins + lifeTimeStatData.totalLosses + lifeTimeStatData.totalForfeits) * 1f);
 			// Rounds to two places, e.g. 0.756 becomes 0.76.
 			float winPct = Mathf.Round(winRatio * 100f) / 100f;
-			// The leading zero is dropped in baseball style, so "0.75" becomes ".75" and "1" stays
-			// "1".
-			winPctTxt = Regex.Replace(RuntimeServices.op_Addition((object)winPct, string.Empty), "^0\\.", ".");
-			// The text is padded with zeros to four characters: ".75" becomes ".750" and ".8"
-			// becomes ".800". "1" becomes "1000", because padding does not add a decimal point.
+			// Written with three decimals and the leading zero dropped in baseball style, so 0.75
+			// becomes ".750" and 1 becomes "1.000".
+			winPctTxt = Regex.Replace(winPct.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture), "^0\\.", ".");
+			// The text is padded with zeros to four characters.
 			while (winPctTxt.Length < 4)
 			{
 				winPctTxt = RuntimeServices.op_Addition(winPctTxt, "0");

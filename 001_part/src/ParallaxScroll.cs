@@ -16,12 +16,12 @@ public class ParallaxScroll : MonoBehaviour {
     /// </summary>
     public virtual void Update() {
         gameObject.transform.localScale = gameObject.transform.localScale + scale;
-        // The position is set to move forward when x passes 1 and back when it goes below 0,
+        // The position is set to move back when x passes 1 and forward when it goes below 0,
         // reversing direction at the edges.
         if(gameObject.transform.position.x > 1) {
-            forward = true;
-        } else if(gameObject.transform.position.x < 0) {
             forward = false;
+        } else if(gameObject.transform.position.x < 0) {
+            forward = true;
         }
         if(forward) {
             gameObject.transform.position = gameObject.transform.position + position;

@@ -142,7 +142,7 @@ public class PlayerAvatar : MonoBehaviour{
 		
 		// Rotation is reset every frame so physics cannot tip the model; LookAt below then sets
 		// the facing.
-		rigB.transform.rotation = new Quaternion(0,0,0,0);
+		rigB.transform.rotation = Quaternion.identity;
 		 
 		if (brokeTackleTimer > 0.0f)
 		brokeTackleTimer -= Time.deltaTime;	
@@ -189,7 +189,11 @@ public class PlayerAvatar : MonoBehaviour{
 					// Reached waypoints are dropped only while two or more remain after them; the
 					// final ones are kept until within 0.2 units.
 					if( (difference < pointReachTolerance) && (i+2 < wayPoints.length))				
-					wayPoints.splice(i, 1);
+					{
+						wayPoints.splice(i, 1);
+						// The next waypoint has moved into this index, so it is checked next.
+						i--;
+					}
 					else
 					{
 						if(difference < 0.2f)

@@ -31,7 +31,8 @@ public class ReplayToggle : MonoBehaviour {
 	}
 	
 	public void Update () {
-	
+		// Replay's support check may end after this scene started.
+		replayVisibleToUser=replay.ReplayIsVisibleToUser();
 	}
 	
 	public void OnGUI(){

@@ -425,12 +425,12 @@ public class ScoreBoard : MonoBehaviour
 			
 			if (player == 1) {
 				player1PointsDisplay = ((int) (previousPoints + (addedPoints * percentComplete)));
-				if (gameVars.currentStage.num > 0)
+				if (gameVars.currentStage.num > 0 && menuSounds != null)
 					menuSounds.Play_keyboard_tap();
 			}
 			else {
 				player2PointsDisplay = ((int) (previousPoints + (addedPoints * percentComplete)));
-				if (gameVars.currentStage.num > 0)
+				if (gameVars.currentStage.num > 0 && menuSounds != null)
 					menuSounds.Play_sad_low_beep();
 			}
 		}
@@ -445,7 +445,7 @@ public class ScoreBoard : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.5f);
 		
-		menuSounds.Play_quiet_dinner_bell();
+		if (menuSounds != null) menuSounds.Play_quiet_dinner_bell();
 				
 		addingSeconds = numSeconds;
 		// The clock gains time only after the 0.5 s delay, so callers computing game over add

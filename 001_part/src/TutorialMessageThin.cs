@@ -39,6 +39,9 @@ public class TutorialMessageThin : MonoBehaviour
 	
 	public void Update()
 	{
+		// Counted here, once a frame; OnGUI runs several times a frame.
+		if(swappingMesage)
+			msgSwapTimer += Time.deltaTime;
 	}
 	
 	public void OnGUI()
@@ -56,8 +59,6 @@ public class TutorialMessageThin : MonoBehaviour
 		
 		if(swappingMesage)
 		{
-			msgSwapTimer += Time.deltaTime;
-			
 			if(msgSwapTimer > msgSwapTime)
 				swappingMesage = false;
 		}
