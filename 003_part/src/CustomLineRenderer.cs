@@ -116,7 +116,7 @@ public class CustomLineRenderer : MonoBehaviour {
 			// The last point has no next point, so it reuses the previous segment's direction.
 			Vector3 vertDir = ( i == _points.Count - 1 ) ? lastDir : _points[ i + 1 ].position - _points[ i ].position;
 
-			float t = _points.Count == 0 ? 0 : i / _points.Count - 1;
+			float t = _points.Count == 1 ? 0 : ( float )i / ( float )( _points.Count - 1 );
 
 			Vector2 uvfront = new Vector2( t, 0 );
 			Vector2 uvback = new Vector2( t, 1 );
@@ -210,6 +210,9 @@ public class CustomLineRenderer : MonoBehaviour {
 		}
 
 
+		// Cleared first, so a smaller vertex array is not checked against the last build's
+		// triangles.
+		_mesh.Clear();
 		_mesh.vertices = _vertices;
 		_mesh.uv = _uv;
 		_mesh.normals = _normals;

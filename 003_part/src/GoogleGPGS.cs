@@ -245,11 +245,16 @@ public class GoogleGPGS {
 		}
 		/// <summary>
 		/// Used when the Java method must be picked by an exact JNI signature rather than by
-		/// argument types; the returned object is discarded.
+		/// argument types; the returned object is discarded. The argument array and the returned
+		/// local reference are deleted, so repeated calls don't fill the JNI local reference table.
 		/// </summary>
 		public void Call( string methodName, string signature, object arg ) {
 			System.IntPtr pluginMethod = UnityEngine.AndroidJNI.GetMethodID( _plugin.GetRawClass(), methodName, signature );
-			UnityEngine.AndroidJNI.CallObjectMethod( _plugin.GetRawObject(), pluginMethod, UnityEngine.AndroidJNIHelper.CreateJNIArgArray( new object[]{ arg } ) );
+			object[] args = new object[]{ arg };
+			UnityEngine.jvalue[] jniArgs = UnityEngine.AndroidJNIHelper.CreateJNIArgArray( args );
+			System.IntPtr result = UnityEngine.AndroidJNI.CallObjectMethod( _plugin.GetRawObject(), pluginMethod, jniArgs );
+			UnityEngine.AndroidJNIHelper.DeleteJNIArgArray( args, jniArgs );
+			UnityEngine.AndroidJNI.DeleteLocalRef( result );
 		}
 		public ReturnType Call<ReturnType>( string methodName, params object[] args ) {
 			return _plugin.Call<ReturnType>( methodName, args );	

@@ -23,9 +23,11 @@ namespace UnityEngine {
 	public class AndroidJNI {
 		public static IntPtr GetMethodID(IntPtr clazz, string name, string sig) { return IntPtr.Zero; }
 		public static IntPtr CallObjectMethod(IntPtr obj, IntPtr methodID, jvalue[] args) { return IntPtr.Zero; }
+		public static void DeleteLocalRef(IntPtr obj) { }
 	}
 
 	public class AndroidJNIHelper {
 		public static jvalue[] CreateJNIArgArray(object[] args) { return new jvalue[0]; }
+		public static void DeleteJNIArgArray(object[] args, jvalue[] jniArgs) { }
 	}
 }

@@ -78,6 +78,7 @@ namespace UnityEngine {
 		public int[] triangles = new int[0];
 
 		public void SetTriangles(int[] triangles, int submesh) { this.triangles = triangles; }
+		public void Clear() { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
 		public void RecalculateBounds() { }
 	}
 
