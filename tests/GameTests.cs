@@ -346,8 +346,8 @@ namespace Tests {
 				Assert.Equal(1, PlayerPrefs.GetInt("STAGE_COMPLETED_1"));
 				Assert.Equal(1, PlayerPrefs.GetInt("STAGE_CURRENT_ROUND_1"));
 				bool sunday = DateTime.Now.DayOfWeek == DayOfWeek.Sunday;
-				// The stage counts as completed before the pay is worked out, so a touchdown pays 25.
-				Assert.True(Shows(sunday ? "$12 X2" : "$25"));
+				// A first championship pays first-run rates: 85 a touchdown.
+				Assert.True(Shows(sunday ? "$42 X2" : "$85"));
 				Assert.True(Shows(sunday ? "$2,100 X2" : "$2,100"));
 				string total = GUI.controls.First(c => c.style == "TotalEarnings").text;
 				int credits = PlayerPrefs.GetInt("CREDITS");
@@ -355,7 +355,7 @@ namespace Tests {
 				int earned = PlayerPrefs.GetInt("CREDITS") - credits;
 				Assert.Equal(total, "$" + earned.ToString("n0"));
 				Assert.Equal(0, earned % 3);
-				Assert.InRange(earned / 3, 25 + 50 + 2100, 25 + 74 + 4200);
+				Assert.InRange(earned / 3, 85 + 235 + 2100, 85 + 274 + 4200);
 				Assert.Contains("scene: TeamConfig", p.Do("click CLAIM", "wait 2"));
 				Assert.Equal(credits + earned, PlayerPrefs.GetInt("CREDITS"));
 				Assert.Empty(Engine.errors);

@@ -284,6 +284,9 @@ public class GameSummary : MonoBehaviour
         bool isChampionship = roundJustCompleted >= gameVars.currentStage.enemyNames.length;
        
         
+        // Read before CompleteRound, which marks the stage completed when this win ends it.
+        bool stageCompletedBefore = gameVars.currentStage.completed;
+        
         if(gameVars.calculatedWinnings == false)
         {
             // CompleteRound and the leaderboard update run only on that first entry, so the round
@@ -372,7 +375,7 @@ public class GameSummary : MonoBehaviour
         
         // A stage already completed pays a lower rate per touchdown and a lower appearance bonus
         // than a first run.
-        if(gameVars.currentStage.completed)
+        if(stageCompletedBefore)
         {
             earningsPerTD = gameVars.tds * 25;
             // Random.Range with int arguments excludes the upper bound, so this gives 50 to 74 and
