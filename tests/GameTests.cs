@@ -95,6 +95,8 @@ namespace Tests {
 				Assert.True(Shows("KICK RECOVERED"));
 				Assert.Equal(1, Vars.onsides);
 				Assert.Equal(0, Board.player1Points);
+				// The clock run down by the recovered kick is saved for a resume.
+				Assert.InRange(PlayerPrefs.GetInt("PERSISTED_CLOCK"), 1, 19);
 				Assert.Empty(Engine.errors);
 			}
 		}

@@ -469,6 +469,8 @@ public class ScoreBoard : MonoBehaviour
 		
 		updateGameVars();
 		
+		StartCoroutine(PersistGame());
+		
 		return (seconds <= 0) && player1Points != player2Points;
 	}
 	
