@@ -328,11 +328,6 @@ public class LifeTimeStats : MonoBehaviour
 			// Written with three decimals and the leading zero dropped in baseball style, so 0.75
 			// becomes ".750" and 1 becomes "1.000".
 			winPctTxt = Regex.Replace(winPct.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture), "^0\\.", ".");
-			// The text is padded with zeros to four characters.
-			while (winPctTxt.Length < 4)
-			{
-				winPctTxt = RuntimeServices.op_Addition(winPctTxt, "0");
-			}
 		}
 		else
 		{

@@ -19,15 +19,9 @@ public class TutorialButtonNext : MonoBehaviour
 	
 	public void Start ()
 	{
-		this.areaNormalized = new Rect(area.x*Screen.width - area.width*Screen.width*0.5f,
-			area.y*Screen.height - area.height*Screen.height*0.5f,
-			area.width*Screen.width,
-			area.height*Screen.height);
+		this.areaNormalized = Utils.Normalize(area);
 		
-		this.textBoxNormalized = new Rect(textBox.x*Screen.width - textBox.width*Screen.width*0.5f,
-			textBox.y*Screen.height - textBox.height*Screen.height*0.5f,
-			textBox.width*Screen.width,
-			textBox.height*Screen.height);
+		this.textBoxNormalized = Utils.Normalize(textBox);
 			
 		GameObject gameVarsObject = GameObject.Find("GameVars");
 		gameVars = (GameVars)gameVarsObject.GetComponent(typeof(GameVars));

@@ -234,17 +234,11 @@ public class AdMediation : MonoBehaviour
 
 
 	/// <summary>
-	/// Position is a screen fraction at the centre, less half the scaled size; width and height are
-	/// scaled by the screen, e.g. x 0.5 and width 0.5 on 800 px give 400 - 200 = 200 and 400.
+	/// Fractional x and y mark the centre, as for every other screen (Utils.Normalize).
 	/// </summary>
 	Rect Normalize(Rect box)
 	{
-		Rect temp = new Rect(
-			box.x*Screen.width - box.width*Screen.width/2, 
-			box.y*Screen.height - box.height*Screen.height/2, 
-			box.width*Screen.width, 
-			box.height*Screen.height);
-		return temp;
+		return Utils.Normalize(box);
 	}
 
 	void OnGUI()
