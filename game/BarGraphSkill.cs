@@ -89,14 +89,14 @@ public class BarGraphSkill : MonoBehaviour
 		equipBoxNorm = NormalizeForRotated(equipBox);
 		GUI.BeginGroup(areaNonRotatedNormalized);
 		// The total is drawn unrotated. The bars below are drawn after a 270° rotation.
-		GUI.Box(new Rect(totalBoxNorm), (skillValue + equipmentValue) + string.Empty, "SkillTotal");
+		GUI.Box(totalBoxNorm, (skillValue + equipmentValue) + string.Empty, "SkillTotal");
 		GUI.EndGroup();
 		GUI.BeginGroup(areaNormalized);
 		pivotPoint = new Vector2(skillBox.x, skillBox.y);
 		GUIUtility.RotateAroundPivot(270, pivotPoint);
 		// Drawn before the skill box, so the skill box lies over the equipment bar.
-		GUI.Label(new Rect(equipBoxNorm), string.Empty);
-		GUI.Box(new Rect(skillBoxNorm), type);
+		GUI.Label(equipBoxNorm, string.Empty);
+		GUI.Box(skillBoxNorm, type);
 		GUI.EndGroup();
 	}
 

@@ -67,7 +67,7 @@ public class BoxBackground : MonoBehaviour {
 			GUIUtility.RotateAroundPivot(rotation, pivotPoint);
 		}
 
-		GUI.Box(new Rect(boxNormalized), text);
+		GUI.Box(boxNormalized, text);
 		
 		GUI.EndGroup ();
 	}

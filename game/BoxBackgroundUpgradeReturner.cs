@@ -88,7 +88,7 @@ public class BoxBackgroundUpgradeReturner : MonoBehaviour {
 			guiSkin.GetStyle("box").normal.textColor = color2;	
 		}
 
-		GUI.Box(new Rect(boxNormalized), text);
+		GUI.Box(boxNormalized, text);
 		
 		GUI.EndGroup ();
 	}

@@ -33,7 +33,7 @@ public class BoxCredits : MonoBehaviour {
 		
 		GUI.BeginGroup (areaNormalized);
 		
-		GUI.Box(new Rect(boxNormalized), new GUIContent(txt, icon));
+		GUI.Box(boxNormalized, new GUIContent(txt, icon));
 		
 		GUI.EndGroup ();
 	}

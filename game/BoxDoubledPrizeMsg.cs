@@ -39,7 +39,7 @@ public class BoxDoubledPrizeMsg : MonoBehaviour {
 		
 		GUI.BeginGroup (areaNormalized);
 		
-		GUI.Box(new Rect(boxNormalized), new GUIContent(txt, icon));
+		GUI.Box(boxNormalized, new GUIContent(txt, icon));
 		
 		GUI.EndGroup ();
 	}

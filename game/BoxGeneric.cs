@@ -30,7 +30,7 @@ public class BoxGeneric : MonoBehaviour {
 		
 		GUI.BeginGroup (areaNormalized);
 		
-		GUI.Box(new Rect(boxNormalized), new GUIContent(txt, icon));
+		GUI.Box(boxNormalized, new GUIContent(txt, icon));
 		
 		GUI.EndGroup ();
 	}

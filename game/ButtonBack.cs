@@ -80,7 +80,7 @@ public class ButtonBack : MonoBehaviour {
 		
 		GUI.BeginGroup (areaNormalized);
 		
-		if(isVisible && GUI.Button(new Rect(boxNormalized), new GUIContent(txt, icon))) {
+		if(isVisible && GUI.Button(boxNormalized, new GUIContent(txt, icon))) {
 			
 			if(isQuit)
 				Application.Quit();

@@ -28,7 +28,7 @@ public class ButtonBuy : MonoBehaviour {
 		
 		GUI.BeginGroup (areaNormalized);
 		
-		if(GUI.Button(new Rect(boxNormalized), "$"+price.ToString("n0"))) {
+		if(GUI.Button(boxNormalized, "$"+price.ToString("n0"))) {
 			
 			// do nothing for this one.
 			

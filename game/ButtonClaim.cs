@@ -69,7 +69,7 @@ public class ButtonClaim : MonoBehaviour {
 		
 		GUI.BeginGroup (areaNormalized);
 		
-		if(isVisible && GUI.Button(new Rect(boxNormalized), new GUIContent(txt, icon))) {	
+		if(isVisible && GUI.Button(boxNormalized, new GUIContent(txt, icon))) {	
 		
 			if(GoogleGPGS.Instance().IsUserLoggedIn())
 				PlayerPrefs.SetInt("SIGNON_STATUS", 1);

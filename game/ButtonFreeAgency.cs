@@ -53,7 +53,7 @@ public class ButtonFreeAgency : MonoBehaviour {
 			guiSkin.button.normal.textColor = color;
 		}
 		
-		if(GUI.Button(new Rect(boxNormalized), new GUIContent(txt, icon))) {
+		if(GUI.Button(boxNormalized, new GUIContent(txt, icon))) {
 			
 			if(href != null && href != String.Empty)
 				Application.OpenURL(href);

@@ -38,7 +38,7 @@ public class ButtonGPAchievements : MonoBehaviour {
 		GUI.BeginGroup(areaNormalized);
 		
 		// The two leading spaces separate the label text from the icon.
-		if(GUI.Button(new Rect(boxNormalized), new GUIContent("  "+txt, icon))) {
+		if(GUI.Button(boxNormalized, new GUIContent("  "+txt, icon))) {
             GameObject.Find("MenuSounds").SendMessage("Play_select");
 			GoogleGPGS.Instance().ShowAchievements();
 			FlurryAnalytics.Instance().LogEvent("CLICKED_GP_ACHIEVEMENTS");

@@ -34,7 +34,7 @@ public class ButtonGPLeaderboards : MonoBehaviour {
 		GUI.BeginGroup(areaNormalized);
 		
 		// Two leading spaces keep the label clear of the icon.
-		if(GUI.Button(new Rect(boxNormalized), new GUIContent("  "+txt, icon))) {
+		if(GUI.Button(boxNormalized, new GUIContent("  "+txt, icon))) {
             GameObject.Find("MenuSounds").SendMessage("Play_select");
 			GoogleGPGS.Instance().ShowAllLeaderboards();
 			FlurryAnalytics.Instance().LogEvent("CLICKED_GP_LEADERBOARDS");

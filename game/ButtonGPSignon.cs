@@ -44,7 +44,7 @@ public class ButtonGPSignon : MonoBehaviour {
 		// After sign-out isSignedIn stays true, so the button keeps drawing and now shows the
 		// goodbye text.
 		if(!onHomeScreen && isSignedIn) {
-			if(GUI.Button(new Rect(boxNormalized), new GUIContent(txt, icon))) {
+			if(GUI.Button(boxNormalized, new GUIContent(txt, icon))) {
                 GameObject.Find("MenuSounds").SendMessage("Play_select");
 				GoogleGPGS.Instance().Logout();
 				txt = "SUCCESSFULLY SIGNED OUT, COME BACK SOON!  ";
@@ -52,7 +52,7 @@ public class ButtonGPSignon : MonoBehaviour {
 				// signed-in user presses play.
 				PlayerPrefs.SetInt("SIGNON_STATUS", -1);
 			}
-		} else if ( onHomeScreen && ( GUI.Button(new Rect(boxNormalized), new GUIContent(txt, icon) ) ) ) {
+		} else if ( onHomeScreen && ( GUI.Button(boxNormalized, new GUIContent(txt, icon) ) ) ) {
 	        GameObject.Find("MenuSounds").SendMessage("Play_select");
 
 			// Login state is re-queried here rather than using isSignedIn from Start.

@@ -61,7 +61,7 @@ public class ButtonGeneric : MonoBehaviour {
 		GUI.skin = guiSkin;
 		
 		GUI.BeginGroup(areaNormalized);
-		if(GUI.Button(new Rect(boxNormalized), new GUIContent(txt, icon) )) {
+		if(GUI.Button(boxNormalized, new GUIContent(txt, icon) )) {
 			if(alertTxt != null && alertTxt.Length > 0)
 				PlayerPrefs.SetString(buttonId, "1");
 			

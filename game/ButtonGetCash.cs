@@ -27,7 +27,7 @@ public class ButtonGetCash : MonoBehaviour {
 		GUI.skin = guiSkin;
 		
 		GUI.BeginGroup(areaNormalized);
-		if(GUI.Button(new Rect(boxNormalized), new GUIContent(txt, icon) )) {
+		if(GUI.Button(boxNormalized, new GUIContent(txt, icon) )) {
 			GameObject popup = GameObject.Find("PopupBuyCashBox");
 			
 			// ToggleIsVisible flips visibility, so a second click would hide the popup again.

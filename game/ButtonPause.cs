@@ -37,7 +37,7 @@ public class ButtonPause : MonoBehaviour {
 		
 		GUI.BeginGroup(areaNormalized);
 		
-		if(GUI.Button(new Rect(boxNormalized), txt, "pause_button")){
+		if(GUI.Button(boxNormalized, txt, "pause_button")){
 			gameController.Pause();
 		}
 		

@@ -99,7 +99,7 @@ public class ButtonPlay : MonoBehaviour {
 				GUI.color = color;
 			}
 				
-			if( GUI.Button(new Rect(boxNormalized), new GUIContent("", icon) )){
+			if( GUI.Button(boxNormalized, new GUIContent("", icon) )){
 				if(GoogleGPGS.Instance().IsUserLoggedIn()) {
                     PlayerPrefs.SetInt("SIGNON_STATUS", 1);
                 }
@@ -133,11 +133,11 @@ public class ButtonPlay : MonoBehaviour {
 				showingMsg = false;
 			}
 			
-			GUI.Box(new Rect(msgTxtBoxNormalized), msgTxt[msgNum], "msg_txt");
+			GUI.Box(msgTxtBoxNormalized, msgTxt[msgNum], "msg_txt");
 			
 			// Message 1 also shows an arrow hint; msgNum is set only to 0 here.
 			if(msgNum == 1)
-				GUI.Box(new Rect(arrowHintBoxNormalized), "", "arrow_hint");
+				GUI.Box(arrowHintBoxNormalized, "", "arrow_hint");
 		}
 	}
 	

@@ -72,7 +72,7 @@ public class ButtonRateApp : MonoBehaviour {
 			GUI.skin = guiSkin;
 			
 			GUI.BeginGroup(areaNormalized);
-			if(GUI.Button(new Rect(boxNormalized), new GUIContent(txt, icon) )) {
+			if(GUI.Button(boxNormalized, new GUIContent(txt, icon) )) {
 				// Ignores clicks while waiting or after thanks so the store is not reopened.
 				if(txt != thankYouTxt && txt != waitingTxt)
 					StartCoroutine(RateApp());

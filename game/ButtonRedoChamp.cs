@@ -57,7 +57,7 @@ public class ButtonRedoChamp : MonoBehaviour {
 		GUI.skin = guiSkin;
 		
 		GUI.BeginGroup(areaNormalized);
-		if(GUI.Button(new Rect(boxNormalized), new GUIContent(txt, icon) )) {
+		if(GUI.Button(boxNormalized, new GUIContent(txt, icon) )) {
             GameObject.Find("MenuSounds").SendMessage("Play_select");
 
 			GameObject popup = GameObject.Find("PopupBuyCashBox");

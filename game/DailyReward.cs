@@ -75,7 +75,7 @@ public class DailyReward : MonoBehaviour
 			GUI.depth = -2;
 
 			GUI.BeginGroup(areaNormalized);
-			if (GUI.Button(new Rect(boxNormalized), new GUIContent(txt, icon))) isVisible = false;
+			if (GUI.Button(boxNormalized, new GUIContent(txt, icon))) isVisible = false;
 			GUI.EndGroup();
 		}
 	}

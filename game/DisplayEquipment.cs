@@ -159,9 +159,9 @@ public class DisplayEquipment : MonoBehaviour
 				}
 				else icon = defaultIcon;
 			
-				GUI.Box(new Rect(rect), string.Empty);
+				GUI.Box(rect, string.Empty);
 			
-				GUI.Box(new Rect(rect), new GUIContent(
+				GUI.Box(rect, new GUIContent(
 					item.name
 					+ "\n+" + GetEquipmentValue(item) 
 					+ " " + GetEquipmentPurpose(item), icon), GetEquipmentPurpose(item));
@@ -184,7 +184,7 @@ public class DisplayEquipment : MonoBehaviour
 
 				if(!item.justPurchased)
 				{
-					if(GUI.Button(new Rect(buttonPriceRect), string.Empty))
+					if(GUI.Button(buttonPriceRect, string.Empty))
 					{
 						// With no returner the purchase is refused and only a hint flickers, and
 						// no cash popup is shown.
@@ -228,18 +228,18 @@ public class DisplayEquipment : MonoBehaviour
 					{
 						// The old price shown is twice the sale price, so an odd original such as
 						// 999 shows as 998.
-						GUI.Label(new Rect(priceLabelRect), "$" + (price * 2f).ToString("n0"), "previousPrice");
+						GUI.Label(priceLabelRect, "$" + (price * 2f).ToString("n0"), "previousPrice");
 
-						GUI.Label(new Rect(priceLabelRect), "-----", "previousPriceSlash");
+						GUI.Label(priceLabelRect, "-----", "previousPriceSlash");
 
-						GUI.Label(new Rect(priceLabelRect), "$" + price.ToString("n0"), "salePrice");
+						GUI.Label(priceLabelRect, "$" + price.ToString("n0"), "salePrice");
 					}
-					else GUI.Label(new Rect(priceLabelRect), "$" + price.ToString("n0"), "standardPrice");
+					else GUI.Label(priceLabelRect, "$" + price.ToString("n0"), "standardPrice");
 
 
 
 				}
-				else GUI.Box(new Rect(buttonPriceRect), "EQUIPPED!", "purchased");
+				else GUI.Box(buttonPriceRect, "EQUIPPED!", "purchased");
 			}
 		}
 		else

@@ -209,7 +209,7 @@ public class DisplayFreeAgents : MonoBehaviour
 				GUI.Box (new Rect( playerAttrBoxNormalized), playerInfo);
 			}
 			else
-				GUI.Label(new Rect(noReturnerBoxNormalized),
+				GUI.Label(noReturnerBoxNormalized,
 					string.Empty, "no_returner");
 				
 		}
@@ -232,22 +232,22 @@ public class DisplayFreeAgents : MonoBehaviour
 				
 				if(item.strength > 0) {
 					if(item.playerType == 0)
-						GUI.Box(new Rect(boxRect),
+						GUI.Box(boxRect,
 							"" + (InflateSkillValue(item.strength) + returnerEquipStrength),"power");
 					else
-						GUI.Box(new Rect(boxRect),
+						GUI.Box(boxRect,
 							"" + (InflateSkillValue(item.strength) + blockerEquipStrength),"powerBlocker");
 				}
 
 				if(item.speed > 0)
-					GUI.Box(new Rect(boxRect), "" + (InflateSkillValue(item.speed) 
+					GUI.Box(boxRect, "" + (InflateSkillValue(item.speed) 
 					+ returnerEquipSpeed),"speed");
 				if(item.agility > 0)
-					GUI.Box(new Rect(boxRect), "" + (InflateSkillValue(item.agility) 
+					GUI.Box(boxRect, "" + (InflateSkillValue(item.agility) 
 					+ returnerEquipAgility),"agility");
 
 				if(item.size > 0)
-					GUI.Box(new Rect(boxRect), "" + (InflateSkillValue(item.size) 
+					GUI.Box(boxRect, "" + (InflateSkillValue(item.size) 
 					+ blockerEquipSize),"size");
 				
 				// Store button rect
@@ -261,10 +261,10 @@ public class DisplayFreeAgents : MonoBehaviour
 					// justPurchased shows the row as signed right after a successful purchase,
 					// without waiting for item.owned to change.
 					if(item.justPurchased) {
-						GUI.Button( new Rect(buttonRect), "SIGNED","OwnedPlayer");
+						GUI.Button( buttonRect, "SIGNED","OwnedPlayer");
 					}
 					else {
-						if (GUI.Button( new Rect(buttonRect), "$" + item.price.ToString("n0"))){
+						if (GUI.Button( buttonRect, "$" + item.price.ToString("n0"))){
 							
 							// This should buy a player.
 							if(freeAgent.BuyItem(item.id, item.price, isReturner)) {

@@ -384,53 +384,53 @@ public class DisplayMatchup : MonoBehaviour {
 		
 		GUI.BeginGroup(areaNorm);
 		
-		GUI.Box (new Rect(bgBoxNorm), string.Empty, "bgBox");
-		GUI.Box (new Rect(comparisonBgBoxNorm), string.Empty, "comparisonBg");
+		GUI.Box (bgBoxNorm, string.Empty, "bgBox");
+		GUI.Box (comparisonBgBoxNorm, string.Empty, "comparisonBg");
 		
-		GUI.Box (new Rect(qBoxNorm), string.Empty, "vs");
+		GUI.Box (qBoxNorm, string.Empty, "vs");
 		
 		// The tournament name is left empty for the dummy game, so the skill bars, round,
 		// tournament and powerup icons are shown only for real stages.
 		if(tournament != string.Empty) {
 		// row 1
-				GUI.Box(new Rect(qPowerBarBgNorm), new GUIContent(string.Empty, qDividerIcon), "qBarDivider");
-				GUI.Box(new Rect(qPowerBarBgNorm), string.Empty, "qBarBg");
-				GUI.Box(new Rect(qPowerBarFillNorm), string.Empty, "qBarFill");
-				GUI.Box(new Rect(qPowerLabelNorm), "POWER", "qLabel");
+				GUI.Box(qPowerBarBgNorm, new GUIContent(string.Empty, qDividerIcon), "qBarDivider");
+				GUI.Box(qPowerBarBgNorm, string.Empty, "qBarBg");
+				GUI.Box(qPowerBarFillNorm, string.Empty, "qBarFill");
+				GUI.Box(qPowerLabelNorm, "POWER", "qLabel");
 			
-		GUI.Box(new Rect(qSpeedBarBgNorm), new GUIContent(string.Empty, qDividerIcon), "qBarDivider");
-		GUI.Box(new Rect(qSpeedBarBgNorm), string.Empty, "qBarBg");
-		GUI.Box(new Rect(qSpeedBarFillNorm), string.Empty, "qBarFill");
-		GUI.Box (new Rect(qSpeedLabelNorm), "SPEED", "qLabel");
-		GUI.Box(new Rect(qAgilityBarBgNorm), new GUIContent(string.Empty, qDividerIcon), "qBarDivider");
-		GUI.Box(new Rect(qAgilityBarBgNorm), string.Empty, "qBarBg");
-		GUI.Box(new Rect(qAgilityBarFillNorm), string.Empty, "qBarFill");
-		GUI.Box (new Rect(qAgilityLabelNorm), "AGILITY", "qLabel");
-		GUI.Box(new Rect(qSizeBarBgNorm), new GUIContent(string.Empty, qDividerIcon), "qBarDivider");
-		GUI.Box(new Rect(qSizeBarBgNorm), string.Empty, "qBarBg");
-		GUI.Box(new Rect(qSizeBarFillNorm), string.Empty, "qBarFill");
-		GUI.Box (new Rect(qSizeLabelNorm), "SIZE", "qLabel");
-		GUI.Box(new Rect(qOverallBarBgNorm), new GUIContent(string.Empty, qDividerIcon), "qBarDivider");
-		GUI.Box(new Rect(qOverallBarBgNorm), string.Empty, "qBarBg");
-		GUI.Box(new Rect(qOverallBarFillNorm), string.Empty, "qBarFill");
-		GUI.Box (new Rect(qOverallLabelNorm), "OVERALL", "qLabelLarge");
+		GUI.Box(qSpeedBarBgNorm, new GUIContent(string.Empty, qDividerIcon), "qBarDivider");
+		GUI.Box(qSpeedBarBgNorm, string.Empty, "qBarBg");
+		GUI.Box(qSpeedBarFillNorm, string.Empty, "qBarFill");
+		GUI.Box (qSpeedLabelNorm, "SPEED", "qLabel");
+		GUI.Box(qAgilityBarBgNorm, new GUIContent(string.Empty, qDividerIcon), "qBarDivider");
+		GUI.Box(qAgilityBarBgNorm, string.Empty, "qBarBg");
+		GUI.Box(qAgilityBarFillNorm, string.Empty, "qBarFill");
+		GUI.Box (qAgilityLabelNorm, "AGILITY", "qLabel");
+		GUI.Box(qSizeBarBgNorm, new GUIContent(string.Empty, qDividerIcon), "qBarDivider");
+		GUI.Box(qSizeBarBgNorm, string.Empty, "qBarBg");
+		GUI.Box(qSizeBarFillNorm, string.Empty, "qBarFill");
+		GUI.Box (qSizeLabelNorm, "SIZE", "qLabel");
+		GUI.Box(qOverallBarBgNorm, new GUIContent(string.Empty, qDividerIcon), "qBarDivider");
+		GUI.Box(qOverallBarBgNorm, string.Empty, "qBarBg");
+		GUI.Box(qOverallBarFillNorm, string.Empty, "qBarFill");
+		GUI.Box (qOverallLabelNorm, "OVERALL", "qLabelLarge");
 			
-		GUI.Box(new Rect(roundBoxNorm), round + string.Empty, "round");
-		GUI.Box(new Rect(tournamentBoxNorm), tournament + string.Empty, "tournament");
+		GUI.Box(roundBoxNorm, round + string.Empty, "round");
+		GUI.Box(tournamentBoxNorm, tournament + string.Empty, "tournament");
 		
-		GUI.Box(new Rect(powerupsIcon1BoxNorm), new GUIContent(string.Empty, powerUpIcons[0]), "powerups");
-		GUI.Box(new Rect(powerupsIcon2BoxNorm), new GUIContent(string.Empty, powerUpIcons[1]), "powerups");
-		GUI.Box(new Rect(powerupsIcon3BoxNorm), new GUIContent(string.Empty, powerUpIcons[2]), "powerups");
-		GUI.Box(new Rect(powerupsIcon4BoxNorm), new GUIContent(string.Empty, powerUpIcons[3]), "powerups");
+		GUI.Box(powerupsIcon1BoxNorm, new GUIContent(string.Empty, powerUpIcons[0]), "powerups");
+		GUI.Box(powerupsIcon2BoxNorm, new GUIContent(string.Empty, powerUpIcons[1]), "powerups");
+		GUI.Box(powerupsIcon3BoxNorm, new GUIContent(string.Empty, powerUpIcons[2]), "powerups");
+		GUI.Box(powerupsIcon4BoxNorm, new GUIContent(string.Empty, powerUpIcons[3]), "powerups");
 		}
 		
-		GUI.Box (new Rect(team1BoxNorm), team1, "teamName");
-		GUI.Box (new Rect(team2BoxNorm), team2, "teamName");
+		GUI.Box (team1BoxNorm, team1, "teamName");
+		GUI.Box (team2BoxNorm, team2, "teamName");
 		
-		GUI.Box (new Rect(vsBoxNorm), "VS", "vs");
+		GUI.Box (vsBoxNorm, "VS", "vs");
 		
 		// startingMatch stops a second tap from starting StartMatch again while the fade runs.
-		if(!startingMatch && GUI.Button (new Rect(playButtonNorm), string.Empty)) {
+		if(!startingMatch && GUI.Button (playButtonNorm, string.Empty)) {
 			GameObject.Find("MenuSounds").SendMessage("Play_select");
 			StartCoroutine(StartMatch());
 		}

@@ -96,21 +96,21 @@ public class DisplayPowerups : MonoBehaviour {
 			var currentPowerup = (Powerup) items[i];
 			var boxNorm = (Rect) (boxes[i]);
 			
-			GUI.Box(new Rect(boxNorm), new GUIContent(string.Empty, icons[i]), "RowBox");
+			GUI.Box(boxNorm, new GUIContent(string.Empty, icons[i]), "RowBox");
 			
 			var textPos = new Rect(boxNorm.x + Screen.width * 0.3f, boxNorm.y, 0, boxNorm.height);
-			GUI.Box (new Rect(textPos), currentPowerup.name, "powerupName");
+			GUI.Box (textPos, currentPowerup.name, "powerupName");
 			
 			var descPos = new Rect(boxNorm.x + Screen.width * 0.31f, boxNorm.y + Screen.height * 0.065f, Screen.width * 0.45f, boxNorm.height * 0.75f);
-			GUI.Box(new Rect(descPos), currentPowerup.desc, "description");
+			GUI.Box(descPos, currentPowerup.desc, "description");
 			
 			var buttonPos = new Rect(Screen.width - buttonWidth, boxNorm.y, buttonWidth - Screen.width * 0.02f, boxNorm.height);
 			
 			if(currentPowerup.owned) {
-				if(GUI.Button(new Rect(buttonPos), "ACTIVATED", "OwnedPlayer")) {
+				if(GUI.Button(buttonPos, "ACTIVATED", "OwnedPlayer")) {
 				}
 			} else if (!currentPowerup.justPurchased) {
-				if(GUI.Button(new Rect(buttonPos), currentPowerup.price)) {
+				if(GUI.Button(buttonPos, currentPowerup.price)) {
 					GameObject.Find("MenuSounds").SendMessage("Play_select");
 					var box = GameObject.Find("PopupBuyCashBox");
 					// While the price text reads "BUYING...", taps are ignored, so one row sends
@@ -121,7 +121,7 @@ public class DisplayPowerups : MonoBehaviour {
 					}
 				}
 			} else {
-				if(GUI.Button(new Rect(buttonPos), "ACTIVATED", "OwnedPlayer")) {
+				if(GUI.Button(buttonPos, "ACTIVATED", "OwnedPlayer")) {
 				}
 			}
 		}

@@ -252,11 +252,11 @@ public class DisplayScrollableStages : MonoBehaviour
 				}
 				
 				// The tutorial row always shows as completed and keeps its normal click handling.
-				if(stage.isTutorial) clicked = GUI.Button(new Rect(visibleBox), "TUTORIAL\n(COMPLETED)");
+				if(stage.isTutorial) clicked = GUI.Button(visibleBox, "TUTORIAL\n(COMPLETED)");
 				else
 				{
-					if((active && stage.currentRound > 1) || justUnlocked) clicked = GUI.Button(new Rect(visibleBox), stageName, "active_stage");
-					else clicked = GUI.Button(new Rect(visibleBox), stageName);
+					if((active && stage.currentRound > 1) || justUnlocked) clicked = GUI.Button(visibleBox, stageName, "active_stage");
+					else clicked = GUI.Button(visibleBox, stageName);
 				}
 				
 				Texture prizeImg = prizeCompletedIcon;
@@ -295,7 +295,7 @@ public class DisplayScrollableStages : MonoBehaviour
 							break;
 					}
 					
-					GUI.Box(new Rect(visibleBox), new GUIContent("$" + prizeStr, currentPrizeIcon), prizeStrStyle);
+					GUI.Box(visibleBox, new GUIContent("$" + prizeStr, currentPrizeIcon), prizeStrStyle);
 					
 					//player won money
 					Rect iconBox = new Rect (visibleBox.x, visibleBox.y + rowSize.y / 4.0f, visibleBox.width, visibleBox.height - rowSize.y / 4.0f);
@@ -344,7 +344,7 @@ public class DisplayScrollableStages : MonoBehaviour
 				{
 					GUI.Box(visibleButton, new GUIContent(string.Empty, lockedIcon));
 					GUI.Box(visibleButton, new GUIContent(stage.starReq + string.Empty, starAchievedIcon), "StarReq");
-					if(showStarReqMsg) GUI.Box(new Rect(visibleBox), "COLLECT MORE STARS TO UNLOCK", "StarReqMsg");
+					if(showStarReqMsg) GUI.Box(visibleBox, "COLLECT MORE STARS TO UNLOCK", "StarReqMsg");
 				}
 				
 				// Mouse/GUI clicks are ignored on iPhone, where taps come from Update instead.

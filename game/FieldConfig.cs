@@ -146,16 +146,16 @@ public class FieldConfig : MonoBehaviour {
 			GUI.BeginGroup( areaNormalized );
 			
 			// BG
-			GUI.Box(new Rect(boxNormalized), "");
+			GUI.Box(boxNormalized, "");
 
 			// CURRENT ITEM
 			GUI.skin.GetStyle("currentField").normal.background = (Texture2D)fieldBg;
 			// The background texture goes on first, then the field texture is drawn over it in the
 			// same shared style, so the style ends up holding the field texture.
-			GUI.Box(new Rect(currentBoxNormalized), "", "currentField");
+			GUI.Box(currentBoxNormalized, "", "currentField");
 			GUI.skin.GetStyle("currentField").normal.background = (Texture2D)fields[currentNum];
-			GUI.Box(new Rect(currentEndzoneBoxNormalized), fieldNames[currentNum], "currentField");
-			GUI.Box(new Rect(currentNameBoxNormalized), endzoneTxt, "currentName");
+			GUI.Box(currentEndzoneBoxNormalized, fieldNames[currentNum], "currentField");
+			GUI.Box(currentNameBoxNormalized, endzoneTxt, "currentName");
 
 			// ITEMS
 			for(int i=0; i<fields.Length; i++){
@@ -193,21 +193,21 @@ public class FieldConfig : MonoBehaviour {
 			GUI.depth = -1;
 			GUI.BeginGroup( purchaseAreaNormalized );
 			
-			GUI.Box(new Rect(closeBoxNormalized), "", "BackgroundButton");
+			GUI.Box(closeBoxNormalized, "", "BackgroundButton");
 			
-			GUI.Box(new Rect(purchaseBoxNormalized), "", "purchaseBox");
+			GUI.Box(purchaseBoxNormalized, "", "purchaseBox");
 			
 			purchaseItemNameBoxNormalized		= Utils.Normalize(purchaseItemNameBox);
 			purchaseItemDescBoxNormalized		= Utils.Normalize(purchaseItemDescBox);
-			GUI.Box(new Rect(purchaseItemNameBoxNormalized), fieldNames[itemBeingPurchased], "purchaseItemName");
-			GUI.Box(new Rect(purchaseItemDescBoxNormalized), fieldDesc[itemBeingPurchased], "purchaseItemDesc");
+			GUI.Box(purchaseItemNameBoxNormalized, fieldNames[itemBeingPurchased], "purchaseItemName");
+			GUI.Box(purchaseItemDescBoxNormalized, fieldDesc[itemBeingPurchased], "purchaseItemDesc");
 			
 			GUI.skin.GetStyle("purchaseItem").normal.background = (Texture2D)fieldBg;
-			GUI.Box(new Rect(purchaseItemBoxNormalized), "", "purchaseItem");
+			GUI.Box(purchaseItemBoxNormalized, "", "purchaseItem");
 			GUI.skin.GetStyle("purchaseItem").normal.background = (Texture2D)fields[itemBeingPurchased];
-			GUI.Box(new Rect(purchaseItemEndzoneBoxNormalized), "", "purchaseItem");
+			GUI.Box(purchaseItemEndzoneBoxNormalized, "", "purchaseItem");
 			
-			if(GUI.Button(new Rect(purchaseButtonNormalized), "", "purchaseButton")){
+			if(GUI.Button(purchaseButtonNormalized, "", "purchaseButton")){
 				GameObject.Find("MenuSounds").SendMessage("Play_select");
 				// Marks the field owned only if the credits were spent; otherwise the buy-cash
 				// popup opens and the purchase popup stays up.
@@ -235,23 +235,23 @@ public class FieldConfig : MonoBehaviour {
 			float padding = purchaseButtonNormalized.width * 0.12f;
 			Rect priceRect = new Rect(purchaseButtonNormalized.x + padding, purchaseButtonNormalized.y, purchaseButtonNormalized.width - padding*2, purchaseButtonNormalized.height);
 			if(onSale){
-				GUI.Label(new Rect(priceRect), "$" + (price * 2f).ToString("n0"), "previousPrice");
-				GUI.Label(new Rect(priceRect), "------", "previousPriceSlash");
-				GUI.Label(new Rect(priceRect), "$" + price.ToString("n0"), "salePrice");
-			}else	GUI.Label(new Rect(priceRect), "$" + price.ToString("n0"), "standardPrice");
+				GUI.Label(priceRect, "$" + (price * 2f).ToString("n0"), "previousPrice");
+				GUI.Label(priceRect, "------", "previousPriceSlash");
+				GUI.Label(priceRect, "$" + price.ToString("n0"), "salePrice");
+			}else	GUI.Label(priceRect, "$" + price.ToString("n0"), "standardPrice");
 			
-			if(GUI.Button(new Rect(cancelButtonNormalized), "NO THANKS","cancelButton")){
+			if(GUI.Button(cancelButtonNormalized, "NO THANKS","cancelButton")){
 				itemBeingPurchased = -1;
 				GameObject.Find("MenuSounds").SendMessage("Play_select");
 			}
 			
 			// Takes clicks on the popup body so they don't fall through to the close area behind
 			// it.
-			if(GUI.Button(new Rect(purchaseBoxNormalized), "")){}
+			if(GUI.Button(purchaseBoxNormalized, "")){}
 			
 			// Both this button and the background box use closeBox, so a click anywhere outside
 			// the popup body closes it.
-			if(GUI.Button(new Rect(closeBoxNormalized), "")){
+			if(GUI.Button(closeBoxNormalized, "")){
 				itemBeingPurchased = -1;
 				GameObject.Find("MenuSounds").SendMessage("Play_select");
 			}

@@ -624,9 +624,9 @@ public class GameSummary : MonoBehaviour
 
 
 
-		GUI.Box(new Rect(wonOrLostBoxNorm), wonOrLostTxt);
+		GUI.Box(wonOrLostBoxNorm, wonOrLostTxt);
 		
-        GUI.Box(new Rect(descBGNorm), "");
+        GUI.Box(descBGNorm, "");
         
         // The description flashes only on a win: alpha follows |sin(8t)|, one full fade every
         // ~0.39 seconds. The colour is reset to white first so the alpha never builds up from the
@@ -640,15 +640,15 @@ public class GameSummary : MonoBehaviour
 		    guiSkin.GetStyle("Desc").normal.textColor = new Color(t.r,t.g,t.b, a);
         }
         
-		GUI.Box(new Rect(descBoxNorm), descTxt, "Desc"); 
+		GUI.Box(descBoxNorm, descTxt, "Desc"); 
 		
 
-		GUI.Box(new Rect(roundBoxNorm), roundTxt, "RoundTxt"); 
-		GUI.Box(new Rect(stageBoxNorm), stageTxt, "StageTxt"); 
+		GUI.Box(roundBoxNorm, roundTxt, "RoundTxt"); 
+		GUI.Box(stageBoxNorm, stageTxt, "StageTxt"); 
 		
 		if(replayButtonVisible)
 		{
-		    if (GUI.Button(new Rect(replayButtonBoxNorm), "")) 
+		    if (GUI.Button(replayButtonBoxNorm, "")) 
 		    {
         		if (menuSounds != null) menuSounds.Play_select();
 
@@ -678,22 +678,22 @@ public class GameSummary : MonoBehaviour
         GUI.BeginGroup(areaMidNormalized);
         
         
-        GUI.Box(new Rect(attemptsLblBoxNorm), attemptsLblTxt, "LabelStat"); 
-        GUI.Box(new Rect(tdsLblBoxNorm), tdsLblTxt, "LabelStat"); 
-        GUI.Box(new Rect(midfieldsLblBoxNorm), midfieldsLblTxt, "LabelStat"); 
-        GUI.Box(new Rect(decentLblBoxNorm), decentLblTxt, "LabelStat"); 
-        GUI.Box(new Rect(poorLblBoxNorm), poorLblTxt, "LabelStat"); 
-        GUI.Box(new Rect(safetyLblBoxNorm), safetyLblTxt, "LabelStat"); 
+        GUI.Box(attemptsLblBoxNorm, attemptsLblTxt, "LabelStat"); 
+        GUI.Box(tdsLblBoxNorm, tdsLblTxt, "LabelStat"); 
+        GUI.Box(midfieldsLblBoxNorm, midfieldsLblTxt, "LabelStat"); 
+        GUI.Box(decentLblBoxNorm, decentLblTxt, "LabelStat"); 
+        GUI.Box(poorLblBoxNorm, poorLblTxt, "LabelStat"); 
+        GUI.Box(safetyLblBoxNorm, safetyLblTxt, "LabelStat"); 
 		
 		
 		
         
-        GUI.Box(new Rect(attemptsBoxNorm), attemptsTxt, "Stat"); 
-        GUI.Box(new Rect(tdsBoxNorm), tdsTxt, "Stat"); 
-        GUI.Box(new Rect(midfieldsBoxNorm), midfieldsTxt, "Stat"); 
-        GUI.Box(new Rect(decentBoxNorm), decentTxt, "Stat"); 
-        GUI.Box(new Rect(poorBoxNorm), poorTxt, "Stat"); 
-        GUI.Box(new Rect(safetyBoxNorm), safetyTxt, "Stat"); 
+        GUI.Box(attemptsBoxNorm, attemptsTxt, "Stat"); 
+        GUI.Box(tdsBoxNorm, tdsTxt, "Stat"); 
+        GUI.Box(midfieldsBoxNorm, midfieldsTxt, "Stat"); 
+        GUI.Box(decentBoxNorm, decentTxt, "Stat"); 
+        GUI.Box(poorBoxNorm, poorTxt, "Stat"); 
+        GUI.Box(safetyBoxNorm, safetyTxt, "Stat"); 
 		
 		
 		String earnLblStyle = "LabelEarning";
@@ -704,8 +704,8 @@ public class GameSummary : MonoBehaviour
 		// total at 1.25 s, each with its own sound.
 		if (secondsAlive > 0.5f)
 		{
-		    GUI.Box(new Rect(tdBonusLblBoxNorm), tdBonusLblTxt, earnLblStyle);
-    		GUI.Box(new Rect(tdBonusBoxNorm), tdBonusTxt, "Earning");
+		    GUI.Box(tdBonusLblBoxNorm, tdBonusLblTxt, earnLblStyle);
+    		GUI.Box(tdBonusBoxNorm, tdBonusTxt, "Earning");
     		if(!playedCashEarningOneSound)
     		{
     		    playedCashEarningOneSound = true;

@@ -42,7 +42,7 @@ public class LabelEquipmentStoreItem : MonoBehaviour
 		GUI.skin = guiSkin;
 		GUI.depth = 0;
 		GUI.BeginGroup(areaNormalized);
-		GUI.Box(new Rect(boxNormalized), txt);
+		GUI.Box(boxNormalized, txt);
 		GUI.EndGroup();
 	}
 

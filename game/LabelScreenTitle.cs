@@ -66,11 +66,11 @@ public class LabelScreenTitle : MonoBehaviour
 		// An empty or null style falls back to the skin's default box style.
 		if (style != null && style != string.Empty)
 		{
-			GUI.Box(new Rect(boxNormalized), txt, style);
+			GUI.Box(boxNormalized, txt, style);
 		}
 		else
 		{
-			GUI.Box(new Rect(boxNormalized), txt);
+			GUI.Box(boxNormalized, txt);
 		}
 		GUI.EndGroup();
 	}

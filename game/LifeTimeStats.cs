@@ -407,52 +407,52 @@ public class LifeTimeStats : MonoBehaviour
 		// There are two separate groups. The header uses area, and the table and purchase box use
 		// areaMid, so each set of rects is relative to its own group.
 		GUI.BeginGroup(areaNormalized);
-		GUI.Box(new Rect(wonOrLostBoxNorm), wonOrLostTxt);
-		GUI.Box(new Rect(descBGNorm), string.Empty);
-		GUI.Box(new Rect(descBoxNorm), descTxt, "Desc");
-		GUI.Box(new Rect(areaMidGamesNormalized), gamesTxt, "Games");
+		GUI.Box(wonOrLostBoxNorm, wonOrLostTxt);
+		GUI.Box(descBGNorm, string.Empty);
+		GUI.Box(descBoxNorm, descTxt, "Desc");
+		GUI.Box(areaMidGamesNormalized, gamesTxt, "Games");
 		GUI.EndGroup();
 		GUI.BeginGroup(areaMidNormalized);
 		// The stat rows are drawn before the purchase box, so the purchase box is drawn over them
 		// while showPurchaseBox is true.
-		GUI.Box(new Rect(columnNamesBgBoxNorm), string.Empty, "LabelStat");
-		GUI.Box(new Rect(columnNamesTotalLblBoxNorm), "TOTAL", "LabelColumn");
-		GUI.Box(new Rect(columnNamesAvgLblBoxNorm), "AVG", "LabelColumn");
-		GUI.Box(new Rect(columnNamesHighLblBoxNorm), "HIGH", "LabelColumn");
-		GUI.Box(new Rect(pointsLblBoxNorm), pointsLblTxt, "LabelStat");
-		GUI.Box(new Rect(attemptsLblBoxNorm), attemptsLblTxt, "LabelStat");
-		GUI.Box(new Rect(tdsLblBoxNorm), tdsLblTxt, "LabelStat");
-		GUI.Box(new Rect(midfieldsLblBoxNorm), midfieldsLblTxt, "LabelStat");
-		GUI.Box(new Rect(decentLblBoxNorm), decentLblTxt, "LabelStat");
-		GUI.Box(new Rect(poorLblBoxNorm), poorLblTxt, "LabelStat");
-		GUI.Box(new Rect(safetyLblBoxNorm), safetyLblTxt, "LabelStat");
-		GUI.Box(new Rect(pointsBoxNorm), pointsTxt, "Stat");
-		GUI.Box(new Rect(pointsAvgBoxNorm), pointsAvgTxt, "Stat");
-		GUI.Box(new Rect(pointsHighBoxNorm), pointsHighTxt, "Stat");
-		GUI.Box(new Rect(attemptsBoxNorm), attemptsTxt, "Stat");
-		GUI.Box(new Rect(attemptsAvgBoxNorm), attemptsAvgTxt, "Stat");
-		GUI.Box(new Rect(attemptsHighBoxNorm), attemptsHighTxt, "Stat");
-		GUI.Box(new Rect(tdsBoxNorm), tdsTxt, "Stat");
-		GUI.Box(new Rect(tdsAvgBoxNorm), tdsAvgTxt, "Stat");
-		GUI.Box(new Rect(tdsHighBoxNorm), tdsHighTxt, "Stat");
-		GUI.Box(new Rect(midfieldsBoxNorm), midfieldsTxt, "Stat");
-		GUI.Box(new Rect(midfieldsAvgBoxNorm), midfieldsAvgTxt, "Stat");
-		GUI.Box(new Rect(midfieldsHighBoxNorm), midfieldsHighTxt, "Stat");
-		GUI.Box(new Rect(decentBoxNorm), decentTxt, "Stat");
-		GUI.Box(new Rect(decentAvgBoxNorm), decentAvgTxt, "Stat");
-		GUI.Box(new Rect(decentHighBoxNorm), decentHighTxt, "Stat");
-		GUI.Box(new Rect(poorBoxNorm), poorTxt, "Stat");
-		GUI.Box(new Rect(poorAvgBoxNorm), poorAvgTxt, "Stat");
-		GUI.Box(new Rect(poorHighBoxNorm), poorHighTxt, "Stat");
-		GUI.Box(new Rect(safetyBoxNorm), safetyTxt, "Stat");
-		GUI.Box(new Rect(safetyAvgBoxNorm), safetyAvgTxt, "Stat");
-		GUI.Box(new Rect(safetyHighBoxNorm), safetyHighTxt, "Stat");
+		GUI.Box(columnNamesBgBoxNorm, string.Empty, "LabelStat");
+		GUI.Box(columnNamesTotalLblBoxNorm, "TOTAL", "LabelColumn");
+		GUI.Box(columnNamesAvgLblBoxNorm, "AVG", "LabelColumn");
+		GUI.Box(columnNamesHighLblBoxNorm, "HIGH", "LabelColumn");
+		GUI.Box(pointsLblBoxNorm, pointsLblTxt, "LabelStat");
+		GUI.Box(attemptsLblBoxNorm, attemptsLblTxt, "LabelStat");
+		GUI.Box(tdsLblBoxNorm, tdsLblTxt, "LabelStat");
+		GUI.Box(midfieldsLblBoxNorm, midfieldsLblTxt, "LabelStat");
+		GUI.Box(decentLblBoxNorm, decentLblTxt, "LabelStat");
+		GUI.Box(poorLblBoxNorm, poorLblTxt, "LabelStat");
+		GUI.Box(safetyLblBoxNorm, safetyLblTxt, "LabelStat");
+		GUI.Box(pointsBoxNorm, pointsTxt, "Stat");
+		GUI.Box(pointsAvgBoxNorm, pointsAvgTxt, "Stat");
+		GUI.Box(pointsHighBoxNorm, pointsHighTxt, "Stat");
+		GUI.Box(attemptsBoxNorm, attemptsTxt, "Stat");
+		GUI.Box(attemptsAvgBoxNorm, attemptsAvgTxt, "Stat");
+		GUI.Box(attemptsHighBoxNorm, attemptsHighTxt, "Stat");
+		GUI.Box(tdsBoxNorm, tdsTxt, "Stat");
+		GUI.Box(tdsAvgBoxNorm, tdsAvgTxt, "Stat");
+		GUI.Box(tdsHighBoxNorm, tdsHighTxt, "Stat");
+		GUI.Box(midfieldsBoxNorm, midfieldsTxt, "Stat");
+		GUI.Box(midfieldsAvgBoxNorm, midfieldsAvgTxt, "Stat");
+		GUI.Box(midfieldsHighBoxNorm, midfieldsHighTxt, "Stat");
+		GUI.Box(decentBoxNorm, decentTxt, "Stat");
+		GUI.Box(decentAvgBoxNorm, decentAvgTxt, "Stat");
+		GUI.Box(decentHighBoxNorm, decentHighTxt, "Stat");
+		GUI.Box(poorBoxNorm, poorTxt, "Stat");
+		GUI.Box(poorAvgBoxNorm, poorAvgTxt, "Stat");
+		GUI.Box(poorHighBoxNorm, poorHighTxt, "Stat");
+		GUI.Box(safetyBoxNorm, safetyTxt, "Stat");
+		GUI.Box(safetyAvgBoxNorm, safetyAvgTxt, "Stat");
+		GUI.Box(safetyHighBoxNorm, safetyHighTxt, "Stat");
 		if (showPurchaseBox)
 		{
-			GUI.Box(new Rect(purchaseBoxNorm), purchaseBoxTxt, "PurchaseBox");
+			GUI.Box(purchaseBoxNorm, purchaseBoxTxt, "PurchaseBox");
 			// GUI.Button returns true only on the click event, so each click attempts one
 			// purchase.
-			if (GUI.Button(new Rect(purchaseButtonBoxNorm), RuntimeServices.op_Addition(purchaseButtonTxt, string.Empty), "PurchaseButton"))
+			if (GUI.Button(purchaseButtonBoxNorm, RuntimeServices.op_Addition(purchaseButtonTxt, string.Empty), "PurchaseButton"))
 			{
 				GameObject.Find("MenuSounds").SendMessage("Play_select");
 				// The flag is only saved and the box only hidden when SpendCredits reports

@@ -107,13 +107,13 @@ public virtual void OnGUI () {
 	
 	GUI.BeginGroup (areaNormalized);
 
-        GUI.Box(new Rect(areaNormalized), "", "blackBackground");
-        GUI.Box(new Rect(boxNormalized), "");
+        GUI.Box(areaNormalized, "", "blackBackground");
+        GUI.Box(boxNormalized, "");
         
 
-        GUI.Box(new Rect(quoteBoxNorm), new GUIContent(quoteTxt[quoteNum], quoteIcon), "quoteTxt"); 
-        GUI.Box(new Rect(powerupNameBoxNorm), powerup.name, "powerupName"); 
-        GUI.Box(new Rect(powerupDescBoxNorm), new GUIContent(powerup.desc, powerupIcons[powerupNum]), "description");
+        GUI.Box(quoteBoxNorm, new GUIContent(quoteTxt[quoteNum], quoteIcon), "quoteTxt"); 
+        GUI.Box(powerupNameBoxNorm, powerup.name, "powerupName"); 
+        GUI.Box(powerupDescBoxNorm, new GUIContent(powerup.desc, powerupIcons[powerupNum]), "description");
 
         // The price label doubles as purchase state, and "BUYING..." or "ACTIVATED" blocks a
         // repeat purchase request.

@@ -139,19 +139,19 @@ public class PopupCashBox : MonoBehaviour
 		GUI.depth = -6;
 		// Background boxes are drawn before BeginGroup, so they use screen coordinates rather than
 		// area-relative ones.
-		GUI.Box(new Rect(boxNormalized), string.Empty);
-		GUI.Box(new Rect(blackBackgroundNorm), string.Empty, "blockbox");
+		GUI.Box(boxNormalized, string.Empty);
+		GUI.Box(blackBackgroundNorm, string.Empty, "blockbox");
 		GUI.BeginGroup(areaNormalized);
-		if (GUI.Button(new Rect(topCloseBoxNormalized), string.Empty, "BackgroundButton"))
+		if (GUI.Button(topCloseBoxNormalized, string.Empty, "BackgroundButton"))
 		{
 			GameObject.Find("MenuSounds").SendMessage("Play_quiete_triangle");
 			gameObject.SendMessage("ToggleIsVisible");
 		}
-		if (GUI.Button(new Rect(bottomCloseBoxNormalized), string.Empty, "BackgroundButton"))
+		if (GUI.Button(bottomCloseBoxNormalized, string.Empty, "BackgroundButton"))
 		{
 		}
-		GUI.Label(new Rect(titleBoxNormalized), title, "TitleBox");
-		GUI.Label(new Rect(bottomBoxNormalized), string.Empty, "TitleBox");
+		GUI.Label(titleBoxNormalized, title, "TitleBox");
+		GUI.Label(bottomBoxNormalized, string.Empty, "TitleBox");
 		for (int i = 0; i < purchasePackages.length; i++)
 		{
 			object obj = purchasePackages[i];
@@ -169,15 +169,15 @@ public class PopupCashBox : MonoBehaviour
 			if (i + 1 > purchasePackages.length - 2)
 			{
 				Rect position = new Rect(rect.x + 2f, rect.y + 2f, rect.width, rect.height);
-				GUI.Label(new Rect(position), new GUIContent(purchasePackage.txt, cashIcons[4]), "lastPackageShadow");
-				GUI.Label(new Rect(rect), new GUIContent(purchasePackage.txt, cashIcons[3]), "lastPackage");
+				GUI.Label(position, new GUIContent(purchasePackage.txt, cashIcons[4]), "lastPackageShadow");
+				GUI.Label(rect, new GUIContent(purchasePackage.txt, cashIcons[3]), "lastPackage");
 			}
 			else
 			{
-				GUI.Label(new Rect(rect), new GUIContent(purchasePackage.txt, cashIcons[i]));
+				GUI.Label(rect, new GUIContent(purchasePackage.txt, cashIcons[i]));
 			}
 		}
-		GUI.Box(new Rect(closeIconNormalized), string.Empty, "closeIcon");
+		GUI.Box(closeIconNormalized, string.Empty, "closeIcon");
 		GUI.EndGroup();
 	}
 }

@@ -73,7 +73,7 @@ public class PopupGenericTip : MonoBehaviour
 					showingMsg = false;
 				}
 			}
-			GUI.Box(new Rect(msgTxtBoxNormalized), msgTxt[msgNum], "msg_txt");
+			GUI.Box(msgTxtBoxNormalized, msgTxt[msgNum], "msg_txt");
 		}
 	}
 }

@@ -61,8 +61,8 @@ public class PopupPause : MonoBehaviour
 		// Depth -100 draws this dialog above the other popups, which use -1 and -6.
 		GUI.depth = -100;
 		GUI.BeginGroup(areaNormalized);
-		GUI.Box(new Rect(boxNormalized), txt);
-		if (GUI.Button(new Rect(button1Normalized), button1Txt))
+		GUI.Box(boxNormalized, txt);
+		if (GUI.Button(button1Normalized, button1Txt))
 		{
 			if (isTutorialSteps)
 			{
@@ -73,7 +73,7 @@ public class PopupPause : MonoBehaviour
 				gameController.ForfeitGame();
 			}
 		}
-		if (GUI.Button(new Rect(button2Normalized), button2Txt))
+		if (GUI.Button(button2Normalized, button2Txt))
 		{
 			// The second button calls Pause again, which is how the dialog is dismissed.
 			gameController.Pause();

@@ -115,7 +115,7 @@ public class PopupTip : MonoBehaviour
 					showingMsg = true;
 				}
 			}
-			GUI.Box(new Rect(msgTxtBoxNormalized), msgTxt[msgNum], "msg_txt");
+			GUI.Box(msgTxtBoxNormalized, msgTxt[msgNum], "msg_txt");
 		}
 		else if (GUI.Button(helpButtonBoxNorm, "HELP?", "tip_button"))
 		{

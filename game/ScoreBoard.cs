@@ -233,14 +233,14 @@ public class ScoreBoard : MonoBehaviour
 		
 		GUI.BeginGroup(scoreAreaNorm);	
 		
-		GUI.Box(new Rect(player1NameBoxNorm), gameVars.player1Name);
-		GUI.Box(new Rect(player2NameBoxNorm), player2NameTxt);
-		GUI.Box(new Rect(player1ScoreBoxNorm), player1PointsDisplay + "");
+		GUI.Box(player1NameBoxNorm, gameVars.player1Name);
+		GUI.Box(player2NameBoxNorm, player2NameTxt);
+		GUI.Box(player1ScoreBoxNorm, player1PointsDisplay + "");
 		
 		if (addingEnemyPoints)
-			GUI.Box(new Rect(player2ScoreBoxNorm), player2PointsDisplay + "", "bad_points");
+			GUI.Box(player2ScoreBoxNorm, player2PointsDisplay + "", "bad_points");
 		else
-			GUI.Box(new Rect(player2ScoreBoxNorm), player2PointsDisplay + "");
+			GUI.Box(player2ScoreBoxNorm, player2PointsDisplay + "");
 		
 		if (isOvertime)
 			GUI.Box(new Rect(timeLeftBoxNorm ), time + "", "overtime");

@@ -78,7 +78,7 @@ public class SoundToggle : MonoBehaviour
 		
 		GUI.BeginGroup(areaNormalized);
 	
-		if (GUI.Button(new Rect(boxNormalized), txt))
+		if (GUI.Button(boxNormalized, txt))
 		{
 			if (musicToggle)
 			{

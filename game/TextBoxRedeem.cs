@@ -40,11 +40,11 @@ public class TextBoxRedeem : MonoBehaviour
 		
 		if(resultMsgTxt != null && resultMsgTxt != string.Empty)
 		{
-			GUI.Box(new Rect(resultMsgBoxNormalized), resultMsgTxt);
+			GUI.Box(resultMsgBoxNormalized, resultMsgTxt);
 		}
 		
-		GUI.Label(new Rect(boxNormalized), label);
-		string t = GUI.TextField(new Rect(boxNormalized), txt).ToLower();
+		GUI.Label(boxNormalized, label);
+		string t = GUI.TextField(boxNormalized, txt).ToLower();
 		
 		if(t != txt)
 		{	

@@ -35,8 +35,8 @@ public class TextBoxTeamName : MonoBehaviour
 		//group determines the drawing parameters. We can just adjust the source
 		GUI.BeginGroup(areaNormalized);
 		
-		GUI.Label(new Rect(boxNormalized), label);
-		string t = GUI.TextField(new Rect(boxNormalized), txt).ToUpper();
+		GUI.Label(boxNormalized, label);
+		string t = GUI.TextField(boxNormalized, txt).ToUpper();
 		
 		if(t != txt)
 		{	

@@ -43,7 +43,7 @@ public class TotalStars : MonoBehaviour
 		{
 			string msg = Stages.totalStarsGot + " / " + (Stages.totalStarsGot + Stages.totalStarsMissed);
 			
-			GUI.Box(new Rect(boxNormalized), new GUIContent(msg, icon));
+			GUI.Box(boxNormalized, new GUIContent(msg, icon));
 		}
 		
 		GUI.EndGroup();

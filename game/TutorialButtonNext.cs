@@ -53,7 +53,7 @@ public class TutorialButtonNext : MonoBehaviour
 			buttonTxt = text;
 		}
 		
-		if(!(secondsPassed <= 5.0f) && GUI.Button(new Rect(textBoxNormalized), buttonTxt)) OnClick();
+		if(!(secondsPassed <= 5.0f) && GUI.Button(textBoxNormalized, buttonTxt)) OnClick();
 		
 		GUI.EndGroup();
 	}

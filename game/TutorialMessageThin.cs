@@ -64,9 +64,9 @@ public class TutorialMessageThin : MonoBehaviour
 		}
 		
 		if(swappingMesage)
-			GUI.Box(new Rect(messageBoxNormalized), string.Empty);
+			GUI.Box(messageBoxNormalized, string.Empty);
 		else
-			GUI.Box(new Rect(messageBoxNormalized), messages[gameVars.currentMessage]);
+			GUI.Box(messageBoxNormalized, messages[gameVars.currentMessage]);
 		GUI.EndGroup();
 	}
 }

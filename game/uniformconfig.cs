@@ -137,12 +137,12 @@ public class UniformConfig : MonoBehaviour
 		if (itemBeingPurchased < 0){
 			GUI.BeginGroup(areaNormalized);
 				
-				GUI.Box(new Rect(boxNormalized), "");
+				GUI.Box(boxNormalized, "");
 			
 				// The shared style background is swapped per frame to show the selected jersey.
 				GUI.skin.GetStyle("currentUniform").normal.background = (Texture2D)uniforms[currentNum];
-				GUI.Box(new Rect(currentBoxNormalized), "", "currentUniform");
-				GUI.Box(new Rect(currentNameBoxNormalized), uniformNames[currentNum], "currentName");
+				GUI.Box(currentBoxNormalized, "", "currentUniform");
+				GUI.Box(currentNameBoxNormalized, uniformNames[currentNum], "currentName");
 				
 				// Loops over uniforms, so the Inspector array must not be longer than uniformNames
 				// and uniformAvailability.
@@ -185,19 +185,19 @@ public class UniformConfig : MonoBehaviour
 			// Draws the purchase panel above other GUI scripts.
 			GUI.depth = -1;
 			GUI.BeginGroup(purchaseAreaNormalized);				
-				GUI.Box(new Rect(closeBoxNormalized),"","BackgroundButton");
-				GUI.Box(new Rect(purchaseBoxNormalized),"","purchaseBox");
+				GUI.Box(closeBoxNormalized,"","BackgroundButton");
+				GUI.Box(purchaseBoxNormalized,"","purchaseBox");
 				
 				purchaseItemNameBoxNormalized = Utils.Normalize(purchaseItemNameBox);				
 				purchaseItemDescBoxNormalized = Utils.Normalize(purchaseItemDescBox);
 				
-				GUI.Box(new Rect(purchaseItemNameBoxNormalized),uniformNames[itemBeingPurchased],"purchaseItemName");
-				GUI.Box(new Rect(purchaseItemDescBoxNormalized),uniformDesc[itemBeingPurchased],"purchaseItemDesc");
+				GUI.Box(purchaseItemNameBoxNormalized,uniformNames[itemBeingPurchased],"purchaseItemName");
+				GUI.Box(purchaseItemDescBoxNormalized,uniformDesc[itemBeingPurchased],"purchaseItemDesc");
 				
 				GUI.skin.GetStyle("purchaseItem").normal.background = (Texture2D)uniforms[itemBeingPurchased];
-				GUI.Box(new Rect(purchaseItemBoxNormalized),"","purchaseItem");
+				GUI.Box(purchaseItemBoxNormalized,"","purchaseItem");
 				
-				if (GUI.Button(new Rect(purchaseButtonNormalized),"","purchaseButton")){
+				if (GUI.Button(purchaseButtonNormalized,"","purchaseButton")){
 					GameObject.Find("MenuSounds").SendMessage("Play_select");
 					// Only unlock, persist and equip when the spend succeeds; otherwise the
 					// buy-cash popup opens.
@@ -224,21 +224,21 @@ public class UniformConfig : MonoBehaviour
 				if (onSale) {
 					// Sale price is half, so doubling it restores the full price shown as struck
 					// out.
-					GUI.Label(new Rect(priceRect),"$"+String.Format("{0:n0}",(price*2)),"previousPrice");
-					GUI.Label(new Rect(priceRect),"------","previousPriceSlash");
-					GUI.Label(new Rect(priceRect),"$"+String.Format("{0:n0}",price),"salePrice");
+					GUI.Label(priceRect,"$"+String.Format("{0:n0}",(price*2)),"previousPrice");
+					GUI.Label(priceRect,"------","previousPriceSlash");
+					GUI.Label(priceRect,"$"+String.Format("{0:n0}",price),"salePrice");
 				}
-				else GUI.Label(new Rect(priceRect),"$"+String.Format("{0:n0}",price),"standardPrice");
+				else GUI.Label(priceRect,"$"+String.Format("{0:n0}",price),"standardPrice");
 				
-				if (GUI.Button(new Rect(cancelButtonNormalized),"NO THANKS","cancelButton")){
+				if (GUI.Button(cancelButtonNormalized,"NO THANKS","cancelButton")){
 					itemBeingPurchased = -1;
 					GameObject.Find("MenuSounds").SendMessage("Play_select");
 				}
 				
 				// Catches clicks on the panel body so they do not reach the close area behind it.
-				if (GUI.Button(new Rect(purchaseBoxNormalized),"")){}
+				if (GUI.Button(purchaseBoxNormalized,"")){}
 				// Clicking the background outside the panel closes it, like the cancel button.
-				if (GUI.Button(new Rect(closeBoxNormalized),"")){
+				if (GUI.Button(closeBoxNormalized,"")){
 					itemBeingPurchased = -1;
 					GameObject.Find("MenuSounds").SendMessage("Play_select");
 				}
