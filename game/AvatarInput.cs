@@ -16,8 +16,8 @@ public class AvatarInput : MonoBehaviour
 	private LineObject lineObjComp;
 	private PlayerAvatar avatarComp;
 	private float LINE_Y = -1.1f;
-	private float LINE_SHINK_VALUE_X = 10f;
-	private float LINE_SHINK_VALUE_Z = 20f;
+	private float LINE_SHRINK_VALUE_X = 10f;
+	private float LINE_SHRINK_VALUE_Z = 20f;
 	private float PAD_FOR_USER_FINGER_X = -0.2f;
 	private float PAD_FOR_USER_FINGER_Z = 0.3f;
 	private GameController gameController;
@@ -43,7 +43,7 @@ public class AvatarInput : MonoBehaviour
 		wayPoints = new UnityScript.Lang.Array();
 		// Seeds the route with the avatar's start, mapped like GetLinePositionFromHitPoint but
 		// with y fixed at LINE_Y. Start x=2, z=-4 gives (-0.2, -1.1, -0.2).
-		wayPoints.push(new Vector3(avatarObj.transform.position.x / LINE_SHINK_VALUE_X * -1, LINE_Y, avatarObj.transform.position.z / LINE_SHINK_VALUE_Z));
+		wayPoints.push(new Vector3(avatarObj.transform.position.x / LINE_SHRINK_VALUE_X * -1, LINE_Y, avatarObj.transform.position.z / LINE_SHRINK_VALUE_Z));
 		lineObjComp = (LineObject)lineObject.GetComponent(typeof(LineObject));
 		lineObjComp.wayPoints = wayPoints;
 		avatarComp = (PlayerAvatar)avatarObj.GetComponent(typeof(PlayerAvatar));
@@ -115,9 +115,8 @@ public class AvatarInput : MonoBehaviour
 					}
 					// Levels the target to the avatar's height so the drag never moves it
 					// vertically.
-					float y = avatarObj.transform.position.y;
 					Vector3 levelPoint = hit.point;
-					levelPoint.y = y;
+					levelPoint.y = avatarObj.transform.position.y;
 					hit.point = levelPoint;
 					// Shifts the target 0.2 left and 0.3 forward of the touch point.
 					hitPoint = new Vector3(hit.point.x + (PAD_FOR_USER_FINGER_X), hit.point.y, hit.point.z + (PAD_FOR_USER_FINGER_Z));
@@ -187,8 +186,8 @@ public class AvatarInput : MonoBehaviour
 	/// </summary>
 	public virtual Vector3 GetLinePositionFromHitPoint(Vector3 hitPoint)
 	{
-		float newX = hitPoint.x * -1 / LINE_SHINK_VALUE_X;
-		float newZ = hitPoint.z / LINE_SHINK_VALUE_Z;
+		float newX = hitPoint.x * -1 / LINE_SHRINK_VALUE_X;
+		float newZ = hitPoint.z / LINE_SHRINK_VALUE_Z;
 		return new Vector3(newX, hitPoint.y + LINE_Y, newZ);
 	}
 

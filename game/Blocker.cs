@@ -11,17 +11,17 @@ public class Blocker : MonoBehaviour
 		// Skill 90 gives an x/z scale of 0.85 + 0.4 * 90 / 180 = 1.05. Skill 64 gives a radius of
 		// 0.15 + 0.3 * 64 / 128 = 0.3.
 		float sizeSkillValue = System.Convert.ToSingle(gameVars.skillsBlockers[Equipment.TYPE_SIZE]);
-		float scalePercentValX = 0.85f + 0.4f * sizeSkillValue / 180;
-		float scalePercentValY = 0.15f + 0.3f * sizeSkillValue / 128;
+		float scaleXZ = 0.85f + 0.4f * sizeSkillValue / 180;
+		float colliderRadius = 0.15f + 0.3f * sizeSkillValue / 128;
 		Vector3 newScale = gameObject.transform.localScale;
 		// Only z and x are scaled. The height stays as set.
-		newScale.z = scalePercentValX;
+		newScale.z = scaleXZ;
 		gameObject.transform.localScale = newScale;
 		newScale = gameObject.transform.localScale;
-		newScale.x = scalePercentValX;
+		newScale.x = scaleXZ;
 		gameObject.transform.localScale = newScale;
-		SphereCollider capsule = (SphereCollider)(gameObject.GetComponent(typeof(SphereCollider)));
-		capsule.radius = scalePercentValY;
+		SphereCollider sphereCollider = (SphereCollider)(gameObject.GetComponent(typeof(SphereCollider)));
+		sphereCollider.radius = colliderRadius;
 	}
 
 	public virtual void Update()

@@ -70,14 +70,14 @@ public class EnemyMotor : MonoBehaviour {
 		
 		enemyAnimation =(Animation) gameObject.GetComponent (typeof(Animation));
 
-		float currentRound = gameVars.currentStage.num;
+		float currentStageNum = gameVars.currentStage.num;
 		if(gameVars.currentStage.isDummy)
-			currentRound = 1;
+			currentStageNum = 1;
 
-		float totalRounds = gameVars.numStages;
+		float totalStages = gameVars.numStages;
 		// Stage progress scaled to 0..7: stage 3 of 10 gives 0.3*7 = 2.1, and the last stage
 		// always gives 7. Every speed, chance and size below derives from this value.
-		float roundMultiplier = (currentRound/totalRounds)*7;
+		float roundMultiplier = (currentStageNum/totalStages)*7;
 
 		initialBlockedSpeed = roundMultiplier * BLOCKED_SPEED_ROUND_MULTIPLIER;
 		if(isKicker)
@@ -112,13 +112,13 @@ public class EnemyMotor : MonoBehaviour {
 		if(isKicker)
 			blockingFallingChance *= 2;
 
-		float roundResponse = currentRound;
-		if(roundResponse > 15)
-			roundResponse = 15;
+		float cappedStageNum = currentStageNum;
+		if(cappedStageNum > 15)
+			cappedStageNum = 15;
 
 		// Stage is capped at 15 before scaling, so growth stops there. Stage 5 of 10: 0.8 +
 		// 0.5/2.5 = 1.0.
-		float sizeMultiplier = 0.8f + roundResponse/totalRounds/2.5f;
+		float sizeMultiplier = 0.8f + cappedStageNum/totalStages/2.5f;
 		if(isKicker)
 			sizeMultiplier *= 0.85f;
 
@@ -237,16 +237,16 @@ public class EnemyMotor : MonoBehaviour {
 		// Both distances are x plus z sums, not true Euclidean lengths.
 		float straightLineDistance = (Mathf.Abs(currentPosition.x - targetPosition.x) + Mathf.Abs(currentPosition.z - targetPosition.z));
 		
-		float horizontalDistance = (Mathf.Abs(currentPosition.x - targetPosition.x - targetLeadX) + Mathf.Abs(currentPosition.z - targetPosition.z - leadSpotDistanceZ));
+		float leadSpotDistance = (Mathf.Abs(currentPosition.x - targetPosition.x - targetLeadX) + Mathf.Abs(currentPosition.z - targetPosition.z - leadSpotDistanceZ));
 		
 		rigidBody.transform.rotation = new Quaternion(0, 180, 0, 0);
 
 
-		int willBoost = Random.Range(0,200);
+		int boostRoll = Random.Range(0,200);
 
 		// During the first two seconds the push is applied every frame; afterwards only on rare
 		// frames, and each push suspends steering for one second.
-		if(willBoost <= 10*Time.deltaTime || timeAlive <= 2) {
+		if(boostRoll <= 10*Time.deltaTime || timeAlive <= 2) {
 			rigidBody.AddForce(Vector3.forward*-0.25f*accelerateSpeed);
 			boostTimer = 1;
 		}
@@ -275,29 +275,29 @@ public class EnemyMotor : MonoBehaviour {
 		}
 
 		Vector3 diff = Vector3.zero;
-		Vector3 tempTargetPosition = Vector3.zero;
+		Vector3 moveDirection = Vector3.zero;
 		float moveSpeed = 0;
 
 		// While boosting, diff stays zero, so velocity is cleared below.
 		if(boostTimer > 0) {}
 		else if(rotating && distance < 50) {
 			diff = new Vector3(targetPosition.x, currentPosition.y, targetPosition.z) -  currentPosition;
-			tempTargetPosition = diff.normalized;
+			moveDirection = diff.normalized;
 
 			moveSpeed = currentSpeed*0.75f;
 		}
 
 		else if(straightLineDistance < 2.5f || distance >45 ) {
 			diff = new Vector3(targetPosition.x, currentPosition.y, targetPosition.z) -  currentPosition;
-			tempTargetPosition = diff.normalized;
+			moveDirection = diff.normalized;
 
 			moveSpeed = currentSpeed;
 		}
 		
-		else if(horizontalDistance < 3.5f) {
+		else if(leadSpotDistance < 3.5f) {
 			
 			diff = new Vector3(targetPosition.x+targetLeadX, currentPosition.y, targetPosition.z+leadSpotDistanceZ) -  currentPosition;
-			tempTargetPosition = diff.normalized;
+			moveDirection = diff.normalized;
 			
 			moveSpeed = currentSpeed;
 		}
@@ -306,7 +306,7 @@ public class EnemyMotor : MonoBehaviour {
 			// Far from the lead spot the defender runs only along z, closing the distance
 			// downfield before moving sideways.
 			diff = new Vector3(0 , currentPosition.y, targetPosition.z+leadSpotDistanceZ) -  new Vector3(0, currentPosition.y, currentPosition.z);
-			tempTargetPosition = diff.normalized;
+			moveDirection = diff.normalized;
 
 			moveSpeed = currentSpeed;
 		}
@@ -318,7 +318,7 @@ public class EnemyMotor : MonoBehaviour {
 			animationSpeed = 0.45f;
 		}
 		else {
-			rigidBody.velocity = tempTargetPosition * moveSpeed;
+			rigidBody.velocity = moveDirection * moveSpeed;
 			animationSpeed = moveSpeed;
 		}
 
@@ -383,9 +383,8 @@ public class EnemyMotor : MonoBehaviour {
 			// The ball can be recovered only after four seconds alive, so a defender touching it
 			// earlier does nothing.
 			if(timeAlive > 4 ) {
-				Collider otherCollider = theObject;
 				
-				Object.Destroy(otherCollider.gameObject);
+				Object.Destroy(theObject.gameObject);
 				StartCoroutine(gameController.OnsideRecovered());
 			}
 		}

@@ -37,12 +37,12 @@ public class FieldStar : MonoBehaviour {
 		float zFrom 				= -1.55f;
 		float zTo 					= 4.05f;
 		
-		// posNum and posNumEnd are tenths across x from xFrom to xTo; sizeNum is tenths across z
+		// posNum and posNumEnd are tenths across x from xFrom to xTo; zPosNum is tenths across z
 		// from zFrom to zTo.
 		int posNum 				= 1;
-		int sizeNum				= 1;
+		int zPosNum				= 1;
 		int posNumEnd 			= 2;
-		bool boolXAdjust 		= false; 
+		bool swayInPlace 		= false; 
 		
 		if(stageNum >= 22){
 			if(currentRound == 3){
@@ -50,13 +50,13 @@ public class FieldStar : MonoBehaviour {
 				// and this branch is a 50% chance.
 				if(UnityEngine.Random.Range(0,100) >= 50){
 					posNum 			= UnityEngine.Random.Range(3,6);
-					sizeNum 		= UnityEngine.Random.Range(1,6);
-					boolXAdjust 	= true;
+					zPosNum 		= UnityEngine.Random.Range(1,6);
+					swayInPlace 	= true;
 				}else{
 					posNum 		= UnityEngine.Random.Range(1,11);
 					if(posNum > 5)		posNumEnd = posNum - 1;
 					else				posNumEnd = posNum + 1;
-					sizeNum 	= UnityEngine.Random.Range(3,9);
+					zPosNum 	= UnityEngine.Random.Range(3,9);
 				}
 			}else{
 				if(UnityEngine.Random.Range(0,100) >= 50){
@@ -65,66 +65,66 @@ public class FieldStar : MonoBehaviour {
 					// half the field.
 					if(posNum > 5)		posNumEnd = posNum - 5;
 					else				posNumEnd = posNum + 5;
-					sizeNum 	= 1;
+					zPosNum 	= 1;
 				}else{
 					posNum 		= UnityEngine.Random.Range(3,7);
 					if(posNum > 5)		posNumEnd = posNum - 1;
 					else				posNumEnd = posNum + 1;
-					sizeNum 	= UnityEngine.Random.Range(1,6);
+					zPosNum 	= UnityEngine.Random.Range(1,6);
 				}
 			}
 		}else if(stageNum >= 10){
 			if(currentRound == 3){
 				if(UnityEngine.Random.Range(0,100) >= 50){
 					posNum 		= UnityEngine.Random.Range(3,6);
-					sizeNum 	= UnityEngine.Random.Range(1,5);
-					boolXAdjust = true;
+					zPosNum 	= UnityEngine.Random.Range(1,5);
+					swayInPlace = true;
 				}else{
 					posNum 		= UnityEngine.Random.Range(1,11);
 					posNumEnd 	= posNum;
-					sizeNum 	= UnityEngine.Random.Range(3,9);
+					zPosNum 	= UnityEngine.Random.Range(3,9);
 				}
 			}else if(currentRound == 2){
 				posNum 			= UnityEngine.Random.Range(1,11);
 				if(posNum > 5)		posNumEnd = posNum - 5;
 				else				posNumEnd = posNum + 5;
-				sizeNum 		= 1;
+				zPosNum 		= 1;
 			}else{
 				posNum 			= UnityEngine.Random.Range(3,6);
-				sizeNum 		= 1;
-				boolXAdjust 	= true;
+				zPosNum 		= 1;
+				swayInPlace 	= true;
 			}
 		}else if(stageNum >= 7){
 			posNum 			= UnityEngine.Random.Range(3,6);
 			if(currentRound == 3){
-				sizeNum = UnityEngine.Random.Range(1,4);
-				boolXAdjust 	= true;
+				zPosNum = UnityEngine.Random.Range(1,4);
+				swayInPlace 	= true;
 			}else if(currentRound == 2){
 				if(posNum > 5)		posNumEnd = posNum - 3;
 				else				posNumEnd = posNum + 3;
-				sizeNum = 1;
+				zPosNum = 1;
 			}else{
-				sizeNum = 1;
-				boolXAdjust 	= true;
+				zPosNum = 1;
+				swayInPlace 	= true;
 			}
 		}else if(stageNum >= 4){
 			posNum 			= UnityEngine.Random.Range(3,8);
 			if(posNum > 5)		posNumEnd = posNum - 2;
 			else				posNumEnd = posNum + 2;
-			if(currentRound == 3)	sizeNum = UnityEngine.Random.Range(2,7);
-			else					sizeNum = 1;
+			if(currentRound == 3)	zPosNum = UnityEngine.Random.Range(2,7);
+			else					zPosNum = 1;
 		}else{
 			posNum 			= UnityEngine.Random.Range(3,8);
 			posNumEnd		= posNum;
-			if(currentRound == 3)	sizeNum = UnityEngine.Random.Range(3,8);
-			else					sizeNum = 1;
+			if(currentRound == 3)	zPosNum = UnityEngine.Random.Range(3,8);
+			else					zPosNum = 1;
 		}
 		
 		// Example: posNumEnd 5 gives x = -6.248 + 0.5 * 9.508 = -1.494.
 		float xToFinal 			= xFrom + posNumEnd/10f*(xTo-xFrom);
 		// Sweep time is 0.75 s per tenth moved; when posNumEnd equals posNum it is 0 and the star
 		// does not move.
-		float baseAnimTimeNum	= (Mathf.Abs(posNumEnd - posNum)) * 0.75f; 
+		float sweepTime			= (Mathf.Abs(posNumEnd - posNum)) * 0.75f; 
 		
 		float xFromFinal = xFrom + posNum/10f*(xTo-xFrom);
 		
@@ -132,9 +132,9 @@ public class FieldStar : MonoBehaviour {
 		position.x = xFromFinal;
 		transform.position = position;
 		
-		float sizeX = zFrom + sizeNum/10f*(zTo-zFrom);
+		float zFinal = zFrom + zPosNum/10f*(zTo-zFrom);
 		position = transform.position;
-		position.z = sizeX;
+		position.z = zFinal;
 		transform.position = position;
 		
 		// Early stages get a larger star: 3x on stage 1, 2x on stage 2.
@@ -162,13 +162,12 @@ public class FieldStar : MonoBehaviour {
 		
 		iTween.RotateBy(gameObject, iTween.Hash("y",20f,"loopType","none","time",3600f));
 		
-		if(boolXAdjust){
+		if(swayInPlace){
 			// Side-to-side moves are relative: 3 units from wherever the star was placed.
 			iTween.MoveBy(gameObject, iTween.Hash("x",3f,"loopType","pingPong","easeType","easeInOutQuad","time",3f));
 		}else{
-			float goXTo = xToFinal;
 			float goZTo = transform.position.z + 0;
-			iTween.MoveTo(gameObject, iTween.Hash("x",goXTo,"z",goZTo,"loopType","pingPong","easeType","easeInOutQuad","time",baseAnimTimeNum ));
+			iTween.MoveTo(gameObject, iTween.Hash("x",xToFinal,"z",goZTo,"loopType","pingPong","easeType","easeInOutQuad","time",sweepTime ));
 		}
 	}
 	

@@ -106,8 +106,8 @@ public class GameController : MonoBehaviour
 			GameObject tutorialMessageThin = GameObject.Find("TutorialMessage");
 			Destroy(tutorialMessageThin);
 			
-			GameObject TutorialButtonNext = GameObject.Find("TutorialButtonNext");
-			Destroy(TutorialButtonNext);
+			GameObject tutorialButtonNext = GameObject.Find("TutorialButtonNext");
+			Destroy(tutorialButtonNext);
 			
 			if(gameVars.currentStage.num != 999)
 			{
@@ -494,7 +494,7 @@ public class GameController : MonoBehaviour
 	void LogGame ()
 	{
 		//winning condition:  points at least equal, and not forfeited
-		bool a = (sb.player1Points >= sb.player2Points) && !gameVars.forfeited;
+		bool won = (sb.player1Points >= sb.player2Points) && !gameVars.forfeited;
 		
 		int player1Points = sb.player1Points;
 		
@@ -508,7 +508,7 @@ public class GameController : MonoBehaviour
 			else
 			{
 				//tutorial complete, won
-				if(a)
+				if(won)
 					AnalyticsCaller.NewDesignEvent("Tutorial:Scrimmage:Won", player1Points);
 				//tutorial fail, lost
 				else
@@ -534,7 +534,7 @@ public class GameController : MonoBehaviour
 			string progressionEvent03 = "round" + gameVars.currentStage.currentRound;
 			
 			//game complete, won
-			if(a)
+			if(won)
 			{
 				AnalyticsCaller.NewProgressionEventComplete(
 					progressionEvent01,
@@ -597,9 +597,9 @@ public class GameController : MonoBehaviour
 			Destroy(oldMessages[i]);
 		
 		GameObject newMessage = Instantiate(resultMessage);
-		ResultMessage rs = newMessage.GetComponent(typeof(ResultMessage)) as ResultMessage;
-		rs.textMessage = txt;
-		rs.bad = bad;
+		ResultMessage messageComp = newMessage.GetComponent(typeof(ResultMessage)) as ResultMessage;
+		messageComp.textMessage = txt;
+		messageComp.bad = bad;
 	}
 	
 	public void Pause ()

@@ -179,33 +179,33 @@ public class KickoffManager : MonoBehaviour
     
     /// <summary>
     /// Spawns one prefab for each non-zero digit in the formation grid and records every spawned
-    /// object in arr, so the next kickoff can destroy them. Row 0 is the first 13 characters and
+    /// object in spawnedObjects, so the next kickoff can destroy them. Row 0 is the first 13 characters and
     /// sits at startZ. Each later row is spaceZ closer to negative z. When createKicker is true,
     /// one extra object is placed at a fixed spot.
     /// </summary>
-    public virtual void  InstantiateFormation(string formation, GameObject prefab, UnityScript.Lang.Array arr, int numRows, int numPerRow, float startX, float startY, float startZ, float spaceX, float spaceZ, bool createKicker)
+    public virtual void  InstantiateFormation(string formation, GameObject prefab, UnityScript.Lang.Array spawnedObjects, int numRows, int numPerRow, float startX, float startY, float startZ, float spaceX, float spaceZ, bool createKicker)
     {
 		// Random.Range with int arguments excludes the upper bound, so this draws 0, 1 or 2. The
 		// test is therefore true only for 2, which mirrors the formation on about one kickoff in
 		// three.
-		bool addExtraSpaceInDia = Random.Range(0, 3) > 1;
+		bool mirrorFormation = Random.Range(0, 3) > 1;
 		for (int i = 0; i < numRows; i++)
 		{
 			for (int j = 0; j < numPerRow; j++)
 			{
-				int j2 = j;
-				if (addExtraSpaceInDia)
+				int spotColumn = j;
+				if (mirrorFormation)
 				{
 					// When mirrored, the formation is read right to left while the x position
 					// still comes from j. That flips the layout horizontally: with 13 per row,
 					// column j reads spot 12 - j.
-					j2 = numPerRow - 1 - j2;
+					spotColumn = numPerRow - 1 - spotColumn;
 				}
 				
-				int playerNum = GetPlayerInSpot(formation, i, j2);
-				if (playerNum > 0)
+				int spotDigit = GetPlayerInSpot(formation, i, spotColumn);
+				if (spotDigit > 0)
 				{
-					GameObject enemy = (GameObject) Instantiate(prefab);
+					GameObject spawned = (GameObject) Instantiate(prefab);
 					float newX;
 					// Example: enemy column 12 lands at -5.9 + 12 * 0.81 = 3.82, and blocker
 					// column 12 lands at -5.5 + 12 * 0.75 = 3.5.
@@ -213,40 +213,40 @@ public class KickoffManager : MonoBehaviour
 					// The position is copied out, changed and written back one axis at a time,
 					// because transform.position returns a Vector3 copy and setting a field on
 					// that copy would not move the object.
-					Vector3 posX = enemy.transform.position;
+					Vector3 posX = spawned.transform.position;
 					posX.x = newX;
-					enemy.transform.position = posX;
+					spawned.transform.position = posX;
 					float newY;
 					newY = startY;
-					Vector3 posY = enemy.transform.position;
+					Vector3 posY = spawned.transform.position;
 					posY.y = newY;
-					enemy.transform.position = posY;
+					spawned.transform.position = posY;
 					float newZ;
 					// Example: the last enemy row (i = 5) lands at z = 9 - 5 * 1.0 = 4, and the
 					// last blocker row (i = 2) lands at z = 1.3 - 2 * 1.6 = -1.9.
 					newZ = startZ - (i * spaceZ);
-					Vector3 posZ = enemy.transform.position;
+					Vector3 posZ = spawned.transform.position;
 					posZ.z = newZ;
-					enemy.transform.position = posZ;
+					spawned.transform.position = posZ;
 					// Only objects tagged "Enemy" get their motor set up. Blockers skip this block
-					// but are still added to arr.
-					if ((enemy.tag == "Enemy"))
+					// but are still added to spawnedObjects.
+					if ((spawned.tag == "Enemy"))
 					{
-						EnemyMotor enemyComp = (EnemyMotor) enemy.GetComponent("EnemyMotor");
+						EnemyMotor enemyComp = (EnemyMotor) spawned.GetComponent("EnemyMotor");
 						// The digit from the formation becomes the delay in seconds, so a '5' spot
 						// waits 5 seconds and a '1' spot waits 1 second.
-						enemyComp.delayInSeconds = playerNum;
+						enemyComp.delayInSeconds = spotDigit;
 						enemyComp.isKicker = false;
 						// Every spot with a digit above 1 has its lead spot distance set to zero.
 						// Spots with digit 1 keep the prefab's value.
-						if (playerNum > 1)
+						if (spotDigit > 1)
 						{
 							enemyComp.leadSpotDistanceZ = 0;
 						}
 					}
-					// Every spawned object must be in arr, since NewKickoff only destroys what
+					// Every spawned object must be in spawnedObjects, since NewKickoff only destroys what
 					// these arrays hold.
-					arr.push(enemy);		
+					spawnedObjects.push(spawned);		
 				}
 			}
 		}
@@ -278,7 +278,7 @@ public class KickoffManager : MonoBehaviour
 			kickerComp.delayInSeconds = 0.55f;
 			kickerComp.leadSpotDistanceZ = 0;
 			kickerComp.isKicker = true;
-			arr.push(kicker);
+			spawnedObjects.push(kicker);
 		}
     }
     
@@ -1648,10 +1648,10 @@ public class KickoffManager : MonoBehaviour
 		// The index assumes 13 characters per row for every formation, enemy and blocker alike. It
 		// uses BLOCKER_NUM_PER_ROW, which equals ENEMY_NUM_PER_ROW. Row 4, spot 2 reads character
 		// 2 + 4 * 13 = 54. A string shorter than rows * 13 throws here.
-		int val = pos + (row * BLOCKER_NUM_PER_ROW);
+		int spotIndex = pos + (row * BLOCKER_NUM_PER_ROW);
 		// Each formation character is a digit; subtracting 48 (the code of '0') turns it into its
 		// number, so '5' gives 5 and '0' gives 0. A non-digit character would give a value outside
 		// 0 to 9, and a negative one would be treated as an empty spot.
-		return System.Convert.ToInt32(formation[val]) - 48;
+		return System.Convert.ToInt32(formation[spotIndex]) - 48;
     }
 }

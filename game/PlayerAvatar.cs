@@ -94,9 +94,9 @@ public class PlayerAvatar : MonoBehaviour{
 		}
 		
 
-		float promos = gameVars.numStages;
+		float numStages = gameVars.numStages;
 		// The stage number is mapped onto a 0..7 range, for example stage 5 of 10 gives 3.5.
-		float numPromo = ((float)currentStageNum/promos)*7;
+		float stageProgress = (currentStageNum/numStages)*7;
 					
 		gameController = GameObject.Find("GameController").GetComponent(typeof(GameController)) as GameController;	
 
@@ -113,9 +113,9 @@ public class PlayerAvatar : MonoBehaviour{
 		maxDistanceBonus = MAX_DISTANCE_BONUS_INITIAL_VALUE + (skillsSpeed - 1) / 120;		
 		// Tackles get harder to break in later stages and easier with strength; stage ratio 0.5
 		// and strength 20 give 0.65 + 0.875 − 0.2 = 1.325.
-		breakTackleSpeed = BREAK_TACKLE_SPEED_INITIAL_VALUE + BREAK_TACKLE_SPEED_ROUND_MULTIPLIER * numPromo - skillsStrength / 100;		
+		breakTackleSpeed = BREAK_TACKLE_SPEED_INITIAL_VALUE + BREAK_TACKLE_SPEED_ROUND_MULTIPLIER * stageProgress - skillsStrength / 100;		
         // Keep the recovery time pretty static up through 50 but then get better.
-        brokenTackleRecoveryTime = 0.7f * (1 - skillsAgility / (5f + 200f * (currentStageNum/promos)));				
+        brokenTackleRecoveryTime = 0.7f * (1 - skillsAgility / (5f + 200f * (currentStageNum/numStages)));				
 
 		
 		ballModel.GetComponent<Renderer>().enabled = false;
@@ -162,7 +162,7 @@ public class PlayerAvatar : MonoBehaviour{
 						
 		else
 		{		
-			bool needToCheck = false;
+			bool hasTarget = false;
 			
 			Vector3 newVelocity = new Vector3();
 			Vector3 startPoint = new Vector3();
@@ -183,7 +183,7 @@ public class PlayerAvatar : MonoBehaviour{
 				Vector3 velocity = ((new Vector3(wayPoint.x, gameObject.transform.position.y, wayPoint.z))-position).normalized;
 				
 				
-				if(needToCheck == false)
+				if(hasTarget == false)
 				{
 					float pointReachTolerance = 0.35f + (skillsSpeed / 30f);
 					// Reached waypoints are dropped only while two or more remain after them; the
@@ -199,7 +199,7 @@ public class PlayerAvatar : MonoBehaviour{
 						if(difference < 0.2f)
 						wayPoints.splice(i, 1);
 						
-						needToCheck = true;
+						hasTarget = true;
 						
 						newVelocity = velocity * startSpeed;
 						startPoint = new Vector3(wayPoint.x, position.y, wayPoint.z);					
@@ -211,7 +211,7 @@ public class PlayerAvatar : MonoBehaviour{
 		
 			// Once no waypoints remain, the player either auto-runs straight along +z or stands
 			// still.
-			if( (needToCheck == false) && (startedRunning == true))
+			if( (hasTarget == false) && (startedRunning == true))
 			{		
 				if (autoRunning == true)
 				{
@@ -241,7 +241,7 @@ public class PlayerAvatar : MonoBehaviour{
 				}
 			}
 			
-			else if((startedRunning == true) && (needToCheck == true))
+			else if((startedRunning == true) && (hasTarget == true))
 			{			
 				float speed;
 			
@@ -308,26 +308,26 @@ public class PlayerAvatar : MonoBehaviour{
 					
 					float speed = Mathf.Abs(rigB.velocity.x) + Mathf.Abs(rigB.velocity.z);
 					
-					float tSpeed = breakTackleSpeed;
+					float breakThreshold = breakTackleSpeed;
 					
 					// Roll 1..100: 90 or above always breaks the tackle, 40..59 makes it harder,
 					// and 1..39 leaves the threshold unchanged.
 					int rand = Random.Range(1, 101);
 					
 					if(rand >= 90)
-					tSpeed = 0;
+					breakThreshold = 0;
 					else if(rand >= 80) 
-					tSpeed *= 0.4f;
+					breakThreshold *= 0.4f;
 					else if(rand >= 70) 
-					tSpeed *= 0.6f;
+					breakThreshold *= 0.6f;
 					else if(rand >= 60) 
-					tSpeed *= 0.8f;					
+					breakThreshold *= 0.8f;					
 					else if(rand >= 40) 
-					tSpeed *= 1.5f;
+					breakThreshold *= 1.5f;
 					
 										
 					// The collision speed is a Manhattan measure, |vx| + |vz|.
-					if(speed > tSpeed) 						
+					if(speed > breakThreshold) 						
 					{
 											
 						gameController.BrokeTackleWithEnemy();
@@ -409,13 +409,13 @@ public class PlayerAvatar : MonoBehaviour{
 				rigB.velocity = new Vector3(0, 0, 0);
 				
 				// Range(1, 3) gives 1 or 2.
-				int num = Random.Range(1, 3);
+				int celebration = Random.Range(1, 3);
 					
-				if(num == 1)
+				if(celebration == 1)
 				{
 					avatarAnim.CrossFade("playerTouchdown01");
 				}
-				else if(num == 2)
+				else if(celebration == 2)
 				{
 					avatarAnim.CrossFade("playerTouchdown02");
 				}
@@ -434,31 +434,31 @@ public class PlayerAvatar : MonoBehaviour{
 		}
 	}
 	
-	public virtual void HitYardLineTrigger ( int d  ){
+	public virtual void HitYardLineTrigger ( int yardLine  ){
 		
 		if (isDead == false)
 		{
 			
 			// Each line's event fires only when the previous line crossed is lower, so crossing
 			// back toward a lower line does not repeat forward events.
-			if(d == 20) 
+			if(yardLine == 20) 
 			{
 				if(distance < 20) 
 				gameController.Crossed20(hasBall); 
 				else gameController.Crossed15(hasBall); 
 			}			
-			else if(d == 30) 
+			else if(yardLine == 30) 
 			{
 				if(distance < 30) 
 				gameController.Crossed30(hasBall);
 			}			
-			else if(d == 50) 
+			else if(yardLine == 50) 
 			{
 				if(distance < 50) 
 				gameController.Crossed50(hasBall); 
 				else gameController.Crossed20(hasBall); 
 			}			
-			else if(d == 80) 
+			else if(yardLine == 80) 
 			{
 				if (hasBall == false)
 				{
@@ -469,14 +469,14 @@ public class PlayerAvatar : MonoBehaviour{
 				if(distance < 80)
 				gameController.Crossed80(hasBall);
 			}			
-			else if(d == 100) 
+			else if(yardLine == 100) 
 			{
 				gameController.Crossed100(hasBall);
 				autoRunning = false;
 			}
 			
 			// The last line crossed is recorded even when no event fired.
-			distance = d;	
+			distance = yardLine;	
 		}	
 	}
 	
@@ -515,8 +515,8 @@ public class PlayerAvatar : MonoBehaviour{
 			else if(theObject.gameObject.tag == ("FieldStarTrigger"))
 			{		
 				// The trigger is a child object, and the FieldStar component sits on its parent.
-				FieldStar starGameObj = theObject.gameObject.transform.parent.GetComponent(typeof(FieldStar)) as FieldStar;		
-				starGameObj.HitByReturner(hasBall);
+				FieldStar fieldStar = theObject.gameObject.transform.parent.GetComponent(typeof(FieldStar)) as FieldStar;		
+				fieldStar.HitByReturner(hasBall);
 			}
 		}
 	}

@@ -68,7 +68,7 @@ public class ScoreBoard : MonoBehaviour
 	
 	private GameVars gameVars;
 	private MenuSounds menuSounds;
-	private int currentStage;
+	private int currentStageNum;
 	
 	public virtual void  Start()
 	{
@@ -82,7 +82,7 @@ public class ScoreBoard : MonoBehaviour
 		
 		gameVars = (GameVars) GameObject.Find("GameVars").GetComponent(typeof(GameVars));
 		
-		currentStage = gameVars.currentStage.num;
+		currentStageNum = gameVars.currentStage.num;
 		
 		GameObject menuSoundsObject = GameObject.Find("MenuSounds");
 		if (menuSoundsObject != null)
@@ -226,7 +226,7 @@ public class ScoreBoard : MonoBehaviour
 	public virtual void  OnGUI()
 	{
 		// No scoreboard is drawn in the tutorial stage.
-		if (currentStage == 0) //tutorial
+		if (currentStageNum == 0) //tutorial
 			return;
 		
 		GUI.skin = scoreSkin;
@@ -413,15 +413,15 @@ public class ScoreBoard : MonoBehaviour
 			newPoints = player2PointsDisplay + numPoints;
 		}
 		
-		float countXTotal = numPoints;
+		float totalTicks = numPoints;
 		float addedPoints = newPoints - previousPoints;
 
 		// One tick per point: e.g. 7 points take 7 * 0.15 s, each adding 1 to the display.
-		for (int i = 1; i <= countXTotal; i++)
+		for (int i = 1; i <= totalTicks; i++)
 		{
 			yield return new WaitForSeconds(0.15f);
 			
-			float percentComplete = i / countXTotal;
+			float percentComplete = i / totalTicks;
 			
 			if (player == 1) {
 				player1PointsDisplay = ((int) (previousPoints + (addedPoints * percentComplete)));
@@ -503,11 +503,11 @@ public class ScoreBoard : MonoBehaviour
 	public virtual string  getTimeFromSeconds(int totalSec)
 	{
 		// hours is computed but not part of the text; 125 gives "2:05", and minutes wrap past 59.
-		int hours = (System.Int32) (totalSec / 3600) % 24;
-		int min = (System.Int32) (totalSec / 60) % 60;
-		int securs = totalSec % 60;
+		int hours = (totalSec / 3600) % 24;
+		int min = (totalSec / 60) % 60;
+		int secs = totalSec % 60;
 		
-		return min + ":" + (securs >= 10 ? securs.ToString() : "0" + securs);
+		return min + ":" + (secs >= 10 ? secs.ToString() : "0" + secs);
 	}
 	
 	public virtual void  updateGameVars()

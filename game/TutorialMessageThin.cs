@@ -11,7 +11,7 @@ public class TutorialMessageThin : MonoBehaviour
 	private Rect messageBoxNormalized;
 	public string[] messages;
 	private GameVars gameVars;
-	private bool swappingMesage;
+	private bool swappingMessage;
 	private float msgSwapTime = 0.5f;
 	private float msgSwapTimer;
 	private int lastMsg;
@@ -40,7 +40,7 @@ public class TutorialMessageThin : MonoBehaviour
 	public void Update()
 	{
 		// Counted here, once a frame; OnGUI runs several times a frame.
-		if(swappingMesage)
+		if(swappingMessage)
 			msgSwapTimer += Time.deltaTime;
 	}
 	
@@ -52,18 +52,18 @@ public class TutorialMessageThin : MonoBehaviour
 				
 		if(lastMsg != gameVars.currentMessage)
 		{
-			swappingMesage = true;
+			swappingMessage = true;
 			msgSwapTimer = 0;
 			lastMsg = gameVars.currentMessage;
 		}
 		
-		if(swappingMesage)
+		if(swappingMessage)
 		{
 			if(msgSwapTimer > msgSwapTime)
-				swappingMesage = false;
+				swappingMessage = false;
 		}
 		
-		if(swappingMesage)
+		if(swappingMessage)
 			GUI.Box(messageBoxNormalized, string.Empty);
 		else
 			GUI.Box(messageBoxNormalized, messages[gameVars.currentMessage]);
