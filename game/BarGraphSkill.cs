@@ -102,11 +102,9 @@ public class BarGraphSkill : MonoBehaviour
 
 	public virtual Rect NormalizeForRotated(Rect box)
 	{
-		Rect result = default(Rect);
 		// Width comes from height and height from width, because the rectangle is drawn rotated
 		// 270°. Position is offset by half the unscaled size.
-		result = new Rect(box.x * Screen.width - box.width * 0.5f, box.y * Screen.height - box.height * 0.5f, box.height * Screen.height - box.height * 0.5f, box.width * Screen.width - box.width * 0.5f);
-		return result;
+		return new Rect(box.x * Screen.width - box.width * 0.5f, box.y * Screen.height - box.height * 0.5f, box.height * Screen.height - box.height * 0.5f, box.width * Screen.width - box.width * 0.5f);
 	}
 
 }

@@ -82,9 +82,8 @@ public class BoxBackgroundUpgradeReturner : MonoBehaviour {
 			guiSkin.GetStyle("box").normal.textColor = color;
 		}else
 		{
-			float x = 1;
 			Color color2 = guiSkin.GetStyle("box").normal.textColor;
-			color2.a = x;
+			color2.a = 1;
 			guiSkin.GetStyle("box").normal.textColor = color2;	
 		}
 

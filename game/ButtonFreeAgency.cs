@@ -82,10 +82,10 @@ public class ButtonFreeAgency : MonoBehaviour {
         GameObject.Find("SceneFader").SendMessage("FadeToBlack");
         GameObject.Find("MenuSounds").SendMessage("Play_select");
 		
-		AsyncOperation async = Application.LoadLevelAsync(scene);
-		async.allowSceneActivation = false;
+		AsyncOperation loadOperation = Application.LoadLevelAsync(scene);
+		loadOperation.allowSceneActivation = false;
 
 		yield return new WaitForSeconds ((0.254f)/1);
-		async.allowSceneActivation = true;
+		loadOperation.allowSceneActivation = true;
 	}
 }

@@ -83,9 +83,9 @@ Destroy(this.gameObject);
       if (glow) {
         // The alpha follows |sin(12t)|, so it pulses roughly 3.8 times a second. It changes the
         // shared "box" style, so the last value remains after glow stops.
-        var c =  Mathf.Abs(Mathf.Sin(Time.time*12.0f));
+        var alpha =  Mathf.Abs(Mathf.Sin(Time.time*12.0f));
         var textColor = guiSkin.GetStyle("box").normal.textColor;
-        textColor.a = c;
+        textColor.a = alpha;
         guiSkin.GetStyle("box").normal.textColor = textColor;
       }
       GUI.Box( new Rect( boxNormalized ), new GUIContent(txt, icon), style); 

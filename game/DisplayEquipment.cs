@@ -262,13 +262,13 @@ public class DisplayEquipment : MonoBehaviour
 			{
 				EquipmentItem item = (EquipmentItem)ownedItems[i];
 				
-				string text = item.name + " +" + GetEquipmentValue(item);
+				string label = item.name + " +" + GetEquipmentValue(item);
 				
 				GUI.Label(new Rect(
 				              boxNormalized.x,
 				              boxNormalized.y + i * ownedItemFontSize,
 				              boxNormalized.width,
-				              boxNormalized.height), text,
+				              boxNormalized.height), label,
 				              GetEquipmentPurpose(item));
 			}
 		}
@@ -310,15 +310,15 @@ public class DisplayEquipment : MonoBehaviour
 	/// </summary>
 	public string GetEquipmentPurpose(EquipmentItem item)
 	{
-		string text = "";
+		string purpose = "";
 		
-		if(item.agility > 0) text += "AGILITY";
-		if(item.strength > 0) text += "POWER";
-		if(item.speed > 0) text += "SPEED";
-		if(item.size > 0) text += "SIZE";
-		if(item.technique > 0) text += "TECHNIQUE";
+		if(item.agility > 0) purpose += "AGILITY";
+		if(item.strength > 0) purpose += "POWER";
+		if(item.speed > 0) purpose += "SPEED";
+		if(item.size > 0) purpose += "SIZE";
+		if(item.technique > 0) purpose += "TECHNIQUE";
 		
-		return text;
+		return purpose;
 	}
 
 	/// <summary>
@@ -326,14 +326,14 @@ public class DisplayEquipment : MonoBehaviour
 	/// </summary>
 	public int GetEquipmentValue(EquipmentItem item)
 	{
-		int val = 0;
+		int value = 0;
 
-		if(item.agility > 0) val += item.agility * 2;
-		if(item.strength > 0) val += item.strength * 2;
-		if(item.speed > 0) val += item.speed * 2;
-		if(item.size > 0) val += item.size * 2;
-		if(item.technique > 0) val += item.technique * 2;
+		if(item.agility > 0) value += item.agility * 2;
+		if(item.strength > 0) value += item.strength * 2;
+		if(item.speed > 0) value += item.speed * 2;
+		if(item.size > 0) value += item.size * 2;
+		if(item.technique > 0) value += item.technique * 2;
 
-		return val;
+		return value;
 	}
 }

@@ -190,10 +190,10 @@ public class DisplayFreeAgents : MonoBehaviour
 			{
 				// Puts each word of the name on its own line, then pulls a "JR." suffix back onto
 				// the surname's line.
-				string name = Regex.Replace(currentPlayer.name, @" ", "\n");
-				name =  Regex.Replace(name, @"\nJR.", " JR.");
+				string displayName = Regex.Replace(currentPlayer.name, @" ", "\n");
+				displayName =  Regex.Replace(displayName, @"\nJR.", " JR.");
 				
-				GUI.Label (new Rect( playerNameBoxNormalized), name);
+				GUI.Label (new Rect( playerNameBoxNormalized), displayName);
 				string playerInfo = string.Empty;
 
 				// Height gets a trailing space and its own line; an empty height or weight adds
@@ -344,7 +344,7 @@ public class DisplayFreeAgents : MonoBehaviour
 
 	public virtual string GetPlayerSkillsIncludingEquipmentBonusAndSetGameVars(FreeAgentItem item)
 	{
-		string retValue = string.Empty;
+		string skillsText = string.Empty;
 		
 		if(equipment == null)
 			equipment = (Equipment)gameObject.GetComponent(typeof(Equipment));
@@ -358,7 +358,7 @@ public class DisplayFreeAgents : MonoBehaviour
 		
 		if(item.agility > 0)
 		{
-			retValue += "Agility:" + item.agility + " +" + agilityEquip + "\n";
+			skillsText += "Agility:" + item.agility + " +" + agilityEquip + "\n";
 			// The last argument is the bar's horizontal slot; strength is slot 0, speed and size
 			// share slot 1, and agility is slot 2.
 			CreateSkillBox("AGILITY", InflateSkillValue(item.agility), agilityEquip*2, 2);
@@ -366,19 +366,19 @@ public class DisplayFreeAgents : MonoBehaviour
 		
 		if(item.strength > 0)
 		{
-			retValue += "Strength:" + item.strength + " +" + strengthEquip + "\n";
+			skillsText += "Strength:" + item.strength + " +" + strengthEquip + "\n";
 			CreateSkillBox("POWER", InflateSkillValue(item.strength), strengthEquip*2, 0);
 		}
 		
 		if(item.speed > 0)
 		{
-			retValue += "Speed:" + item.speed + " +" + speedEquip + "\n";
+			skillsText += "Speed:" + item.speed + " +" + speedEquip + "\n";
 			CreateSkillBox("SPEED",InflateSkillValue(item.speed), speedEquip*2, 1);
 		}
 		
 		if(item.size > 0)
 		{
-			retValue += "Size:" + item.size + " +" + sizeEquip + "\n";
+			skillsText += "Size:" + item.size + " +" + sizeEquip + "\n";
 			CreateSkillBox("SIZE", InflateSkillValue(item.size), sizeEquip*2, 1);
 		}
 		
@@ -407,7 +407,7 @@ public class DisplayFreeAgents : MonoBehaviour
 		}
 		
 		
-		return retValue;
+		return skillsText;
 	}
 	
 	public virtual void CreateSkillBox(string type, float skillValue, float equipValue, float pos)

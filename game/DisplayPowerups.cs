@@ -26,10 +26,10 @@ public class DisplayPowerups : MonoBehaviour {
 	private Array ownedPowerupBoxesNormalized;
 	private Array allPowerupBoxesNormalized;
 	
-	private Powerups powerup;
+	private Powerups powerups;
 	
 	private int MAX_ON_SCREEN;
-	private Powerup currentPlayer;
+	private Powerup selectedPowerup;
 	
 	public DisplayPowerups() {
 		MAX_ON_SCREEN = 5;
@@ -52,7 +52,7 @@ public class DisplayPowerups : MonoBehaviour {
 		areaNormalized = Utils.Normalize(area);
 		boxNormalized = Utils.Normalize (box);
 		
-		powerup = (Powerups) gameObject.GetComponent(typeof(Powerups));
+		powerups = (Powerups) gameObject.GetComponent(typeof(Powerups));
 		
 		skillTxtForTeam = string.Empty;
 		
@@ -145,8 +145,8 @@ public class DisplayPowerups : MonoBehaviour {
 			// Each new row sits one row height plus rowMargin below the previous one. Its position
 			// comes from the number of items already added plus startPos, so items must be pushed
 			// after the box is computed.
-			var box = new Rect((powerupBox.x * Screen.width) - (powerupBox.width * 0.5f), (powerupBox.y * Screen.height) - (powerupBox.height * 0.5f) + ((height + rowMargin) * (items.length + startPos)), Screen.width - buttonWidth, height);
-			boxes.Push(box);
+			var rowBox = new Rect((powerupBox.x * Screen.width) - (powerupBox.width * 0.5f), (powerupBox.y * Screen.height) - (powerupBox.height * 0.5f) + ((height + rowMargin) * (items.length + startPos)), Screen.width - buttonWidth, height);
+			boxes.Push(rowBox);
 			items.push(item);
 		}
 	}

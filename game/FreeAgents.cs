@@ -7,19 +7,18 @@ public partial class FreeAgents : MonoBehaviour {
 	public static string FREEAGENTS_KEY = "FREEAGENTS";
 	private string bitMask;
 	
-	private DisplayFreeAgents displayFreeAgent;
+	private DisplayFreeAgents displayFreeAgents;
 	
 	private GameVars gameVars;
 	private Credit credit;
 	
 	public void Start() {
-		GameObject gameObj = GameObject.Find( "GameVars" );
-		gameVars = gameObj.GetComponent<GameVars>();
-		credit = gameObj.GetComponent<Credit>();
+		GameObject gameVarsObj = GameObject.Find( "GameVars" );
+		gameVars = gameVarsObj.GetComponent<GameVars>();
+		credit = gameVarsObj.GetComponent<Credit>();
 		
-		displayFreeAgent = gameObject.GetComponent<DisplayFreeAgents>();
-		string getBitMask = MyPrefs.GetString(FREEAGENTS_KEY);
-		bitMask = getBitMask;
+		displayFreeAgents = gameObject.GetComponent<DisplayFreeAgents>();
+		bitMask = MyPrefs.GetString(FREEAGENTS_KEY);
 		if(bitMask.Length < 1) {
 			// Default owns only index 4, the free blocker group.
 			bitMask = "0000100000000000000000000000000000000000000000000000000000000000000000000000000000000000000";
@@ -52,10 +51,10 @@ public partial class FreeAgents : MonoBehaviour {
 	}
 	
     public void UpdateFreeAgentsDisplay() {
-		if(displayFreeAgent != null) {
+		if(displayFreeAgents != null) {
 			UnityScript.Lang.Array ownedItems	= GetOwnedFreeAgentItems();
 			UnityScript.Lang.Array allItems		= GetAllFreeAgentItems();
-			displayFreeAgent.SetFreeAgentItems( ownedItems, allItems );
+			displayFreeAgents.SetFreeAgentItems( ownedItems, allItems );
 		}
 	}
 	

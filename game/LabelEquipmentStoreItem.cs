@@ -27,8 +27,8 @@ public class LabelEquipmentStoreItem : MonoBehaviour
 		// x and y are screen fractions, less half the width or height, so the fraction marks the
 		// box's centre. The rects are computed once, so a later resolution change is not picked
 		// up.
-		areaNormalized = new Rect(area.x * (float)Screen.width - area.width * 0.5f, area.y * (float)Screen.height - area.height * 0.5f, area.width * (float)Screen.width - area.width * 0.5f, area.height * (float)Screen.height - area.height * 0.5f);
-		boxNormalized = new Rect(box.x * (float)Screen.width - box.width * 0.5f, box.y * (float)Screen.height - box.height * 0.5f, box.width * (float)Screen.width - box.width * 0.5f, box.height * (float)Screen.height - box.height * 0.5f);
+		areaNormalized = new Rect(area.x * Screen.width - area.width * 0.5f, area.y * Screen.height - area.height * 0.5f, area.width * Screen.width - area.width * 0.5f, area.height * Screen.height - area.height * 0.5f);
+		boxNormalized = new Rect(box.x * Screen.width - box.width * 0.5f, box.y * Screen.height - box.height * 0.5f, box.width * Screen.width - box.width * 0.5f, box.height * Screen.height - box.height * 0.5f);
 	}
 
 	public virtual void Update()

@@ -26,11 +26,11 @@ public class LabelPlayer : MonoBehaviour
 	{
 		// Fractions mark the centre: at area.x 0.5 with width 100 on a 1000-pixel screen, x is 500
 		// - 50 = 450.
-		areaNormalized = new Rect(area.x * (float)Screen.width - area.width * 0.5f, area.y * (float)Screen.height - area.height * 0.5f, area.width * (float)Screen.width - area.width * 0.5f, area.height * (float)Screen.height - area.height * 0.5f);
-		boxNormalized = new Rect(box.x * (float)Screen.width - box.width * 0.5f, box.y * (float)Screen.height - box.height * 0.5f, box.width * (float)Screen.width - box.width * 0.5f, box.height * (float)Screen.height - box.height * 0.5f);
+		areaNormalized = new Rect(area.x * Screen.width - area.width * 0.5f, area.y * Screen.height - area.height * 0.5f, area.width * Screen.width - area.width * 0.5f, area.height * Screen.height - area.height * 0.5f);
+		boxNormalized = new Rect(box.x * Screen.width - box.width * 0.5f, box.y * Screen.height - box.height * 0.5f, box.width * Screen.width - box.width * 0.5f, box.height * Screen.height - box.height * 0.5f);
 		// This changes the shared GUISkin asset, so every component using the same skin gets this
 		// font size.
-		guiSkin.GetStyle("box").fontSize = (int)(0.025f * (float)Screen.width);
+		guiSkin.GetStyle("box").fontSize = (int)(0.025f * Screen.width);
 	}
 
 	public virtual void Update()

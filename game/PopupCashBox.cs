@@ -66,9 +66,9 @@ public class PopupCashBox : MonoBehaviour
 
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.Find("GameVars");
-		gameVars = (GameVars)gameObject.GetComponent(typeof(GameVars));
-		credit = (Credit)gameObject.GetComponent(typeof(Credit));
+		GameObject gameVarsObject = GameObject.Find("GameVars");
+		gameVars = (GameVars)gameVarsObject.GetComponent(typeof(GameVars));
+		credit = (Credit)gameVarsObject.GetComponent(typeof(Credit));
 		areaNormalized = Utils.Normalize(area);
 		boxNormalized = Utils.Normalize(box);
 		titleBoxNormalized = Utils.Normalize(titleBox);
@@ -87,10 +87,10 @@ public class PopupCashBox : MonoBehaviour
 		purchasePackages.push(new PurchasePackage("$108,000", 108000, string.Empty, "4"));
 		purchasePackages.push(new PurchasePackage("$300,000", 300000, string.Empty, "9"));
 		// Font sizes scale with screen width, e.g. 0.13 of 1080 pixels gives 140.
-		guiSkin.GetStyle("lastPackage").fontSize = (int)(0.13f * (float)Screen.width);
-		guiSkin.GetStyle("lastPackageShadow").fontSize = (int)(0.13f * (float)Screen.width);
-		guiSkin.GetStyle("titleBox").fontSize = (int)(0.08f * (float)Screen.width);
-		guiSkin.label.fontSize = (int)(0.13f * (float)Screen.width);
+		guiSkin.GetStyle("lastPackage").fontSize = (int)(0.13f * Screen.width);
+		guiSkin.GetStyle("lastPackageShadow").fontSize = (int)(0.13f * Screen.width);
+		guiSkin.GetStyle("titleBox").fontSize = (int)(0.08f * Screen.width);
+		guiSkin.label.fontSize = (int)(0.13f * Screen.width);
 	}
 
 	public virtual void Update()
@@ -154,16 +154,16 @@ public class PopupCashBox : MonoBehaviour
 		GUI.Label(bottomBoxNormalized, string.Empty, "TitleBox");
 		for (int i = 0; i < purchasePackages.length; i++)
 		{
-			object obj = purchasePackages[i];
-			if (!(obj is PurchasePackage))
+			object entry = purchasePackages[i];
+			if (!(entry is PurchasePackage))
 			{
-				obj = RuntimeServices.Coerce(obj, typeof(PurchasePackage));
+				entry = RuntimeServices.Coerce(entry, typeof(PurchasePackage));
 			}
-			PurchasePackage purchasePackage = (PurchasePackage)obj;
-			float num2 = (float)Screen.width * 0.24f;
+			PurchasePackage purchasePackage = (PurchasePackage)entry;
+			float rightMargin = Screen.width * 0.24f;
 			// Rows stack bottom-up: package 0 sits four rows plus gaps down, and each gap adds
 			// 0.5% of screen height.
-			Rect rect = new Rect(purchasePackageRectNorm.x, purchasePackageRectNorm.y + (purchasePackageRectNorm.height + (float)Screen.height * 0.005f) * (float)(4 - i), purchasePackageRectNorm.width - num2, purchasePackageRectNorm.height);
+			Rect rect = new Rect(purchasePackageRectNorm.x, purchasePackageRectNorm.y + (purchasePackageRectNorm.height + Screen.height * 0.005f) * (4 - i), purchasePackageRectNorm.width - rightMargin, purchasePackageRectNorm.height);
 			// The last two packages use the emphasised styles, with icon 4 as a shadow offset by 2
 			// pixels and icon 3 on top.
 			if (i + 1 > purchasePackages.length - 2)

@@ -42,7 +42,7 @@ public class PopupGenericTip : MonoBehaviour
 		msgTxtBoxNormalized = Utils.Normalize(msgTxtBox);
 		showingMsg = false;
 		gameVars = (GameVars)GameObject.Find("GameVars").GetComponent(typeof(GameVars));
-		guiSkin.GetStyle("msg_txt").fontSize = (int)(0.04f * (float)Screen.width);
+		guiSkin.GetStyle("msg_txt").fontSize = (int)(0.04f * Screen.width);
 	}
 
 	public virtual void Update()
@@ -63,7 +63,7 @@ public class PopupGenericTip : MonoBehaviour
 				GameObject.Find("MenuSounds").SendMessage("Play_select");
 				// Each tap advances one message; after the last one the popup closes. msgNum is
 				// never reset, so reopening starts at the last message shown.
-				if (msgNum < ((Array)msgTxt).Length - 1)
+				if (msgNum < msgTxt.Length - 1)
 				{
 					msgNum++;
 					showingMsg = true;

@@ -88,7 +88,7 @@ public class PopupTip : MonoBehaviour
 		}
 		msgNum = 0;
 		gameVars = (GameVars)GameObject.Find("GameVars").GetComponent(typeof(GameVars));
-		guiSkin.GetStyle("msg_txt").fontSize = (int)(0.04f * (float)Screen.width);
+		guiSkin.GetStyle("msg_txt").fontSize = (int)(0.04f * Screen.width);
 	}
 
 	public virtual void Update()

@@ -26,9 +26,9 @@ public class Powerups : MonoBehaviour
 
 	public virtual void Start()
 	{
-		GameObject gameObject = GameObject.Find("GameVars");
-		gameVars = (GameVars)gameObject.GetComponent(typeof(GameVars));
-		credit = (Credit)gameObject.GetComponent(typeof(Credit));
+		GameObject gameVarsObject = GameObject.Find("GameVars");
+		gameVars = (GameVars)gameVarsObject.GetComponent(typeof(GameVars));
+		credit = (Credit)gameVarsObject.GetComponent(typeof(Credit));
 		displayPowerups = (DisplayPowerups)this.gameObject.GetComponent(typeof(DisplayPowerups));
 		UpdatePowerupsDisplay();
 	}

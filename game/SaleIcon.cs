@@ -16,8 +16,8 @@ public class SaleIcon : MonoBehaviour {
 		boxNormalized=Utils.Normalize(box);
 		
 		// Invariant culture keeps the day abbreviation in English whatever the device locale.
-		string d=DateTime.Now.ToString("ddd", CultureInfo.InvariantCulture);
-		if (d=="Thu" || d=="Sat")
+		string day=DateTime.Now.ToString("ddd", CultureInfo.InvariantCulture);
+		if (day=="Thu" || day=="Sat")
 			onSale=true;
 		// The day is checked once at start, so a badge shown before midnight stays for the
 		// session.

@@ -150,16 +150,16 @@ public class UniformConfig : MonoBehaviour
 					bool isCurrent = i == currentNum;
 					bool isAvailable = uniformAvailability[i];
 					
-					String type = "";
-					if (isCurrent) type = "selectBoxCurrent";
-					else if (isAvailable) type = "selectBoxAvailable";
+					String style = "";
+					if (isCurrent) style = "selectBoxCurrent";
+					else if (isAvailable) style = "selectBoxAvailable";
 					else  {
 						// Locked jerseys draw at quarter alpha; the alpha is reset to 1 after each
 						// button so it does not bleed into the next cell.
 						var color = GUI.color;
 						color.a = 0.25f;
 						GUI.color = color;
-						type = "selectBoxUnAvailable";
+						style = "selectBoxUnAvailable";
 					}
 					
 					var currentRect = selectBoxNormalized;
@@ -169,15 +169,15 @@ public class UniformConfig : MonoBehaviour
 					var boxRect = new Rect(currentRect.x+((currentRect.width)*col),currentRect.y+((currentRect.height)*row),currentRect.width,currentRect.height);
 					
 					// Clicking the jersey already worn does nothing.
-					if (GUI.Button(boxRect,new GUIContent("",uniforms[i]),type) && i != currentNum) {
+					if (GUI.Button(boxRect,new GUIContent("",uniforms[i]),style) && i != currentNum) {
 						GameObject.Find("MenuSounds").SendMessage("Play_select");
 						if (isAvailable) SetCurrentUni(i);
 						else itemBeingPurchased = i;
 					}
 					
-					var col2 = GUI.color;
-					col2.a = 1;
-					GUI.color = col2;
+					var opaqueColor = GUI.color;
+					opaqueColor.a = 1;
+					GUI.color = opaqueColor;
 				}
 			GUI.EndGroup();
 		}
@@ -212,9 +212,9 @@ public class UniformConfig : MonoBehaviour
 						itemBeingPurchased = -1;
 					}
 					else {
-						var credits = GameObject.Find("PopupBuyCashBox");
-						credits.SendMessage("ToggleIsVisible");
-						credits.SendMessage("SetTitle","MORE CASH REQUIRED");
+						var cashPopup = GameObject.Find("PopupBuyCashBox");
+						cashPopup.SendMessage("ToggleIsVisible");
+						cashPopup.SendMessage("SetTitle","MORE CASH REQUIRED");
 						FlurryAnalytics.Instance().LogEvent("MORE_CASH_REQ_UNI");
 					}
 				}				
