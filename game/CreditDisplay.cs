@@ -86,7 +86,7 @@ public class CreditDisplay : MonoBehaviour {
         // ends on the target.
         for (int i = 1; i <= countTimeTotal; i++) {
             yield return new WaitForSeconds(0.02f);
-            float percentComplete = ((float) i / (float) countTimeTotal);
+            float percentComplete = (i / countTimeTotal);
             numCredits = (int) (previousNumCredits + (addedCredits * percentComplete));
 
             var soundFreq = 6;
@@ -99,8 +99,8 @@ public class CreditDisplay : MonoBehaviour {
           float removedCredits = previousNumCredits - newCreditNum;
           for (int i = 1; i <= countTimeTotal; i++) {
             yield return new WaitForSeconds(0.02f);
-            float percentComplete = ((float) i / (float) countTimeTotal);
-            numCredits = (int) (((float) previousNumCredits) - (((float) removedCredits) * percentComplete));
+            float percentComplete = (i / countTimeTotal);
+            numCredits = (int) (previousNumCredits - (removedCredits * percentComplete));
           }
         }
       } else {

@@ -356,9 +356,9 @@ public class DisplayMatchup : MonoBehaviour {
 			// An interstitial is requested only for players who have never spent, have not turned
 			// ads off and have played at least 3 games.
 			if(PlayerPrefs.GetInt("TOTAL_SPENT") == 0 && PlayerPrefs.GetInt("ADS_OFF") != 1 && totalGames >= 3) {
-				var won = GameObject.Find("AdMediation");
-				if(won != null) {
-					won.SendMessage("ReqInt");
+				var adMediation = GameObject.Find("AdMediation");
+				if(adMediation != null) {
+					adMediation.SendMessage("ReqInt");
 				}
 			}
 		} catch(System.Exception) {

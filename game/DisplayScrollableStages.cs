@@ -187,7 +187,7 @@ public class DisplayScrollableStages : MonoBehaviour
 			listSize.y);
 		
 		// Content height is one row plus margin per stage, e.g. 40 stages at 100+10 gives 4400.
-		Rect allViews = new Rect(0, 0, (rowSize.x), ((Stage[])stages).Length * (rowSize.y + rowMargin));
+		Rect allViews = new Rect(0, 0, (rowSize.x), stages.Length * (rowSize.y + rowMargin));
 		scrollPosition = GUI.BeginScrollView(visibleList, scrollPosition, allViews, false, false);
 		
 		
@@ -196,10 +196,10 @@ public class DisplayScrollableStages : MonoBehaviour
 		// Lock/star-requirement button sits at the right edge of each row; 185 px wide minus the 1
 		// % inset.
 		Rect visibleButton = new Rect(Screen.width - 185 - rowX, 0, 185 - rowX, rowSize.y);
-		Rect visibleBox = new Rect(0, 0, (float) Screen.width, rowSize.y);
+		Rect visibleBox = new Rect(0, 0, Screen.width, rowSize.y);
 		
 		// add a button, box, label for each stage
-		for(int i=0;i<((Stage[])stages).Length;i++) 
+		for(int i=0;i<stages.Length;i++) 
 		{
 			Stage stage = stages[i];
 
@@ -212,7 +212,7 @@ public class DisplayScrollableStages : MonoBehaviour
 				// here, by stage.num elsewhere).
 				bool active = (JustPlayedAStage() && currentStageNum == i) || persistedTournament == i;
 				if(firstLoad && JustPlayedAStage() && currentStageNum == i) scrollPosition.y = visibleButton.y; //center on the stage just played
-				bool justUnlocked = JustOnlockedThisStage(i);
+				bool justUnlocked = JustUnlockedThisStage(i);
 				string currentRoundName = string.Empty;
 				string enemyName = string.Empty;
 				string yourName = string.Empty;
@@ -358,7 +358,7 @@ public class DisplayScrollableStages : MonoBehaviour
 				if( stage.locked ||
 					(stage.num != persistedTournament && persistedTournament > 0 && persistedTournament < 100))//a resumable tournament is waiting to be completed
 				{
-					GUI.Box(new Rect(visibleBox.x, visibleBox.y, (float) Screen.width, visibleBox.height), string.Empty, "GreyedOut");
+					GUI.Box(new Rect(visibleBox.x, visibleBox.y, Screen.width, visibleBox.height), string.Empty, "GreyedOut");
 				}
 				else if(justUnlocked)
 				{
@@ -377,7 +377,7 @@ public class DisplayScrollableStages : MonoBehaviour
 					}
 					
 					GUI.color = new Color (1, 1, 1, alpha);
-					GUI.Box(new Rect(visibleBox.x, visibleBox.y, (float) Screen.width, visibleBox.height), string.Empty, "GreyedOut");
+					GUI.Box(new Rect(visibleBox.x, visibleBox.y, Screen.width, visibleBox.height), string.Empty, "GreyedOut");
 					GUI.color = new Color (1, 1, 1, 1);
 				}
 			}
@@ -438,18 +438,18 @@ public class DisplayScrollableStages : MonoBehaviour
 		if(stage.currentRound == 2 && vunglePrize > 500) vunglePrize = 500 + Random.Range(0, 150);
 		if(vunglePrize > 900) vunglePrize = 900 + Random.Range(0, 200);
 		
-		var games = PlayerPrefs.GetInt("totalWins") + 
+		var gamesPlayed = PlayerPrefs.GetInt("totalWins") + 
 			PlayerPrefs.GetInt("totalForfeits") +
 			PlayerPrefs.GetInt("totalLosses");
 		// No ad reward until at least 4 games in total have been won, forfeited or lost.
-		if(games >= 4)
+		if(gamesPlayed >= 4)
 		{
 		}
 		else vunglePrize = 0;
 		
 		PlayerPrefs.SetInt("vunglePrize", vunglePrize);
-		GameObject go2 = GameObject.Find("AdMediation");
-		if(go2 != null) go2.SendMessage("ReqVid");
+		GameObject adMediation = GameObject.Find("AdMediation");
+		if(adMediation != null) adMediation.SendMessage("ReqVid");
 		
 		//make sure time is not frozen (if stage quit in middle of a play)
 		if(Time.timeScale == 0) Time.timeScale = 1.0f;
@@ -468,12 +468,12 @@ public class DisplayScrollableStages : MonoBehaviour
 		return (gameVars.currentStage != null && currentStageNum != 999);
 	}
 
-	public virtual bool JustOnlockedThisStage(int iRow)
+	public virtual bool JustUnlockedThisStage(int iRow)
 	{
-		var stage = (Stage) stages[iRow];
+		var stage = stages[iRow];
 		Stage prevStage = null;
 		// Rows 0 and 1 never count as just unlocked.
-		if(iRow >= 2) prevStage = (Stage) stages[iRow-1];
+		if(iRow >= 2) prevStage = stages[iRow-1];
 		
 		return prevStage != null && prevStage.currentRound == 1 && prevStage.numCompleted == 1 && stage.isNew;
 	}
@@ -484,7 +484,7 @@ public class DisplayScrollableStages : MonoBehaviour
 		int index = -1;
 		
 		//need to adjust here, because finger y pos. is opposite of list y pos., hence the 'height -'
-		float diffY = (float) Screen.height - (float) touchPos.y;
+		float diffY = Screen.height - touchPos.y;
 		
 		//add user scrolled y
 		diffY += scrollPosition.y;
@@ -498,7 +498,7 @@ public class DisplayScrollableStages : MonoBehaviour
 		// Row pitch includes the margin, so touches in the gap fall to the row above; the result
 		// is capped at the last row but can be negative above the list.
 		index = (int)(diffY / (rowSize.y + rowMargin));
-		index = Mathf.Min(index, ((Stage[])stages).Length - 1);
+		index = Mathf.Min(index, stages.Length - 1);
 		
 		return index;
 	}

@@ -59,9 +59,9 @@ public class DisplayStages : MonoBehaviour
 		
 		GUI.Box (new Rect (boxNormalized), txt);
 		
-		for (var i = 0; i < ((Stage[])stages).Length; i++) 
+		for (var i = 0; i < stages.Length; i++) 
 		{
-			var stage = (Stage) stages[i];
+			var stage = stages[i];
 			var stageBoxN = (Rect) stageBoxesNormalized[i];
 			
 			string currentRoundName = string.Empty;
@@ -143,7 +143,7 @@ public class DisplayStages : MonoBehaviour
 		this.stages = (Stage[])stages.ToBuiltin(typeof(Stage));
 		stageBoxesNormalized = new UnityScript.Lang.Array() ;
 		stageButtonsNormalized = new UnityScript.Lang.Array() ;
-		for (var i = 0; i < ((Stage[])this.stages).Length; i++) 
+		for (var i = 0; i < this.stages.Length; i++) 
 		{
 			// Box sizes are screen fractions; each row is offset by its pixel height plus
 			// rowMargin, times its index.

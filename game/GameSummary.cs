@@ -635,9 +635,9 @@ public class GameSummary : MonoBehaviour
         {
             guiSkin.GetStyle("Desc").normal.textColor = Color.white;
             
-            float a = Mathf.Abs(Mathf.Sin(Time.time * 8));
-		    Color t = guiSkin.GetStyle("Desc").normal.textColor;
-		    guiSkin.GetStyle("Desc").normal.textColor = new Color(t.r,t.g,t.b, a);
+            float alpha = Mathf.Abs(Mathf.Sin(Time.time * 8));
+		    Color textColor = guiSkin.GetStyle("Desc").normal.textColor;
+		    guiSkin.GetStyle("Desc").normal.textColor = new Color(textColor.r,textColor.g,textColor.b, alpha);
         }
         
 		GUI.Box(descBoxNorm, descTxt, "Desc"); 
@@ -654,7 +654,7 @@ public class GameSummary : MonoBehaviour
 
 		        FlurryAnalytics.Instance().LogEvent("WATCHED_REPLAY");
 		        
-                AnalyticsCaller.NewDesignEvent("Everyplay:WatchReplay:Clicked", (float)gameVars.currentStage.num);
+                AnalyticsCaller.NewDesignEvent("Everyplay:WatchReplay:Clicked", gameVars.currentStage.num);
                        
                 Everyplay.PlayLastRecording();
         
@@ -781,7 +781,7 @@ public class GameSummary : MonoBehaviour
     /// Does nothing unless the user is signed in to Google Play Games. The championship leaderboard
     /// and stage achievement are posted only for a won championship round with a non-empty id.
     /// </summary>
-    void UpdateLeaderboardsAndAchievements(Stage stage, bool isChampionship, bool won, int player1Points, int player2Points, int attempts, int tds, int fieldGoals, int safeties)
+    void UpdateLeaderboardsAndAchievements(Stage stage, bool isChampionship, bool won, int player1Points, int player2Points, int attempts, int tds, int midfieldReturns, int safeties)
     {
         
         if (GoogleGPGS.Instance().IsUserLoggedIn())
@@ -895,18 +895,18 @@ public class GameSummary : MonoBehaviour
                 GoogleGPGS.Instance().UnlockAchievement("YOUR_ACHIEVEMENT_ID_TDS_10");
             }
             
-            // fieldGoals receives returnMidField, the count of 50-99 yard returns.
-            if(fieldGoals >= 5)
+            // midfieldReturns receives returnMidField, the count of 50-99 yard returns.
+            if(midfieldReturns >= 5)
             {
                 GoogleGPGS.Instance().UnlockAchievement("YOUR_ACHIEVEMENT_ID_MIDFIELD_5");
             }
             
-            if(fieldGoals >= 7)
+            if(midfieldReturns >= 7)
             {
                 GoogleGPGS.Instance().UnlockAchievement("YOUR_ACHIEVEMENT_ID_MIDFIELD_7");
             }
             
-            if(fieldGoals >= 10)
+            if(midfieldReturns >= 10)
             {
                 GoogleGPGS.Instance().UnlockAchievement("YOUR_ACHIEVEMENT_ID_MIDFIELD_10");
             }

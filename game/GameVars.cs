@@ -103,11 +103,11 @@ public class GameVars : MonoBehaviour{
 	// OR GAMEVARS WILL BE DESTROYED!
 	
 	void Start() {
-		var gvs = GameObject.FindGameObjectsWithTag("GameVars");
+		var gameVarsObjects = GameObject.FindGameObjectsWithTag("GameVars");
 		
 		// Each scene may bring its own GameVars, so any copy beyond the first destroys itself, and
 		// only the surviving object loads stages and the saved stage.
-		if(gvs.Length > 1){
+		if(gameVarsObjects.Length > 1){
 			Destroy(gameObject);
 		}else{
 			

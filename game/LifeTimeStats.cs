@@ -322,7 +322,7 @@ public class LifeTimeStats : MonoBehaviour
 		if (lifeTimeStatData.totalWins > 0)
 		{
 			// Forfeits count as games. For example, 3 wins, 1 loss and 0 forfeits give 0.75.
-			float winRatio = (float)lifeTimeStatData.totalWins * 1f / ((float)(lifeTimeStatData.totalWins + lifeTimeStatData.totalLosses + lifeTimeStatData.totalForfeits) * 1f);
+			float winRatio = lifeTimeStatData.totalWins * 1f / ((lifeTimeStatData.totalWins + lifeTimeStatData.totalLosses + lifeTimeStatData.totalForfeits) * 1f);
 			// Rounds to two places, e.g. 0.756 becomes 0.76.
 			float winPct = Mathf.Round(winRatio * 100f) / 100f;
 			// Written with three decimals and the leading zero dropped in baseball style, so 0.75
@@ -373,17 +373,17 @@ public class LifeTimeStats : MonoBehaviour
 		safetyAvgTxt = GetAvg(lifeTimeStatData.totalSaf, lifeTimeStatData);
 		safetyHighTxt = RuntimeServices.op_Addition((object)lifeTimeStatData.highestSaf, string.Empty);
 		// Font sizes are set on the shared skin asset, scaled to screen width.
-		guiSkin.GetStyle("TeamName").fontSize = (int)(0.095f * (float)Screen.width);
-		guiSkin.GetStyle("Earning").fontSize = (int)(0.075f * (float)Screen.width);
-		guiSkin.GetStyle("LabelEarning").fontSize = (int)(0.055f * (float)Screen.width);
-		guiSkin.GetStyle("TotalEarnings").fontSize = (int)(0.075f * (float)Screen.width);
-		guiSkin.GetStyle("stat").fontSize = (int)(0.045f * (float)Screen.width);
-		guiSkin.GetStyle("LabelStat").fontSize = (int)(0.045f * (float)Screen.width);
-		guiSkin.GetStyle("box").fontSize = (int)(0.155f * (float)Screen.width);
-		guiSkin.GetStyle("Desc").fontSize = (int)(0.055f * (float)Screen.width);
-		guiSkin.GetStyle("Games").fontSize = (int)(0.055f * (float)Screen.width);
-		guiSkin.GetStyle("PurchaseBox").fontSize = (int)(0.035f * (float)Screen.width);
-		guiSkin.GetStyle("PurchaseButton").fontSize = (int)(0.055f * (float)Screen.width);
+		guiSkin.GetStyle("TeamName").fontSize = (int)(0.095f * Screen.width);
+		guiSkin.GetStyle("Earning").fontSize = (int)(0.075f * Screen.width);
+		guiSkin.GetStyle("LabelEarning").fontSize = (int)(0.055f * Screen.width);
+		guiSkin.GetStyle("TotalEarnings").fontSize = (int)(0.075f * Screen.width);
+		guiSkin.GetStyle("stat").fontSize = (int)(0.045f * Screen.width);
+		guiSkin.GetStyle("LabelStat").fontSize = (int)(0.045f * Screen.width);
+		guiSkin.GetStyle("box").fontSize = (int)(0.155f * Screen.width);
+		guiSkin.GetStyle("Desc").fontSize = (int)(0.055f * Screen.width);
+		guiSkin.GetStyle("Games").fontSize = (int)(0.055f * Screen.width);
+		guiSkin.GetStyle("PurchaseBox").fontSize = (int)(0.035f * Screen.width);
+		guiSkin.GetStyle("PurchaseButton").fontSize = (int)(0.055f * Screen.width);
 	}
 
 	public virtual void UpdateCredits()
@@ -496,7 +496,7 @@ public class LifeTimeStats : MonoBehaviour
 		else
 		{
 			float games = (float)stats.totalWins + (float)stats.totalLosses + (float)stats.totalForfeits;
-			float avg = (float)total / games;
+			float avg = total / games;
 			// For example, 7 over 2 games gives 3.5, and 7 over 3 gives 2.333, which rounds to
 			// 2.3.
 			float rounded = Mathf.Round(avg * 10f) / 10f;

@@ -45,15 +45,15 @@ using System.Collections;
 		// A tie counts as a win because of the >= here.
 		wonGame = gameVars.player1Points >= gameVars.player2Points;
 		//if the game has been forfeited or no one won
-		float weightTime = 0;		
-		// A forfeit shows no message even if player 1 is ahead, and weightTime stays 0, so no
+		float waitTime = 0;		
+		// A forfeit shows no message even if player 1 is ahead, and waitTime stays 0, so no
 		// fade, voice or star happens.
 		if (gameVars.forfeited) {
 			textMessage = string.Empty;
 		}
 		else if (wonGame) {
 			textMessage = "YOU WON";
-			weightTime = 1.5f;
+			waitTime = 1.5f;
 		}
 		else {
 			textMessage = string.Empty;	
@@ -66,7 +66,7 @@ using System.Collections;
 		//replay
 		replay.StopRecording ();
 				
-		if (weightTime > 0) {
+		if (waitTime > 0) {
 			//fade from black
 			GameObject.Find ("SceneFader").SendMessage ("FadeFromBlack");
 			yield return  new WaitForSeconds(0.25f);
@@ -95,8 +95,8 @@ using System.Collections;
 		stat.numSaf = gameVars.returnSafety;
 		stat.Persist ();
 		
-		// When weightTime is 0 this still yields one frame before the load starts.
-		yield return  new WaitForSeconds(weightTime);
+		// When waitTime is 0 this still yields one frame before the load starts.
+		yield return  new WaitForSeconds(waitTime);
 		
 		//preload scene		
 		var sLoad = Application.LoadLevelAsync ("GameSummary");
@@ -104,7 +104,7 @@ using System.Collections;
 		// scene replaces this one.
 		sLoad.allowSceneActivation = false;
 		
-		if (weightTime > 0) {
+		if (waitTime > 0) {
 			GameObject.Find ("SceneFader").SendMessage ("FadeToBlack");
 			// This wait is slightly longer than the 0.25 s fade-in wait.
 			yield return  new WaitForSeconds(0.254f);
