@@ -57,8 +57,8 @@ public class ButtonBack : MonoBehaviour {
 			
 				if(popupBuyCashBox != null)
 				{
-					PopupCashBox pScript = popupBuyCashBox.GetComponent<PopupCashBox>();
-					if(pScript.isVisible)
+					PopupCashBox popupCashBox = popupBuyCashBox.GetComponent<PopupCashBox>();
+					if(popupCashBox.isVisible)
 						showingCashBox = true;
 				}
 				

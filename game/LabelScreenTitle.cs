@@ -32,16 +32,16 @@ public class LabelScreenTitle : MonoBehaviour
 
 	public virtual void Start()
 	{
-		areaNormalized = new Rect(area.x * (float)Screen.width - area.width * 0.5f, area.y * (float)Screen.height - area.height * 0.5f, area.width * (float)Screen.width - area.width * 0.5f, area.height * (float)Screen.height - area.height * 0.5f);
-		boxNormalized = new Rect(box.x * (float)Screen.width - box.width * 0.5f, box.y * (float)Screen.height - box.height * 0.5f, box.width * (float)Screen.width - box.width * 0.5f, box.height * (float)Screen.height - box.height * 0.5f);
+		areaNormalized = new Rect(area.x * Screen.width - area.width * 0.5f, area.y * Screen.height - area.height * 0.5f, area.width * Screen.width - area.width * 0.5f, area.height * Screen.height - area.height * 0.5f);
+		boxNormalized = new Rect(box.x * Screen.width - box.width * 0.5f, box.y * Screen.height - box.height * 0.5f, box.width * Screen.width - box.width * 0.5f, box.height * Screen.height - box.height * 0.5f);
 		// The font is scaled to screen height: at 800 pixels high, 0.045 gives 36. The style lives
 		// on the shared skin asset.
-		guiSkin.GetStyle("box").fontSize = (int)(0.045f * (float)Screen.height);
+		guiSkin.GetStyle("box").fontSize = (int)(0.045f * Screen.height);
 		if (isSubtitle)
 		{
 			// The subtitle style is only resized when this instance is a subtitle, so other titles
 			// leave its size alone.
-			guiSkin.GetStyle("subtitle").fontSize = (int)(0.017f * (float)Screen.height);
+			guiSkin.GetStyle("subtitle").fontSize = (int)(0.017f * Screen.height);
 		}
 		// This needs a "GameVars" object in the scene. Find returning null would throw here.
 		gameVars = (GameVars)GameObject.Find("GameVars").GetComponent(typeof(GameVars));

@@ -35,7 +35,7 @@ public class PopupAd : MonoBehaviour
 	public virtual void Awake()
 	{
 		// Only one PopupAd survives scene loads; a duplicate tagged copy destroys itself.
-		if (((System.Array)GameObject.FindGameObjectsWithTag("PopupAd")).Length > 1)
+		if (GameObject.FindGameObjectsWithTag("PopupAd").Length > 1)
 		{
 			UnityEngine.Object.Destroy(gameObject);
 		}
@@ -68,11 +68,11 @@ public class PopupAd : MonoBehaviour
 				// never blocks the menu.
 				try
 				{
-					GameObject gameObject = GameObject.Find("AdMediation");
-					if (gameObject != null)
+					GameObject adMediation = GameObject.Find("AdMediation");
+					if (adMediation != null)
 					{
 						FlurryAnalytics.Instance().LogEvent("SHOW_MEDIATED_INT");
-						gameObject.SendMessage("ShowInt");
+						adMediation.SendMessage("ShowInt");
 					}
 				}
 				catch (Exception)
@@ -89,10 +89,10 @@ public class PopupAd : MonoBehaviour
 		{
 			// Slides the area down at 1800 pixels per second until it is fully below the screen,
 			// then resets it for the next show.
-			float num = hidingLoc.y + Time.deltaTime * 1800f;
-			hidingLoc = new Rect(hidingLoc.x, num, hidingLoc.width, hidingLoc.height);
+			float hidingY = hidingLoc.y + Time.deltaTime * 1800f;
+			hidingLoc = new Rect(hidingLoc.x, hidingY, hidingLoc.width, hidingLoc.height);
 			areaNormalized = hidingLoc;
-			if (num > (float)Screen.height)
+			if (hidingY > Screen.height)
 			{
 				isHiding = false;
 				isVisible = false;

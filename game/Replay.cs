@@ -25,7 +25,7 @@ public class Replay : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		if (((Array)GameObject.FindGameObjectsWithTag("Replay")).Length > 1)
+		if (GameObject.FindGameObjectsWithTag("Replay").Length > 1)
 		{
 			UnityEngine.Object.Destroy(gameObject);
 			yield break;
@@ -117,17 +117,17 @@ public class Replay : MonoBehaviour
 			// Metadata is set 5 s after recording starts, not at the same moment.
 			yield return new WaitForSeconds(5f);
 			Everyplay.SetMetadata("Tournament", gameVars.currentStage.name);
-			string value = string.Empty;
+			string roundName = string.Empty;
 			// Round 3 is tagged as the championship; other rounds use the stage display name.
 			if (gameVars.currentStage.currentRound == 3)
 			{
-				value = "CHAMPIONSHIP";
+				roundName = "CHAMPIONSHIP";
 			}
 			else
 			{
-				value = gameVars.currentStage.GetCurrentRoundDisplayName();
+				roundName = gameVars.currentStage.GetCurrentRoundDisplayName();
 			}
-			Everyplay.SetMetadata("Round", value);
+			Everyplay.SetMetadata("Round", roundName);
 		}
 	}
 

@@ -29,13 +29,13 @@ public class SceneFader : MonoBehaviour {
 	public IEnumerator FadeToBlack(){
 		guiAlpha=0.00f;		
 		
-		yield return StartCoroutine(GUIFade(0.00f,1.0f,(float)1/3.94f));
+		yield return StartCoroutine(GUIFade(0.00f,1.0f,1/3.94f));
 	}
 	
 	public IEnumerator FadeFromBlack(){
 		guiAlpha=1.0f;
 		
-		yield return StartCoroutine(GUIFade(1.0f,0.00f,(float)1/3.92f));
+		yield return StartCoroutine(GUIFade(1.0f,0.00f,1/3.92f));
 		
 	}
 	

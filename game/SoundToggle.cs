@@ -25,22 +25,22 @@ public class SoundToggle : MonoBehaviour
 	public static string MUSIC_OFF_PREF_KEY = "MUSIC_OFF";
 	
 	/// <summary>
-	/// Each label shows the state the button currently reports, so "soundOffMsg" reads ON.
+	/// Each label shows the state the button currently reports, so "onMsg" reads ON.
 	/// </summary>
-	private string soundOffMsg = "SOUND: ON";
-	private string soundOnMsg = "SOUND: OFF";
+	private string onMsg = "SOUND: ON";
+	private string offMsg = "SOUND: OFF";
 	
 	public virtual void  Start()
 	{
 		if (musicToggle)
 		{
-			soundOffMsg = "MUSIC: ON";
-			soundOnMsg = "MUSIC: OFF";
+			onMsg = "MUSIC: ON";
+			offMsg = "MUSIC: OFF";
 		}
 		else
 		{
-			soundOffMsg = "SOUND: ON";
-			soundOnMsg = "SOUND: OFF";
+			onMsg = "SOUND: ON";
+			offMsg = "SOUND: OFF";
 		}
 		
 		areaNormalized = Utils.Normalize(area);
@@ -49,18 +49,18 @@ public class SoundToggle : MonoBehaviour
 		if (musicToggle)
 		{
 			if (PlayerPrefs.GetInt(SoundToggle.MUSIC_OFF_PREF_KEY) == 1)
-				txt = soundOnMsg;
+				txt = offMsg;
 			else
-				txt = soundOffMsg;
+				txt = onMsg;
 		} 
 		else
 		{
 			// Sound state is read from the listener, not from SOUND_OFF, so it matches whatever
 			// paused the audio.
 			if (AudioListener.pause == true)
-				txt = soundOnMsg;
+				txt = offMsg;
 			else
-				txt = soundOffMsg;
+				txt = onMsg;
 		}
 	}
 	
@@ -84,14 +84,14 @@ public class SoundToggle : MonoBehaviour
 			{
 				if (PlayerPrefs.GetInt(SoundToggle.MUSIC_OFF_PREF_KEY) == 1)
 				{
-					txt = soundOffMsg;
+					txt = onMsg;
 					PlayerPrefs.SetInt(SoundToggle.MUSIC_OFF_PREF_KEY, 0);
 					// Requires an object named "Music" with StartMusic and StopMusic handlers.
 					GameObject.Find("Music").SendMessage("StartMusic");
 				}
 				else
 				{
-					txt = soundOnMsg;
+					txt = offMsg;
 					PlayerPrefs.SetInt(SoundToggle.MUSIC_OFF_PREF_KEY, 1);
 					GameObject.Find("Music").SendMessage("StopMusic");
 				}
@@ -100,7 +100,7 @@ public class SoundToggle : MonoBehaviour
 			{
 				if (AudioListener.pause == true)
 				{
-					txt = soundOffMsg;
+					txt = onMsg;
 					AudioListener.pause = false;
 					// Pause and volume are changed together so both must be restored to hear sound
 					// again.
@@ -109,7 +109,7 @@ public class SoundToggle : MonoBehaviour
 				}
 				else
 				{	
-					txt = soundOnMsg;
+					txt = offMsg;
 					AudioListener.pause = true;
 					AudioListener.volume = 0;
 					PlayerPrefs.SetInt(SoundToggle.SOUND_OFF_PREF_KEY, 1);

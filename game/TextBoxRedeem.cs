@@ -44,16 +44,16 @@ public class TextBoxRedeem : MonoBehaviour
 		}
 		
 		GUI.Label(boxNormalized, label);
-		string t = GUI.TextField(boxNormalized, txt).ToLower();
+		string typedCode = GUI.TextField(boxNormalized, txt).ToLower();
 		
-		if(t != txt)
+		if(typedCode != txt)
 		{	
-			if(t.Length == 5)
+			if(typedCode.Length == 5)
 			{
-				StartCoroutine(AttemptRedeem(t + ""));
+				StartCoroutine(AttemptRedeem(typedCode + ""));
 			}
 			
-			txt = t;
+			txt = typedCode;
 		}
 		GUI.EndGroup();
 	}

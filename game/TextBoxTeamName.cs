@@ -36,17 +36,17 @@ public class TextBoxTeamName : MonoBehaviour
 		GUI.BeginGroup(areaNormalized);
 		
 		GUI.Label(boxNormalized, label);
-		string t = GUI.TextField(boxNormalized, txt).ToUpper();
+		string typedName = GUI.TextField(boxNormalized, txt).ToUpper();
 		
-		if(t != txt)
+		if(typedName != txt)
 		{	
-			if(t.Length <= maxLength)
+			if(typedName.Length <= maxLength)
 			{
-				txt = t;
+				txt = typedName;
 			}
 			else
 			{
-				txt = t.Substring(0, maxLength);
+				txt = typedName.Substring(0, maxLength);
 			}
 			
 			PlayerPrefs.SetString("TEAM_NAME", txt);

@@ -13,8 +13,6 @@ public static class Utils
 	/// </summary>
 	public static Rect Normalize (Rect box)
 	{
-		Rect rect = default(Rect);
-		rect = new Rect(box.x*Screen.width-(box.width*Screen.width*0.5f),box.y*Screen.height-(box.height*Screen.height*0.5f),box.width*Screen.width,box.height*Screen.height);
-		return rect;
+		return new Rect(box.x*Screen.width-(box.width*Screen.width*0.5f),box.y*Screen.height-(box.height*Screen.height*0.5f),box.width*Screen.width,box.height*Screen.height);
 	}
 }
