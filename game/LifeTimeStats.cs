@@ -333,11 +333,11 @@ public class LifeTimeStats : MonoBehaviour
 		{
 			winPctTxt = "0.000";
 		}
-		descTxt = RuntimeServices.op_Addition((object)(lifeTimeStatData.totalWins + lifeTimeStatData.totalLosses + lifeTimeStatData.totalForfeits), " GAMES");
-		purchaseBoxTxt = RuntimeServices.op_Addition(RuntimeServices.op_Addition("SEE YOUR TOTALS, AVERAGES & HIGHS\nFROM ALL ", (object)(lifeTimeStatData.totalWins + lifeTimeStatData.totalLosses + lifeTimeStatData.totalForfeits)), " GAMES!\n");
-		gamesTxt = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("WINS: ", (object)lifeTimeStatData.totalWins), "                       WIN PCT: "), winPctTxt), "\nLOSSES: "), (object)lifeTimeStatData.totalLosses), "\nFORFEITS: "), (object)lifeTimeStatData.totalForfeits), string.Empty);
+		descTxt = (lifeTimeStatData.totalWins + lifeTimeStatData.totalLosses + lifeTimeStatData.totalForfeits) + " GAMES";
+		purchaseBoxTxt = "SEE YOUR TOTALS, AVERAGES & HIGHS\nFROM ALL " + (lifeTimeStatData.totalWins + lifeTimeStatData.totalLosses + lifeTimeStatData.totalForfeits) + " GAMES!\n";
+		gamesTxt = "WINS: " + lifeTimeStatData.totalWins + "                       WIN PCT: " + winPctTxt + "\nLOSSES: " + lifeTimeStatData.totalLosses + "\nFORFEITS: " + lifeTimeStatData.totalForfeits;
 		// "n0" adds thousands separators from the current culture, e.g. "$3,500".
-		purchaseButtonTxt = RuntimeServices.op_Addition("$", purchaseButtonCost.ToString("n0"));
+		purchaseButtonTxt = "$" + purchaseButtonCost.ToString("n0");
 		// The box is shown until the purchase flag is 1. A missing key reads as 0.
 		if (MyPrefs.GetInt(STATS_PURCHASED_KEY, false) == 0)
 		{
@@ -351,27 +351,27 @@ public class LifeTimeStats : MonoBehaviour
 		decentLblTxt = "20 - 49 YDS:";
 		poorLblTxt = "0 - 19 YDS:";
 		safetyLblTxt = "SAFETIES:";
-		pointsTxt = RuntimeServices.op_Addition((object)lifeTimeStatData.totalPoints, string.Empty);
+		pointsTxt = lifeTimeStatData.totalPoints.ToString();
 		pointsAvgTxt = GetAvg(lifeTimeStatData.totalPoints, lifeTimeStatData);
-		pointsHighTxt = RuntimeServices.op_Addition((object)lifeTimeStatData.highestPoints, string.Empty);
-		attemptsTxt = RuntimeServices.op_Addition((object)lifeTimeStatData.totalAtt, string.Empty);
+		pointsHighTxt = lifeTimeStatData.highestPoints.ToString();
+		attemptsTxt = lifeTimeStatData.totalAtt.ToString();
 		attemptsAvgTxt = GetAvg(lifeTimeStatData.totalAtt, lifeTimeStatData);
-		attemptsHighTxt = RuntimeServices.op_Addition((object)lifeTimeStatData.highestAtt, string.Empty);
-		tdsTxt = RuntimeServices.op_Addition((object)lifeTimeStatData.totalTds, string.Empty);
+		attemptsHighTxt = lifeTimeStatData.highestAtt.ToString();
+		tdsTxt = lifeTimeStatData.totalTds.ToString();
 		tdsAvgTxt = GetAvg(lifeTimeStatData.totalTds, lifeTimeStatData);
-		tdsHighTxt = RuntimeServices.op_Addition((object)lifeTimeStatData.highestTds, string.Empty);
-		midfieldsTxt = RuntimeServices.op_Addition((object)lifeTimeStatData.total50to99, string.Empty);
+		tdsHighTxt = lifeTimeStatData.highestTds.ToString();
+		midfieldsTxt = lifeTimeStatData.total50to99.ToString();
 		midfieldsAvgTxt = GetAvg(lifeTimeStatData.total50to99, lifeTimeStatData);
-		midfieldsHighTxt = RuntimeServices.op_Addition((object)lifeTimeStatData.highest50to99, string.Empty);
-		decentTxt = RuntimeServices.op_Addition((object)lifeTimeStatData.total20to49, string.Empty);
+		midfieldsHighTxt = lifeTimeStatData.highest50to99.ToString();
+		decentTxt = lifeTimeStatData.total20to49.ToString();
 		decentAvgTxt = GetAvg(lifeTimeStatData.total20to49, lifeTimeStatData);
-		decentHighTxt = RuntimeServices.op_Addition((object)lifeTimeStatData.highest20to49, string.Empty);
-		poorTxt = RuntimeServices.op_Addition((object)lifeTimeStatData.total0to19, string.Empty);
+		decentHighTxt = lifeTimeStatData.highest20to49.ToString();
+		poorTxt = lifeTimeStatData.total0to19.ToString();
 		poorAvgTxt = GetAvg(lifeTimeStatData.total0to19, lifeTimeStatData);
-		poorHighTxt = RuntimeServices.op_Addition((object)lifeTimeStatData.highest0to19, string.Empty);
-		safetyTxt = RuntimeServices.op_Addition((object)lifeTimeStatData.totalSaf, string.Empty);
+		poorHighTxt = lifeTimeStatData.highest0to19.ToString();
+		safetyTxt = lifeTimeStatData.totalSaf.ToString();
 		safetyAvgTxt = GetAvg(lifeTimeStatData.totalSaf, lifeTimeStatData);
-		safetyHighTxt = RuntimeServices.op_Addition((object)lifeTimeStatData.highestSaf, string.Empty);
+		safetyHighTxt = lifeTimeStatData.highestSaf.ToString();
 		// Font sizes are set on the shared skin asset, scaled to screen width.
 		guiSkin.GetStyle("TeamName").fontSize = (int)(0.095f * Screen.width);
 		guiSkin.GetStyle("Earning").fontSize = (int)(0.075f * Screen.width);
@@ -500,11 +500,11 @@ public class LifeTimeStats : MonoBehaviour
 			// For example, 7 over 2 games gives 3.5, and 7 over 3 gives 2.333, which rounds to
 			// 2.3.
 			float rounded = Mathf.Round(avg * 10f) / 10f;
-			string avgTxt = RuntimeServices.op_Addition((object)rounded, string.Empty);
+			string avgTxt = rounded.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			// Whole numbers print without a decimal, so ".0" is added: 6 over 2 shows "3.0".
 			if (rounded % 1 == 0)
 			{
-				avgTxt = RuntimeServices.op_Addition(avgTxt, ".0");
+				avgTxt += ".0";
 			}
 			result = avgTxt;
 		}

@@ -92,10 +92,6 @@ namespace Boo.Lang.Runtime {
 			return string.Concat(lhs, ToText(rhs));
 		}
 
-		public static string op_Addition(object lhs, string rhs) {
-			return string.Concat(ToText(lhs), rhs);
-		}
-
 		private static string ToText(object value) {
 			if (value == null) {
 				return string.Empty;
