@@ -109,7 +109,7 @@ public class AdMediation : MonoBehaviour
 			if( adState.Equals("click") ) {
 				// Called when an ad has been clicked. Use this to record clicks in your game.
 				string levelName = Application.loadedLevelName; //?Get scene name
-				AnalyticsCaller.NewDesignEvent ( "VideoAdButton:AdClicked:" + levelName.ToString(), 0.0f );
+				AnalyticsCaller.NewDesignEvent ( "VideoAdButton:AdClicked:" + levelName, 0.0f );
 			}
 			if( adState.Equals("failed") ) {
 				// Log the failure.
@@ -144,11 +144,11 @@ public class AdMediation : MonoBehaviour
 
 		// The prize is read again here, so a value changed since Start is what gets paid.
 		int cashValue = PlayerPrefs.GetInt("vunglePrize");
-		GameObject gameVars = GameObject.Find("GameVars");
+		GameObject gameVarsObject = GameObject.Find("GameVars");
 		// Credits are only given if a GameVars object exists in the current scene; otherwise the
 		// reward is lost.
-		if ( gameVars != null ) {
-			gameVars.SendMessage( "AddVungleCredits", cashValue );
+		if ( gameVarsObject != null ) {
+			gameVarsObject.SendMessage( "AddVungleCredits", cashValue );
 		}
 
 		_vidMsgTimer = 0.0f;
@@ -157,7 +157,7 @@ public class AdMediation : MonoBehaviour
 	public void InCompleteVid()
 	{		
 		string levelName = Application.loadedLevelName; //?Get scene name
-		AnalyticsCaller.NewDesignEvent ( "VideoAdButton:NotCompleted:" + levelName.ToString(), 0.0f );	
+		AnalyticsCaller.NewDesignEvent ( "VideoAdButton:NotCompleted:" + levelName, 0.0f );	
 		msgText = "VIDEO NOT COMPLETED";
 
 		_vidMsgTimer = 0.0f;

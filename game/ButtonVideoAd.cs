@@ -62,7 +62,7 @@ public class ButtonVideoAd : MonoBehaviour
 						loggedVungleShow = true; //only log the chance once
 						FlurryAnalytics.Instance().LogEvent("SHOWED_VUNGLE_BUTTON");
 						string levelName = Application.loadedLevelName; //?Get scene name
-						AnalyticsCaller.NewDesignEvent ( "VideoAdButton:ShowButton:" + levelName.ToString(), cashValue );							
+						AnalyticsCaller.NewDesignEvent ( "VideoAdButton:ShowButton:" + levelName, cashValue );							
 					}
 					
 					Color colorBox = GUI.color;
@@ -81,7 +81,7 @@ public class ButtonVideoAd : MonoBehaviour
 					{
 						FlurryAnalytics.Instance().LogEvent("CLICKED_WATCH_VIDEO");
 						string levelName = Application.loadedLevelName; //?Get scene name
-						AnalyticsCaller.NewDesignEvent ( "VideoAdButton:ClickedButton:" + levelName.ToString(), cashValue );		
+						AnalyticsCaller.NewDesignEvent ( "VideoAdButton:ClickedButton:" + levelName, cashValue );		
 						_adMediation.PlayVid();
 						// After a tap the button is replaced by the "NICE JOB!" label whether or
 						// not the video actually played.
@@ -109,11 +109,10 @@ public class ButtonVideoAd : MonoBehaviour
 	
 	Rect Normalize(Rect box)
 	{
-		Rect temp = new Rect(
+		return new Rect(
 			box.x*Screen.width - box.width/2, 
 			box.y*Screen.height - box.height/2, 
 			box.width*Screen.width - box.width/2, 
 			box.height*Screen.height - box.height/2);
-		return temp;
 	}
 }
