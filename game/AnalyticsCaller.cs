@@ -94,8 +94,8 @@ public class AnalyticsCaller : MonoBehaviour {
 	static void RecordActionAsFirst(){
 		if (PlayerPrefs.GetInt("RECORD_NEXT_ACTION") == 1){
 			string lastAction = PlayerPrefs.GetString("LAST_ACTION");
-			int maxLevel = PlayerPrefs.GetInt("CURRENT_STAGE_NUM");
-			NewDesignEvent("LastAction:" + lastAction, maxLevel);
+			int currentStageNum = PlayerPrefs.GetInt("CURRENT_STAGE_NUM");
+			NewDesignEvent("LastAction:" + lastAction, currentStageNum);
 			PlayerPrefs.SetInt("RECORD_NEXT_ACTION",0);
 		}
 	}

@@ -53,12 +53,12 @@ public class CustomLineRenderer : MonoBehaviour {
 		_colors[ _vertexCount ] = color;
 		_uv[ _vertexCount ] = uv;
 
-        int aheadIndex = _vertexCount;
-		addVertex( aheadIndex );
+        int vertexIndex = _vertexCount;
+		addIndex( vertexIndex );
         
 		_vertexCount++;
 
-		return aheadIndex;
+		return vertexIndex;
 
 	}
 
@@ -68,7 +68,7 @@ public class CustomLineRenderer : MonoBehaviour {
 	/// three indices, the count's parity alternates, so the two branches swap the vertex order and
 	/// neighbouring triangles keep the same facing.
 	/// </summary>
-	private void addVertex( int index ) {
+	private void addIndex( int index ) {
 
 		if ( _indexCount < 3 ) {
 			
@@ -116,7 +116,7 @@ public class CustomLineRenderer : MonoBehaviour {
 			// The last point has no next point, so it reuses the previous segment's direction.
 			Vector3 vertDir = ( i == _points.Count - 1 ) ? lastDir : _points[ i + 1 ].position - _points[ i ].position;
 
-			float t = _points.Count == 1 ? 0 : ( float )i / ( float )( _points.Count - 1 );
+			float t = _points.Count == 1 ? 0 : ( float )i / ( _points.Count - 1 );
 
 			Vector2 uvfront = new Vector2( t, 0 );
 			Vector2 uvback = new Vector2( t, 1 );
@@ -144,21 +144,21 @@ public class CustomLineRenderer : MonoBehaviour {
 					int v0 = addVertex( vertPos - ( lastNormal + normal ) * 0.5f, vertNorm, uvback, vertColor );  // 1
 					addVertex( vertPos + ( lastNormal + normal ) * 0.5f, vertNorm, uvfront, vertColor );          // 2
 
-					addVertex( v0 );
+					addIndex( v0 );
 
 					addVertex( vertPos + normal, vertNorm, uvfront, vertColor );          // 3
 
-					addVertex( v0 );                                                                              // 1
+					addIndex( v0 );                                                                              // 1
 
 				} else {
 
 					int v0 = addVertex( vertPos + ( lastNormal + normal ) * 0.5f, vertNorm, uvfront, vertColor ); // 0
 					addVertex( vertPos - lastNormal, vertNorm, uvback, vertColor );                               // 1
 
-					addVertex( v0 );                                                                              // 0
+					addIndex( v0 );                                                                              // 0
 
 					addVertex( vertPos - ( lastNormal + normal ) * 0.5f, vertNorm, uvback, vertColor );           // 2
-					addVertex( v0 );                                                                              // 0
+					addIndex( v0 );                                                                              // 0
 
 					addVertex( vertPos - normal, vertNorm, uvback, vertColor );                                   // 3
 
@@ -175,7 +175,7 @@ public class CustomLineRenderer : MonoBehaviour {
 				int v0 = addVertex( vertPos + ( lastDir - vertDir ) * 0.5f * _points[ i ].halfWidth,
 					vertNorm, uvfront, vertColor );   // 2
 
-				addVertex( v0 );                                                  // 2
+				addIndex( v0 );                                                  // 2
 
 				addVertex( vertPos + normal, vertNorm, uvfront, vertColor );      // 3
 				addVertex( vertPos - normal, vertNorm, uvback, vertColor );       // 4
@@ -188,7 +188,7 @@ public class CustomLineRenderer : MonoBehaviour {
 				int v0 = addVertex( vertPos + ( lastDir - vertDir ) * 0.5f * _points[ i ].halfWidth,
 					vertNorm, uvback, vertColor );   // 2
 
-				addVertex( v0 );                                                  // 2
+				addIndex( v0 );                                                  // 2
 
 				addVertex( vertPos + normal, vertNorm, uvfront, vertColor );      // 3
 				addVertex( vertPos - normal, vertNorm, uvback, vertColor );       // 4
@@ -228,7 +228,7 @@ public class CustomLineRenderer : MonoBehaviour {
 	public void SetVertexCount( int aCount ) {
 
 		// This caps the point count, which caps the vertex buffer at five times this value.
-		aCount = Mathf.Clamp( aCount, 0, 32767 ); // Int16.MaxValue
+		aCount = Mathf.Clamp( aCount, 0, short.MaxValue );
 
 		if ( _points.Count > aCount ) {
 
@@ -252,8 +252,8 @@ public class CustomLineRenderer : MonoBehaviour {
 		_uv = new Vector2[ maxVertCount ];
 		_colors = new Color[ maxVertCount ];
 		_normals = new Vector3[ maxVertCount ];
-		// Each point calls addVertex at most six times, and each call writes at most three
-		// indices.
+		// Each point calls addVertex or addIndex at most six times, and each call writes at most
+		// three indices.
 		_indices = new int[ _points.Count * 6 * 3 ];
 
 	}
@@ -283,7 +283,7 @@ public class CustomLineRenderer : MonoBehaviour {
 			
 			// The width runs linearly from the first to the last point. For example, with 5
 			// points, i = 2 gives 0.5, so widths 2 to 4 give 3, stored as 1.5.
-			_points[ i ].halfWidth = Mathf.Lerp( aStartWidth, aEndWidth, ( float )i / ( float )( _points.Count - 1 ) ) * 0.5f;
+			_points[ i ].halfWidth = Mathf.Lerp( aStartWidth, aEndWidth, ( float )i / ( _points.Count - 1 ) ) * 0.5f;
 
 		}
 
@@ -293,7 +293,7 @@ public class CustomLineRenderer : MonoBehaviour {
 
 		for ( int i = 0; i < _points.Count; i++ ) {
 
-			_points[ i ].color = Color.Lerp( aStart, aEnd, ( float )i / ( float )( _points.Count - 1 ) );
+			_points[ i ].color = Color.Lerp( aStart, aEnd, ( float )i / ( _points.Count - 1 ) );
 
 		}
 

@@ -85,9 +85,7 @@ public class GoogleGPGS {
 	}
 	
 	public bool IsUserLoggedIn() {
-		bool loginState = false;
-		loginState = GoogleGPGSAndroid.Instance().IsUserLoggedIn();
-		return loginState;
+		return GoogleGPGSAndroid.Instance().IsUserLoggedIn();
 	}
 	
 	public void SubmitScore( string leaderboardId, long score ) {
@@ -158,33 +156,25 @@ public class GoogleGPGS {
 	}
 	
 	public GoogleRoom GetRoom( string roomId ) {
-		GoogleRoom room = null;
-		room = GoogleGPGSAndroid.Instance().GetRoom( roomId );
-		return room;
+		return GoogleGPGSAndroid.Instance().GetRoom( roomId );
 	}
 	
 	/// <summary>
 	/// Passing null as the room id asks the plugin for its current room rather than a named one.
 	/// </summary>
 	public GoogleRoom GetCurrentRoom() {
-		GoogleRoom room = null;
-		room = GoogleGPGSAndroid.Instance().GetRoom( null );
-		return room;	
+		return GoogleGPGSAndroid.Instance().GetRoom( null );
 	}
 
 	/// <summary>
 	/// Null room id here has the same meaning as in GetCurrentRoom.
 	/// </summary>
 	public string GetSelfParticipantId() {
-		string participantId = null;
-		participantId = GoogleGPGSAndroid.Instance().GetSelfParticipantId( null );
-		return participantId;
+		return GoogleGPGSAndroid.Instance().GetSelfParticipantId( null );
 	}
 	
 	public string GetSelfParticipantId( string roomId ) {
-		string participantId = null;
-		participantId = GoogleGPGSAndroid.Instance().GetSelfParticipantId( roomId );
-		return participantId;
+		return GoogleGPGSAndroid.Instance().GetSelfParticipantId( roomId );
 	}
 	
 	/// <summary>
